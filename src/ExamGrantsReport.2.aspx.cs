@@ -1,0 +1,3 @@
+public partial class ExamGrantsReport : System.Web.UI.Page
+{
+}

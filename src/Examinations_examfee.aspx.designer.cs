@@ -1,0 +1,17 @@
+/// <summary>
+/// examfee class.
+/// </summary>
+/// <remarks>
+/// Auto-generated class.
+/// </remarks>
+public partial class examfee {
+    
+    /// <summary>
+    /// CourseBranchSemester1 control.
+    /// </summary>
+    /// <remarks>
+    /// Auto-generated field.
+    /// To modify move field declaration from designer file to code-behind file.
+    /// </remarks>
+    protected global::ASP.coursebranchsemester_ascx CourseBranchSemester1;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Examinations_examschedulebyrollno class.
+/// </summary>
+/// <remarks>
+/// Auto-generated class.
+/// </remarks>
+public partial class Examinations_examschedulebyrollno {
+}

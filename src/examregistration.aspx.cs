@@ -1,0 +1,3 @@
+public partial class examregistration : System.Web.UI.Page
+{
+}
