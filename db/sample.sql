@@ -1,0 +1,69 @@
+-- A small sample college for the start command: one course with two branches and its semesters, subjects,
+-- students, employees, a bank, rooms, a user of each role, and exam names. Later sections extend it.
+
+INSERT INTO tblCourses (CourseName, ShortForm, NoOfSemesters, ExamSystem) VALUES ('Bachelor of Technology', 'B.Tech', 8, 'M');
+INSERT INTO tblBranches (CourseId, BranchName, BranchCode) VALUES (1, 'Computer Science and Engineering', 'CSE'), (1, 'Electronics and Communication Engineering', 'ECE');
+INSERT INTO tblSemesters (CourseId, SemesterName, SemesterNo) VALUES
+    (1, 'I Year I Sem', 1), (1, 'I Year II Sem', 2), (1, 'II Year I Sem', 3), (1, 'II Year II Sem', 4),
+    (1, 'III Year I Sem', 5), (1, 'III Year II Sem', 6), (1, 'IV Year I Sem', 7), (1, 'IV Year II Sem', 8);
+INSERT INTO tblSections (SectionName) VALUES ('A'), ('B');
+INSERT INTO tblRegulations (CourseId, Regulation) VALUES (1, 'R09'), (1, 'R13');
+INSERT INTO tblBatches (CourseId, BatchName, Regulation) VALUES (1, '2012-2016', 'R09');
+INSERT INTO tblSubjects (CourseId, BranchId, SemesterId, Regulation, SubjectCode, SubjectName, SubjectType, Credits) VALUES
+    (1, 1, 1, 'R09', 'CS101', 'Mathematics I', 'T', 4),
+    (1, 1, 1, 'R09', 'CS102', 'Programming in C', 'T', 4),
+    (1, 1, 1, 'R09', 'CS103', 'Physics', 'T', 3),
+    (1, 1, 1, 'R09', 'CS104', 'C Programming Lab', 'L', 2),
+    (1, 1, 2, 'R09', 'CS201', 'Mathematics II', 'T', 4),
+    (1, 1, 2, 'R09', 'CS202', 'Data Structures', 'T', 4),
+    (1, 1, 2, 'R09', 'CS203', 'Data Structures Lab', 'L', 2),
+    (1, 2, 1, 'R09', 'EC101', 'Mathematics I', 'T', 4),
+    (1, 2, 1, 'R09', 'EC102', 'Network Theory', 'T', 4),
+    (1, 2, 1, 'R09', 'EC103', 'Electronics Lab', 'L', 2);
+INSERT INTO tblStudents (RollNo, StudentName, CourseId, BranchId, SemesterId, SectionId, BatchId, Regulation, FatherName, Address, JoiningYear) VALUES
+    ('12A01', 'Anil Kumar', 1, 1, 2, 1, 1, 'R09', 'Ramesh Kumar', '4 Park Street, Hyderabad', 2012),
+    ('12A02', 'Bhavana Rao', 1, 1, 2, 1, 1, 'R09', 'Srinivas Rao', '12 Lake View, Secunderabad', 2012),
+    ('12A03', 'Chaitanya Reddy', 1, 1, 2, 1, 1, 'R09', 'Venkat Reddy', '7 Hill Road, Warangal', 2012),
+    ('12A04', 'Divya Sharma', 1, 1, 2, 2, 1, 'R09', 'Mohan Sharma', '21 MG Road, Vijayawada', 2012),
+    ('12E01', 'Eshwar Naidu', 1, 2, 2, 1, 1, 'R09', 'Prasad Naidu', '3 Temple Street, Guntur', 2012),
+    ('12E02', 'Farida Begum', 1, 2, 2, 1, 1, 'R09', 'Abdul Khader', '9 Old City, Hyderabad', 2012);
+INSERT INTO tblDepartments (DepartmentName) VALUES ('Computer Science'), ('Electronics'), ('Mathematics');
+INSERT INTO tblEmployees (EmployeeCode, EmployeeName, DepartmentId, Designation) VALUES
+    ('E001', 'Dr. Suresh Babu', 1, 'Professor'),
+    ('E002', 'Lakshmi Devi', 1, 'Assistant Professor'),
+    ('E003', 'Rajesh Varma', 2, 'Associate Professor'),
+    ('E004', 'Padma Priya', 3, 'Assistant Professor');
+INSERT INTO tblBanks (BankName) VALUES ('State Bank of India'), ('Andhra Bank');
+INSERT INTO tblClassRooms (RoomNo, NoOfRows, NoOfColumns, StudentsPerBench) VALUES ('101', 3, 2, 2), ('102', 4, 3, 1);
+INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, BranchID, BranchCode, CourseID, CAPFullName) VALUES
+    ('admin', 'admin', 'ADMIN', 1, 'A', 1, 0, '', 0, 'Exam Cell Administrator'),
+    ('E002', 'lakshmi', 'STAFF', 2, 'E', 2, 1, 'CSE', 1, 'Lakshmi Devi'),
+    ('12A01', '12A01', 'STUDENT', 3, 'S', 3, 1, 'CSE', 1, 'Anil Kumar');
+INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
+
+-- ---- issue 3: user controls and exam setup ----
+
+
+-- ---- issue 4: exam cell accounts ----
+
+
+-- ---- issue 5: exam timetable ----
+
+
+-- ---- issue 6: exam registration ----
+
+
+-- ---- issue 7: invigilation ----
+
+
+-- ---- issue 8: seating ----
+
+
+-- ---- issue 9: internal exams ----
+
+
+-- ---- issue 10: external results analysis ----
+
+
+-- ---- issue 11: progress letters ----
+

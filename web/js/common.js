@@ -1,0 +1,95 @@
+// Script the master page loads: helpers that the pages' markup and the HTML their code renders call.
+
+var response = null;
+
+// Keeps the answer of an Ajax call in `response`; "SE" means the session ended, so the user signs in again.
+function GetResponse(value) {
+    response = value;
+    if (value == "SE") {
+        window.location.href = "/Default.aspx";
+    }
+    return value;
+}
+
+function setMessage(text) {
+    var div = document.getElementById("divMessage");
+    if (div != null) {
+        div.innerHTML = text;
+    }
+}
+
+// Ticks or clears column `cellIndex` of every row under the header of table `tableId`.
+function OnClickHeaderCheckBox(tableId, cellIndex, headerBox) {
+    var rows = document.getElementById(tableId).rows;
+    for (var i = 1; i < rows.length; i++) {
+        var boxes = rows[i].cells[cellIndex].getElementsByTagName("input");
+        if (boxes.length > 0 && !boxes[0].disabled) {
+            boxes[0].checked = headerBox.checked;
+        }
+    }
+}
+
+// Ticks the header box of column `cellIndex` when every row's box is ticked.
+function OnClickRowCheckBox(tableId, cellIndex) {
+    var rows = document.getElementById(tableId).rows;
+    var all = true;
+    for (var i = 1; i < rows.length; i++) {
+        var boxes = rows[i].cells[cellIndex].getElementsByTagName("input");
+        if (boxes.length > 0 && !boxes[0].checked) {
+            all = false;
+        }
+    }
+    var header = rows[0].cells[cellIndex].getElementsByTagName("input");
+    if (header.length > 0) {
+        header[0].checked = all;
+    }
+}
+
+// Pages once sat in an iframe of the portal; fit that frame to the page when there is one.
+function ResizeIFrame() {
+    if (window.frameElement != null) {
+        window.frameElement.style.height = document.body.scrollHeight + "px";
+    }
+}
+
+// Prints the report that holds the button (or the page's report container) in a window of its own.
+function PrintReport(button) {
+    var report = button ? $(button).closest("div[id]").get(0) : null;
+    if (report == null) {
+        report = document.getElementById("divreport") || document.getElementById("divReport");
+    }
+    var html = $(report).clone();
+    html.find(".utilityButtons, input[type=button]").remove();
+    var win = window.open("", "printwin", "left=100,top=100,width=800,height=600");
+    win.document.open();
+    win.document.write("<html><head><title>Report</title></head><body>" + html.html() +
+        "<script>window.onload=function(){window.print();window.close();}</sc" + "ript></body></html>");
+    win.document.close();
+}
+
+// ---- issue 3: user controls and exam setup ----
+
+
+// ---- issue 4: exam cell accounts ----
+
+
+// ---- issue 5: exam timetable ----
+
+
+// ---- issue 6: exam registration ----
+
+
+// ---- issue 7: invigilation ----
+
+
+// ---- issue 8: seating ----
+
+
+// ---- issue 9: internal exams ----
+
+
+// ---- issue 10: external results analysis ----
+
+
+// ---- issue 11: progress letters ----
+
