@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" enableEventValidation="false" CodeFile="externalgradepoints.aspx.cs" Inherits="Examinations_externalgradepoints" Title="" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" enableEventValidation="false" CodeBehind="externalgradepoints.aspx.cs" Inherits="Examinations_externalgradepoints" Title="" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 <script language="javascript" type="text/javascript">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="examapplication.aspx.cs" Inherits="Examinations_examapplication"  Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="examapplication.aspx.cs" Inherits="Examinations_examapplication"  Title="Untitled Page" %>
 <%@ Register src="../CourseBranchSemester.ascx" tagname="CourseBranchSemester" tagprefix="uc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <link type="text/css" href="../css/ui.theme.css" rel="stylesheet" />

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="offlineexamregistration.aspx.cs" Inherits="Examinations_offlineexamregistration" Title="" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="offlineexamregistration.aspx.cs" Inherits="Examinations_offlineexamregistration" Title="" %>
 
 <%@ Register Src="~/WUCCourseBranch.ascx" TagName="wuccoursebranch" TagPrefix="uc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="ExamGrantsReport.aspx.cs" Inherits="ExamGrantsReport" Title="ExamGrantsReport" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="ExamGrantsReport.aspx.cs" Inherits="ExamGrantsReport" Title="ExamGrantsReport" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="server">
     <asp:DropDownList ID="ddlRecFrom" runat="server">
         <asp:ListItem Value="B" Text="Both"></asp:ListItem>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="invigilationfee.aspx.cs" Inherits="invigilationfee" Title="Invigilation Fee" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="invigilationfee.aspx.cs" Inherits="invigilationfee" Title="Invigilation Fee" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="server">
     <table>
         <tr>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
-    CodeFile="rptattendanceshortage.aspx.cs" Inherits="Examinations_rptattendanceshortage"
+    CodeBehind="rptattendanceshortage.aspx.cs" Inherits="Examinations_rptattendanceshortage"
     Title="Untitled Page" EnableEventValidation="false"%>
 
 <%@ Register Src="~/reportHead.ascx" TagName="ReportHead" TagPrefix="uc1" %>

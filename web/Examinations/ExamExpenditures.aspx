@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="ExamExpenditures.aspx.cs" Inherits="ExamExpenditures" Title="Expenditures" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="ExamExpenditures.aspx.cs" Inherits="ExamExpenditures" Title="Expenditures" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="server">
     <select id="drpPaidFrom" runat="server">
         <option value="U" selected="selected">University</option>
