@@ -67,6 +67,26 @@ function PrintReport(button) {
     win.document.close();
 }
 
+// Fills a select from the rows of an Ajax DataTable: first column the value, second the text.
+function FillSelect(select, table, firstText) {
+    select.options.length = 0;
+    select.options.add(new Option(firstText || "-Select-", "0"));
+    if (table == null) {
+        return;
+    }
+    for (var i = 0; i < table.Rows.length; i++) {
+        var row = table.Rows[i], keys = Object.keys(row);
+        select.options.add(new Option(row[keys[1]], row[keys[0]]));
+    }
+}
+
+// CourseBranchSemester.ascx: a new course brings its branches and semesters.
+function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
+    var course = document.getElementById(courseId).value;
+    FillSelect(document.getElementById(branchId), CourseBranchSemester.GetBranches(course).response);
+    FillSelect(document.getElementById(semesterId), CourseBranchSemester.GetSemesters(course).response);
+}
+
 // ---- issue 3: user controls and exam setup ----
 
 

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="reportHead.ascx.cs" Inherits="reportHead" %>
+<div id="divHead" runat="server"></div>
