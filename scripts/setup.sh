@@ -19,7 +19,7 @@ export PGPASSWORD=cap
 
 # make_database NAME [sample]: a new database NAME from db/schema.sql (and db/sample.sql when asked).
 make_database() {
-    su postgres -c "dropdb --if-exists $1" && su postgres -c "createdb -O cap $1"
+    su postgres -c "dropdb --force --if-exists $1" && su postgres -c "createdb -O cap $1"
     psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U cap -d "$1" -f db/schema.sql
     if [ "${2:-}" = sample ]; then psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U cap -d "$1" -f db/sample.sql; fi
 }

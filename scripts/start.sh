@@ -5,15 +5,15 @@ cd "$(dirname "$0")/.."
 source scripts/setup.sh
 port="${CAP_PORT:-8080}"
 db="${CAP_DB:-cap}"
+run="/tmp/cap-$port"
+mkdir -p "$run"
+[ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
+pkill -f "fastcgi-mono-server4.*$run/fcgi.sock" 2>/dev/null || true
 make_database "$db" sample
 dotnet build src/CAP.csproj -nologo -v q
 mkdir -p web/TempPhotos web/EP
 export CAP_CONNECTION_STRING="Host=127.0.0.1;Port=5432;Database=$db;Username=cap;Password=cap"
-run="/tmp/cap-$port"
-mkdir -p "$run"
 sed -e "s|@PORT@|$port|g" -e "s|@RUN@|$run|g" -e "s|@ROOT@|$PWD/web|g" scripts/nginx.conf > "$run/nginx.conf"
-[ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
-pkill -f "fastcgi-mono-server4.*$run/fcgi.sock" 2>/dev/null || true
 rm -f "$run/fcgi.sock"
 nohup fastcgi-mono-server4 /applications=/:"$PWD/web" /socket=unix:"$run/fcgi.sock" > "$run/mono.log" 2>&1 &
 for i in $(seq 1 30); do [ -S "$run/fcgi.sock" ] && break; sleep 1; done
