@@ -36,6 +36,7 @@ public class Examinations_semesterinternals : System.Web.UI.Page
             ddlCourse.DataTextField = "CourseName";
             ddlCourse.DataSource = objAdmin.GetCourses(false)[0];
             ddlCourse.DataBind();
+            ddlCourse.Items.Insert(0, new ListItem("-Select-", "0"));
             ddlCourse.Attributes.Add("onchange", "_fillSemesters()");
         }
     }

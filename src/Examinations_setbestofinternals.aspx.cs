@@ -15,6 +15,7 @@ public partial class Examinations_setbestofinternals : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Examinations_setbestofinternals));
+        Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
         if (!IsPostBack)
         {
             objAdmin = new CAPAdminDAL();

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using NsCAPDAL;
 using Ajax;
 using System.Text;
-public class Examinations_externalgradepoints : System.Web.UI.Page
+public partial class Examinations_externalgradepoints : System.Web.UI.Page
 {
     private CAPAdminDAL objdal;
     protected DropDownList ddlcourse;

@@ -10,20 +10,6 @@ using NsCAPDAL;
 
 public partial class Examinations_setbestofinternals : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Ajax.Utility.RegisterTypeForAjax(typeof(Examinations_setbestofinternals));
-        Ajax.Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
-
-        if (!Page.IsPostBack)
-        {
-            BindCourses();
-        }
-
-    }
-
-
-
     private void BindCourses()
     {
         ddlCourse.Items.Clear();

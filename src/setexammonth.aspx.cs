@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text;
 
 using iTextSharp.text.pdf;
-using iTextSharp.text;
 using NsCAPDAL;
 
 public partial class Examinations_setexammonth : System.Web.UI.Page

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
-    CodeBehind="semesterinternals.aspx.cs" Inherits="Examinations_semesterinternals"
+    CodeBehind="Examinations_semesterinternals.aspx.cs" Inherits="Examinations_semesterinternals"
     Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
