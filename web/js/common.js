@@ -88,6 +88,22 @@ function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
 }
 
 // ---- issue 3: user controls and exam setup ----
+// Puts into div `divId` a select `ddlId` of the regulations of the course chosen in `ddlCourse` (AjaxGeneral.GetRegulations).
+// With `async` false the select is there when the function returns, so the caller may bind to it at once.
+function loadRegulations(ddlCourse, divId, ddlId, async) {
+    $.ajax({
+        type: "POST", url: "/ajax/AjaxGeneral.ashx?m=GetRegulations", async: async, dataType: "json",
+        contentType: "application/json; charset=utf-8", data: JSON.stringify([parseInt(ddlCourse.value)]),
+        success: function (res) {
+            var html = "<select id='" + ddlId + "'><option value='0'>-Select-</option>";
+            var rows = res.response == null ? [] : res.response.Rows;
+            for (var i = 0; i < rows.length; i++) {
+                html += "<option>" + rows[i].regulation + "</option>";
+            }
+            document.getElementById(divId).innerHTML = html + "</select>";
+        }
+    });
+}
 
 
 // ---- issue 4: exam cell accounts ----
