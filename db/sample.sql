@@ -50,7 +50,7 @@ INSERT INTO tblInvDesignations (Designation, Remunerated, CalculationType, Minim
 -- Both branches, semesters 1 and 2: regular 1000, supplementary by subjects 1-2, 3-4, 5-10.
 INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, FromNo, ToNo)
     SELECT 1, b, s, f.t, f.amount, f.fromno, f.tono FROM generate_series(1, 2) b, generate_series(1, 2) s,
-    (VALUES ('R', 1000, 0, 0), ('S', 300, 1, 2), ('S', 500, 3, 4), ('S', 800, 5, 10)) f (t, amount, fromno, tono) ORDER BY b, s;
+    (VALUES ('R', 1000, 0, 0), ('S', 300, 1, 2), ('S', 500, 3, 4), ('S', 800, 5, 10)) f (t, amount, fromno, tono) ORDER BY b, s, f.fromno;
 INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'R', 11, 2012), (2, 'R', 4, 2013);
 INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription) VALUES
     (1, 'R09', 90, 100, 10, 'O', 'Outstanding'), (1, 'R09', 80, 89.99, 9, 'A', 'Excellent'),
