@@ -7,7 +7,7 @@ public partial class General
     // "john smith" → "John Smith".
     public static string ToProperCase(string text)
     {
-        return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(text.Trim().ToLower());
+        return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(text.ToLower());
     }
 
     // month 1-12; fullName false gives the short form (Nov).

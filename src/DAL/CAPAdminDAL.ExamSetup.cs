@@ -164,7 +164,7 @@ namespace NsCAPDAL
 
         public DataTable GetRegulations(int courseId)
         {
-            return DataAccess.GetTable("SELECT Regulation FROM tblRegulations WHERE CourseId = @p0 ORDER BY Regulation", courseId);
+            return DataAccess.GetTable("SELECT DISTINCT Regulation FROM tblRegulations WHERE CourseId = @p0 ORDER BY Regulation", courseId);
         }
 
         // Runs deleteSql, then inserts the rows into table under their column names, in one transaction.
