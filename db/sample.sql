@@ -48,6 +48,11 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 5: exam timetable ----
+INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme) VALUES
+    (1, '2026-12-14', '10:00', '12:00', 'R09'), (1, '2026-12-15', '10:00', '12:00', 'R09'),
+    (1, '2026-12-15', '14:00', '16:00', 'R09'), (2, '2027-02-08', '10:00', '12:00', 'R09');
+INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId, SectionId) VALUES
+    (1, 5, NULL), (2, 6, 1), (2, 6, 2), (3, 1, NULL), (3, 8, NULL), (4, 5, NULL);
 
 
 -- ---- issue 6: exam registration ----

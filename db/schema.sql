@@ -128,6 +128,21 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 5: exam timetable ----
+-- A slot of an exam's timetable: date, time and scheme (the regulation); its subjects (and sections, null: all).
+CREATE TABLE tblExamSchedule (
+    SerialNo serial PRIMARY KEY,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    EDate date NOT NULL,
+    FromTime time NOT NULL,
+    ToTime time NOT NULL,
+    Scheme varchar(20) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE tblExamScheduleSubjects (
+    SerialNo int NOT NULL REFERENCES tblExamSchedule ON DELETE CASCADE,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    SectionId int REFERENCES tblSections
+);
 
 
 -- ---- issue 6: exam registration ----
