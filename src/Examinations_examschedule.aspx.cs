@@ -204,6 +204,7 @@ public partial class Examinations_examschedule : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
 
+        ExamDate = General.DateConversion(ExamDate);
         objAdmin = new CAPAdminDAL();
         DataTable dtExam = objAdmin.GetExamSchedule(ExamId, ExamDate, FTime, TTime, Scheme);
         sb.Append("<table id='tblSubjects' width='90%' class='popupTable' cellspacing='0' cellpadding='2'>");

@@ -14,7 +14,7 @@ using Ajax;
 /// Description :   To fetch exam schedule(offline & online) by student rollno
 /// </summary>
 
-public class Examinations_examschedulebyrollno : System.Web.UI.Page
+public partial class Examinations_examschedulebyrollno : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin;
 

@@ -36,6 +36,8 @@ public class Examinations_examscheduleoffline : System.Web.UI.Page
                 divBody.Attributes.Add("onload", "_onBodyLoad()");
             ddlCourse.Attributes.Add("onchange", "_fillSemesters()");
         }
+        else if (Request.Files.Count > 0)
+            Request.Files[0].SaveAs(Server.MapPath("~/TempPhotos") + "\\ES_" + Session.SessionID + System.IO.Path.GetExtension(Request.Files[0].FileName));
     }
 
     [AjaxMethod()]
