@@ -73,9 +73,31 @@ INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme) VALUES
     (1, '2026-12-15', '14:00', '16:00', 'R09'), (2, '2027-02-08', '10:00', '12:00', 'R09');
 INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId, SectionId) VALUES
     (1, 5, NULL), (2, 6, 1), (2, 6, 2), (3, 1, NULL), (3, 8, NULL), (4, 5, NULL);
+-- A second student user: 12A02 writes Mathematics I (slot 3) as supplementary.
+INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, BranchID, BranchCode, CourseID, CAPFullName) VALUES
+    ('12A02', '12A02', 'STUDENT', 3, 'S', 3, 1, 'CSE', 1, 'Bhavana Rao');
 
 
 -- ---- issue 6: exam registration ----
+INSERT INTO tblExamLateFines (SemesterId, FromDate, ToDate, Amount) VALUES
+    (1, '2026-11-11', '2026-11-20', 100), (1, '2026-11-21', '2026-12-31', 250),
+    (2, '2026-11-11', '2026-11-20', 100), (2, '2026-11-21', '2026-12-31', 250);
+-- A recent batch for the admissions report (its year list reaches five years back).
+INSERT INTO tblBatches (CourseId, BatchName, Regulation) VALUES (1, '2025-2029', 'R09');
+INSERT INTO tblStudents (RollNo, StudentName, CourseId, BranchId, SemesterId, SectionId, BatchId, Regulation, JoiningYear)
+    SELECT r, n, 1, b, 1, 1, (SELECT BatchId FROM tblBatches WHERE BatchName = '2025-2029'), 'R09', 2025
+    FROM (VALUES ('25A01', 'Gopi Krishna', 1), ('25A02', 'Harika Devi', 1), ('25A03', 'Imran Khan', 1), ('25E01', 'Jyothi Lakshmi', 2)) v (r, n, b);
+-- Backlogs: 12A01 failed Programming in C and Physics, 12A02 Mathematics I, 12E01 Network Theory (all of I Sem).
+INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUES
+    (1, 2, 1, 'R09'), (1, 3, 1, 'R09'), (2, 1, 1, 'R09'), (5, 9, 1, 'R09');
+-- Receipt 1: 12A03 regular II Sem, by admin; receipt 2: 12A02 regular II Sem and supplementary I Sem with late fines, by E002.
+INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy) VALUES
+    (1, 3, 1, 1, '2026-11-05', 1), (2, 2, 1, 1, '2026-11-12', 2);
+INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
+    (1, 2, 'R', 1200, 0), (2, 2, 'R', 1200, 100), (2, 1, 'S', 400, 100);
+INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType) VALUES
+    (1, 2, 5, 'R09', 'R'), (1, 2, 6, 'R09', 'R'), (1, 2, 7, 'R09', 'R'),
+    (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');
 
 
 -- ---- issue 7: invigilation ----

@@ -72,7 +72,7 @@ namespace CAP.Tests
         }
 
         [Fact]
-        public void StudentSeesTheSlotsOfHisSubjectsAndSection()
+        public void StudentSeesTheSlotsOfHisSubjectsSectionAndSupplementaries()
         {
             TestSite.Page<Examinations_examschedule>("admin").SaveExamSchedule(0, 1, "16/12/2026", "10:00", "12:00", "R09", "7,", "2,");
             Examinations_examschedulebyrollno page = TestSite.Page<Examinations_examschedulebyrollno>("12A01");
@@ -83,6 +83,8 @@ namespace CAP.Tests
             Assert.DoesNotContain("Data Structures Lab", schedule);
             Assert.Equal("No schedule to selected exam", page.GetStudentExamSchedule(3));
             Assert.Equal("SE", TestSite.Page<Examinations_examschedulebyrollno>(null).GetStudentExamSchedule(1));
+            Assert.Contains("<td align='left' class='cellBorder'>Mathematics I</td><td align='left' class='cellBorder'>S</td>",
+                TestSite.Page<Examinations_examschedulebyrollno>("12A02").GetStudentExamSchedule(1));
         }
 
         [Fact]

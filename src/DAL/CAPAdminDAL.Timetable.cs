@@ -73,12 +73,15 @@ namespace NsCAPDAL
             return "";
         }
 
-        // A student's subjects in the timetable: those of his course, branch, semester and regulation (R), in a slot
-        // for all sections or for his.
-        const string StudentSlots = "SELECT es.SerialNo, es.ExamId, es.EDate, es.FromTime, es.ToTime, s.SubjectName, 'R' AS examtype"
-            + " FROM tblStudents st JOIN tblSubjects s ON s.CourseId = st.CourseId AND s.BranchId = st.BranchId AND s.SemesterId = st.SemesterId AND s.Regulation = st.Regulation"
-            + " JOIN tblExamScheduleSubjects ss ON ss.SubjectId = s.SubjectId AND (ss.SectionId IS NULL OR ss.SectionId = st.SectionId)"
-            + " JOIN tblExamSchedule es ON es.SerialNo = ss.SerialNo WHERE st.RollNo = @p0";
+        // A student's subjects in the timetable: those of his course, branch, semester and regulation (R) and those he
+        // registered for as supplementary (S), each in a slot for all sections or for his.
+        const string StudentSlots = "SELECT es.SerialNo, es.ExamId, es.EDate, es.FromTime, es.ToTime, s.SubjectName, t.examtype FROM ("
+            + "SELECT s.SubjectId, st.SectionId, 'R' AS examtype FROM tblStudents st JOIN tblSubjects s ON s.CourseId = st.CourseId AND s.BranchId = st.BranchId"
+            + " AND s.SemesterId = st.SemesterId AND s.Regulation = st.Regulation WHERE st.RollNo = @p0"
+            + " UNION SELECT rs.SubjectId, st.SectionId, 'S' FROM tblStudents st JOIN tblExamRegistrations r ON r.StudentId = st.StudentId"
+            + " JOIN tblExamRegistrationSubjects rs ON rs.DayReceiptNo = r.DayReceiptNo AND rs.ExamType = 'S' WHERE st.RollNo = @p0) t"
+            + " JOIN tblSubjects s ON s.SubjectId = t.SubjectId JOIN tblExamScheduleSubjects ss ON ss.SubjectId = t.SubjectId AND (ss.SectionId IS NULL OR ss.SectionId = t.SectionId)"
+            + " JOIN tblExamSchedule es ON es.SerialNo = ss.SerialNo";
 
         // The exams that have subjects of the student in their timetable.
         public DataTable GetInternalExams(string rollNo)
