@@ -14,8 +14,7 @@
     }
 </script>
 <h3>My Exam Timetable</h3>
-<table cellpadding="2">
-    <tr><td>Exam</td><td><div id="divExams"></div></td><td><input type="button" value="Show" onclick="_onShowClick()" /></td></tr>
-</table>
+<div id="divExams"></div>
+<input type="button" value="Show" onclick="_onShowClick()" />
 <div id="divSchedule"></div>
 </asp:Content>
