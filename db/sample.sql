@@ -42,6 +42,8 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
 -- ---- issue 3: user controls and exam setup ----
+INSERT INTO tblSemesterInternalExams (SemesterId, ExamNameId, TheoryMarks, LabMarks, PassMarks, SequenceOrder) VALUES
+    (1, 1, 25, 50, 10, 1), (1, 2, 25, 50, 10, 2), (2, 1, 25, 50, 10, 1), (2, 2, 25, 50, 10, 2);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -60,6 +62,23 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 9: internal exams ----
+-- Mid I of CS201 in section A: 12A03 absent.
+INSERT INTO tblInternalAttendance (ExamId, SubjectId, SectionId, DateOfExam) VALUES (1, 5, 1, '2026-12-01');
+INSERT INTO tblInternalAbsentees (SerialNo, StudentId) VALUES (1, 3);
+-- First-semester marks of the CSE students in both mids (12A02 absent from Mid II of CS102), and Mid I of the
+-- second semester: 12A01 and 12A02 tie, 12A03 was absent from CS202, so has no rank.
+INSERT INTO tblInternalMarks (StudentId, SubjectId, ExamId, Marks)
+    SELECT st.StudentId, s.SubjectId, e.SerialNo, CASE WHEN s.SubjectType = 'L' THEN 30 ELSE 10 END + (st.StudentId * 3 + s.SubjectId * 5 + e.SerialNo * 7) % 15
+    FROM tblStudents st, tblSubjects s, tblExamNames e WHERE st.BranchId = 1 AND s.BranchId = 1 AND s.SemesterId = 1 AND e.SerialNo IN (1, 2);
+UPDATE tblInternalMarks SET Marks = -1 WHERE StudentId = 2 AND SubjectId = 2 AND ExamId = 2;
+INSERT INTO tblInternalMarks (StudentId, SubjectId, ExamId, Marks) VALUES
+    (1, 5, 1, 22), (1, 6, 1, 18), (1, 7, 1, 45), (2, 5, 1, 20), (2, 6, 1, 20), (2, 7, 1, 45),
+    (3, 5, 1, 15), (3, 6, 1, -1), (3, 7, 1, 40), (4, 5, 1, 12), (4, 6, 1, 14), (4, 7, 1, 35);
+-- December of the second semester: 60 classes held; 12A02 attended 39 (65 %), 12A03 38, 12A04 30.
+INSERT INTO tblClassesHeld (SubjectId, MonthNYear, ClassesHeld) VALUES (5, '12/2026', 24), (6, '12/2026', 20), (7, '12/2026', 16);
+INSERT INTO tblStudentAttendance (StudentId, SubjectId, MonthNYear, ClassesAttended) VALUES
+    (1, 5, '12/2026', 22), (1, 6, '12/2026', 18), (1, 7, '12/2026', 15), (2, 5, '12/2026', 16), (2, 6, '12/2026', 13), (2, 7, '12/2026', 10),
+    (3, 5, '12/2026', 15), (3, 6, '12/2026', 13), (3, 7, '12/2026', 10), (4, 5, '12/2026', 12), (4, 6, '12/2026', 10), (4, 7, '12/2026', 8);
 
 
 -- ---- issue 10: external results analysis ----

@@ -122,7 +122,17 @@ CREATE TABLE tblExamNames (
 );
 
 -- ---- issue 3: user controls and exam setup ----
-
+-- The internal exams of a semester (exam names), with their theory, lab and pass marks and order.
+CREATE TABLE tblSemesterInternalExams (
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamNameId int NOT NULL REFERENCES tblExamNames,
+    TheoryMarks int NOT NULL,
+    LabMarks int NOT NULL,
+    PassMarks int NOT NULL,
+    SequenceOrder int NOT NULL,
+    InternalId int,
+    PRIMARY KEY (SemesterId, ExamNameId)
+);
 
 -- ---- issue 4: exam cell accounts ----
 
@@ -140,7 +150,45 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 9: internal exams ----
+-- An internal exam held for a subject and section on a date, and the students absent from it.
+CREATE TABLE tblInternalAttendance (
+    SerialNo serial PRIMARY KEY,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    SectionId int NOT NULL REFERENCES tblSections,
+    DateOfExam date NOT NULL,
+    UNIQUE (ExamId, SubjectId, SectionId)
+);
 
+CREATE TABLE tblInternalAbsentees (
+    SerialNo int NOT NULL REFERENCES tblInternalAttendance ON DELETE CASCADE,
+    StudentId int NOT NULL REFERENCES tblStudents
+);
+
+-- A student's marks in an internal exam of a subject; -1: absent.
+CREATE TABLE tblInternalMarks (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    Marks int NOT NULL,
+    PRIMARY KEY (StudentId, SubjectId, ExamId)
+);
+
+-- Classes held of a subject in a month (MM/YYYY), and the classes each student attended.
+CREATE TABLE tblClassesHeld (
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    MonthNYear char(7) NOT NULL,
+    ClassesHeld int NOT NULL,
+    PRIMARY KEY (SubjectId, MonthNYear)
+);
+
+CREATE TABLE tblStudentAttendance (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    MonthNYear char(7) NOT NULL,
+    ClassesAttended int NOT NULL,
+    PRIMARY KEY (StudentId, SubjectId, MonthNYear)
+);
 
 -- ---- issue 10: external results analysis ----
 

@@ -8,7 +8,7 @@ using Ajax;
 
 public partial class Examinations_rptpreviousinternalmarks : System.Web.UI.Page
 {
-    protected ASP.coursebatchcontrol_ascx CourseBatchControl1;
+    protected global::coursebatchcontrol CourseBatchControl1;
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -17,7 +17,7 @@ using Ajax;
 /// </summary>
 public class Examinations_internalattendance : System.Web.UI.Page
 {
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
+    protected global::CourseBranchSemester CourseBranchSemester1;
     General objGen;
     CAPAdminDAL objAdmin;
     

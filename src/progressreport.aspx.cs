@@ -12,7 +12,7 @@ using Ajax;
 
 public class Academics_progressreport : System.Web.UI.Page
 {
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
+    protected global::CourseBranchSemester CourseBranchSemester1;
     private CAPAdminDAL objDal;
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -29,10 +29,10 @@ namespace ASP {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        private ASP.coursebranchsemester_ascx @__BuildControlCourseBranchSemester1() {
-            ASP.coursebranchsemester_ascx @__ctrl;
-            ASP.coursebranchsemester_ascx @__ctrl1;
-            @__ctrl1 = new ASP.coursebranchsemester_ascx();
+        private global::CourseBranchSemester @__BuildControlCourseBranchSemester1() {
+            global::CourseBranchSemester @__ctrl;
+            global::CourseBranchSemester @__ctrl1;
+            @__ctrl1 = new global::CourseBranchSemester();
             this.CourseBranchSemester1 = @__ctrl1;
             @__ctrl = @__ctrl1;
             @__ctrl1.InitializeAsUserControl(this.Page);
@@ -44,7 +44,7 @@ namespace ASP {
         private void @__BuildControlContent1(System.Web.UI.Control @__ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
             @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(216852, 1946, true));
-            ASP.coursebranchsemester_ascx @__ctrl1 = this.@__BuildControlCourseBranchSemester1();
+            global::CourseBranchSemester @__ctrl1 = this.@__BuildControlCourseBranchSemester1();
             @__parser.AddParsedSubObject(@__ctrl1);
             @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(218798, 849, true));
         }

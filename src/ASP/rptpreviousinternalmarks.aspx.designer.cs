@@ -28,12 +28,12 @@ namespace ASP {
         }
 
         [System.Diagnostics.DebuggerNonUserCode()]
-        private ASP.coursebatchcontrol_ascx @__BuildControlCourseBatchControl1() {
+        private global::coursebatchcontrol @__BuildControlCourseBatchControl1() {
             #line 10 "~/Examinations/rptpreviousinternalmarks.aspx"
-            ASP.coursebatchcontrol_ascx __ctrl;
+            global::coursebatchcontrol __ctrl;
             #line default
             #line 1 "~/CourseBatchControl.ascx"
-            __ctrl = new ASP.coursebatchcontrol_ascx();
+            __ctrl = new global::coursebatchcontrol();
             #line default
             #line 11 "~/Examinations/rptpreviousinternalmarks.aspx"
             this.CourseBatchControl1 = __ctrl;
@@ -51,7 +51,7 @@ namespace ASP {
         private void @__BuildControlContent1(System.Web.UI.Control @__ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
             @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(237137, 1776, true));
-            ASP.coursebatchcontrol_ascx @__ctrl1 = this.@__BuildControlCourseBatchControl1();
+            global::coursebatchcontrol @__ctrl1 = this.@__BuildControlCourseBatchControl1();
             @__parser.AddParsedSubObject(@__ctrl1);
             @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(238913, 323, true));
         }
