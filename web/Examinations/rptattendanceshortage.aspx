@@ -30,7 +30,7 @@
         if(semesters[i].checked)
         {
             semesterIds=semesterIds+semesters[i].value +",";
-            semesterNames = semesterNames + document.getElementById ("tblSemesters").rows[i].cells[1].innerText + "|";
+            semesterNames = semesterNames + semesters[i].parentNode.nextSibling.innerText + "|";
         }
    }
    if(semesterIds=="")
@@ -49,6 +49,7 @@
    GetResponse(Examinations_rptattendanceshortage.GenerateReport (courseId,Course, semesterIds,semesterNames).response);
    
    var divReport=document.getElementById("divReport");
+   divReport.innerHTML=this.response;
     
    if(resp==true)
    {
@@ -130,7 +131,8 @@ function ReportOnLoad()
     <tr>
         <td style="height: 19px" background="../Images/subbutton.gif"  align="left">
         &nbsp;&nbsp;
-  <asp:DropDownList ID="ddlCourse" CssClass="ddlstyle" runat="server" Width="170px">
+  <asp:DropDownList ID="ddlCourse" CssClass="ddlstyle" runat="server" Width="170px" AppendDataBoundItems="true">
+      <asp:ListItem Value="-1">-Select Course-</asp:ListItem>
       </asp:DropDownList>
         </td>
     </tr>      

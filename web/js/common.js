@@ -106,6 +106,19 @@ function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
 
 
 // ---- issue 9: internal exams ----
+// The attendance shortage report's timer (none runs) and its semester picker: #divSemesters shown as a dialog
+// under defaultHeaderString; oPopupDIV is the dialog, which the page places.
+var Timer = null;
+var PopSemesters = {
+    defaultHeaderString: "",
+    oPopupDIV: null,
+    showPopup: function () {
+        var div = $("#divSemesters").css("position", "static");
+        div.dialog({ title: this.defaultHeaderString, width: "auto", buttons: { OK: function () { $(this).dialog("close"); } } });
+        div.dialog("option", "title", this.defaultHeaderString).dialog("open");
+        this.oPopupDIV = div.dialog("widget").get(0);
+    }
+};
 
 
 // ---- issue 10: external results analysis ----
