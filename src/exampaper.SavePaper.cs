@@ -11,9 +11,7 @@ public partial class Examinations_exampaper
         string extension = Path.GetExtension(fileName).ToLowerInvariant();
         if (extension != ".doc" && extension != ".docx")
             return "Please choose a .doc or .docx file";
-        string folder = System.Web.HttpContext.Current.Server.MapPath("..//EP");
-        Directory.CreateDirectory(folder);
-        string docPath = folder + @"\P_" + subjectId + "_" + examId;
+        string docPath = System.Web.HttpContext.Current.Server.MapPath("..//EP") + @"\P_" + subjectId + "_" + examId;
         File.Delete(docPath + ".doc");
         File.Delete(docPath + ".docx");
         File.WriteAllBytes(docPath + extension, Convert.FromBase64String(data));
