@@ -8,17 +8,17 @@ public partial class General
     // A select of the semester's internal exams (id ddlExam) that runs `onChange`.
     public string ShowInternalExams(int courseId, int semesterId, string onChange)
     {
-        return Select("ddlExam", onChange, true, new CAPAdminDAL().GetInternalExams(courseId, semesterId).Tables[0], "ExamId", "ExamName");
+        return SelectList("ddlExam", onChange, true, new CAPAdminDAL().GetInternalExams(courseId, semesterId).Tables[0], "ExamId", "ExamName");
     }
 
     // A select of the subjects (id ddlSubject) that runs `onChange`: theory subjects only when asked, "-Select-" first when asked.
     public string ShowSubjects(int courseId, int branchId, int semesterId, bool theoryOnly, string onChange, bool withSelect)
     {
         DataTable subjects = new CAPAdminDAL().GetSubjects(courseId, branchId, semesterId);
-        return Select("ddlSubject", onChange, withSelect, new DataView(subjects, theoryOnly ? "SubjectType='T'" : "", "", DataViewRowState.CurrentRows).ToTable(), "SubjectId", "SubjectName");
+        return SelectList("ddlSubject", onChange, withSelect, new DataView(subjects, theoryOnly ? "SubjectType='T'" : "", "", DataViewRowState.CurrentRows).ToTable(), "SubjectId", "SubjectName");
     }
 
-    static string Select(string id, string onChange, bool withSelect, DataTable table, string valueColumn, string textColumn)
+    static string SelectList(string id, string onChange, bool withSelect, DataTable table, string valueColumn, string textColumn)
     {
         StringBuilder sb = new StringBuilder("<select id='" + id + "' onchange=\"" + HttpUtility.HtmlAttributeEncode(onChange) + "\">");
         if (withSelect)
