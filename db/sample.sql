@@ -42,8 +42,26 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
 -- ---- issue 3: user controls and exam setup ----
-INSERT INTO tblSemesterInternalExams (SemesterId, ExamNameId, TheoryMarks, LabMarks, PassMarks, SequenceOrder) VALUES
-    (1, 1, 25, 50, 10, 1), (1, 2, 25, 50, 10, 2), (2, 1, 25, 50, 10, 1), (2, 2, 25, 50, 10, 2);
+INSERT INTO tblInvDesignations (Designation, Remunerated, CalculationType, MinimumAmount, AmountPerUnit, ApplyTA, ApplyDA) VALUES
+    ('Chief Superintendent', true, 'S', 500, 300, true, true),
+    ('Invigilator', true, 'S', 0, 150, false, false),
+    ('Squad Member', true, 'C', 200, 100, true, false),
+    ('Observer', false, 'T', 0, 0, false, false);
+-- Both branches, semesters 1 and 2: regular 1000, supplementary by subjects 1-2, 3-4, 5-10.
+INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, FromNo, ToNo)
+    SELECT 1, b, s, f.t, f.amount, f.fromno, f.tono FROM generate_series(1, 2) b, generate_series(1, 2) s,
+    (VALUES ('R', 1000, 0, 0), ('S', 300, 1, 2), ('S', 500, 3, 4), ('S', 800, 5, 10)) f (t, amount, fromno, tono) ORDER BY b, s, f.fromno;
+INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'R', 11, 2012), (2, 'R', 4, 2013);
+INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription) VALUES
+    (1, 'R09', 90, 100, 10, 'O', 'Outstanding'), (1, 'R09', 80, 89.99, 9, 'A', 'Excellent'),
+    (1, 'R09', 70, 79.99, 8, 'B', 'Very Good'), (1, 'R09', 60, 69.99, 7, 'C', 'Good'),
+    (1, 'R09', 50, 59.99, 6, 'D', 'Fair'), (1, 'R09', 40, 49.99, 5, 'E', 'Pass'), (1, 'R09', 0, 39.99, 0, 'F', 'Fail');
+INSERT INTO tblInternalTypes (InternalType) VALUES ('Mid Term'), ('Quiz');
+INSERT INTO tblSemesterInternals (SemesterId, ExamNameId, TheoryMarks, LabMarks, PassMarks, SequenceOrder, InternalId) VALUES
+    (1, 1, 20, 25, 8, 1, 1), (1, 2, 20, 25, 8, 2, 1), (1, 3, 5, 0, 2, 3, 2),
+    (2, 1, 20, 25, 8, 1, 1), (2, 2, 20, 25, 8, 2, 1), (2, 3, 5, 0, 2, 3, 2);
+INSERT INTO tblBestOfInternals (SemesterId, SubjectType, CalculationType, NoOfBestOfs, MaxPercent, MinPercent) VALUES
+    (1, 'T', 'B', 1, NULL, NULL), (1, 'L', 'A', NULL, NULL, NULL);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -68,12 +86,12 @@ INSERT INTO tblInternalAbsentees (SerialNo, StudentId) VALUES (1, 3);
 -- First-semester marks of the CSE students in both mids (12A02 absent from Mid II of CS102), and Mid I of the
 -- second semester: 12A01 and 12A02 tie, 12A03 was absent from CS202, so has no rank.
 INSERT INTO tblInternalMarks (StudentId, SubjectId, ExamId, Marks)
-    SELECT st.StudentId, s.SubjectId, e.SerialNo, CASE WHEN s.SubjectType = 'L' THEN 30 ELSE 10 END + (st.StudentId * 3 + s.SubjectId * 5 + e.SerialNo * 7) % 15
+    SELECT st.StudentId, s.SubjectId, e.SerialNo, CASE WHEN s.SubjectType = 'L' THEN 10 ELSE 5 END + (st.StudentId * 3 + s.SubjectId * 5 + e.SerialNo * 7) % 15
     FROM tblStudents st, tblSubjects s, tblExamNames e WHERE st.BranchId = 1 AND s.BranchId = 1 AND s.SemesterId = 1 AND e.SerialNo IN (1, 2);
 UPDATE tblInternalMarks SET Marks = -1 WHERE StudentId = 2 AND SubjectId = 2 AND ExamId = 2;
 INSERT INTO tblInternalMarks (StudentId, SubjectId, ExamId, Marks) VALUES
-    (1, 5, 1, 22), (1, 6, 1, 18), (1, 7, 1, 45), (2, 5, 1, 20), (2, 6, 1, 20), (2, 7, 1, 45),
-    (3, 5, 1, 15), (3, 6, 1, -1), (3, 7, 1, 40), (4, 5, 1, 12), (4, 6, 1, 14), (4, 7, 1, 35);
+    (1, 5, 1, 18), (1, 6, 1, 15), (1, 7, 1, 22), (2, 5, 1, 16), (2, 6, 1, 17), (2, 7, 1, 22),
+    (3, 5, 1, 12), (3, 6, 1, -1), (3, 7, 1, 20), (4, 5, 1, 9), (4, 6, 1, 11), (4, 7, 1, 18);
 -- December of the second semester: 60 classes held; 12A02 attended 39 (65 %), 12A03 38, 12A04 30.
 INSERT INTO tblClassesHeld (SubjectId, MonthNYear, ClassesHeld) VALUES (5, '12/2026', 24), (6, '12/2026', 20), (7, '12/2026', 16);
 INSERT INTO tblStudentAttendance (StudentId, SubjectId, MonthNYear, ClassesAttended) VALUES

@@ -35,7 +35,7 @@ public partial class General
         return DataAccess.GetTable("SELECT RollNo, RANK() OVER (ORDER BY Total DESC) AS Rank FROM (SELECT st.RollNo, SUM(m.Marks) AS Total,"
             + " bool_and(m.Marks >= si.PassMarks) AS Passed FROM tblStudents st JOIN tblInternalMarks m ON m.StudentId = st.StudentId AND m.ExamId = @p4"
             + " JOIN tblSubjects s ON s.SubjectId = m.SubjectId AND s.SemesterId = st.SemesterId"
-            + " JOIN tblSemesterInternalExams si ON si.SemesterId = s.SemesterId AND si.ExamNameId = m.ExamId"
+            + " JOIN tblSemesterInternals si ON si.SemesterId = s.SemesterId AND si.ExamNameId = m.ExamId"
             + " WHERE st.CourseId = @p0 AND st.BranchId = @p1 AND st.SemesterId = @p2 AND (@p3 = 0 OR st.SectionId = @p3) GROUP BY st.RollNo) t"
             + " WHERE Passed ORDER BY Rank, RollNo", courseId, branchId, semesterId, sectionId, examId);
     }

@@ -86,7 +86,7 @@ namespace CAP.Tests
             string report = page.GenerateProgressReport(1, 1, 2, 0, 1, "I Year II Sem", "CSE", "Mid I", true);
             Assert.Contains("12A03</td><td align='right'>Rank</td><td>:</td><td class='reportData2' align='left'>-</td>", report);
             Assert.Contains("<td align='left'>CS202</td><td>A</td><td>0</td><td>Fail</td>", report);
-            Assert.Contains("<td align='left'>CS203</td><td>45</td><td>90</td><td>Pass</td>", report);
+            Assert.Contains("<td align='left'>CS203</td><td>22</td><td>88</td><td>Pass</td>", report);
             // No marks yet in Mid II: every subject shows "-".
             Assert.Contains("<td align='left'>CS201</td><td>-</td><td>-</td><td>-</td>", page.GenerateProgressReport(1, 1, 2, 0, 2, "I Year II Sem", "CSE", "Mid II", false));
         }

@@ -3,20 +3,13 @@ using System.Data;
 
 namespace NsCAPDAL
 {
-    // Internal exams: the exams of a semester, absentees, internal marks, class attendance and the progress report.
+    // Internal exams: branches and semesters of a course, absentees, internal marks, class attendance and the progress report.
     public partial class CAPAdminDAL
     {
-        // Table 0: the internal exams of the semester in their order.
-        public DataSet GetInternalExams(int courseId, int semesterId)
-        {
-            return DataAccess.GetDataSet("SELECT n.SerialNo AS ExamId, n.ExamName FROM tblSemesterInternalExams si JOIN tblExamNames n ON n.SerialNo = si.ExamNameId"
-                + " JOIN tblSemesters se ON se.SemesterId = si.SemesterId WHERE se.CourseId = @p0 AND si.SemesterId = @p1 ORDER BY si.SequenceOrder", courseId, semesterId);
-        }
-
         // Table 0: the course's branches; table 1: its semesters.
         public DataSet GetBranches(int courseId)
         {
-            return DataAccess.GetDataSet("SELECT BranchId, BranchName AS Branch, BranchName FROM tblBranches WHERE CourseId = @p0 ORDER BY BranchId;"
+            return DataAccess.GetDataSet("SELECT BranchId, BranchName AS Branch, BranchName, BranchCode FROM tblBranches WHERE CourseId = @p0 ORDER BY BranchId;"
                 + " SELECT SemesterId, SemesterName FROM tblSemesters WHERE CourseId = @p0 ORDER BY SemesterNo", courseId);
         }
 
@@ -108,8 +101,8 @@ namespace NsCAPDAL
                 + " SELECT StudentId" + ClassOf + ";"
                 + " SELECT SubjectId, SubjectType, SubjectCode AS ShortForm, SubjectName FROM tblSubjects WHERE CourseId = @p0 AND BranchId = @p1 AND SemesterId = @p2"
                 + " ORDER BY SubjectType DESC, SubjectCode;"
-                + " SELECT 'T' AS SubjectType, TheoryMarks AS MaxMarks, PassMarks FROM tblSemesterInternalExams WHERE SemesterId = @p2 AND ExamNameId = @p4"
-                + " UNION ALL SELECT 'L', LabMarks, PassMarks FROM tblSemesterInternalExams WHERE SemesterId = @p2 AND ExamNameId = @p4;"
+                + " SELECT 'T' AS SubjectType, TheoryMarks AS MaxMarks, PassMarks FROM tblSemesterInternals WHERE SemesterId = @p2 AND ExamNameId = @p4"
+                + " UNION ALL SELECT 'L', LabMarks, PassMarks FROM tblSemesterInternals WHERE SemesterId = @p2 AND ExamNameId = @p4;"
                 + " SELECT COALESCE(SUM(h.ClassesHeld), 0)::float FROM tblClassesHeld h JOIN tblSubjects s ON s.SubjectId = h.SubjectId"
                 + " WHERE s.BranchId = @p1 AND s.SemesterId = @p2 AND s.SubjectType = 'L';"
                 + " SELECT st.RollNo, m.SubjectId, CASE WHEN m.Marks = -1 THEN 250 ELSE m.Marks END AS Value FROM tblInternalMarks m"
