@@ -279,7 +279,45 @@ CREATE TABLE tblExamRegistrationSubjects (
 
 
 -- ---- issue 9: internal exams ----
+-- An internal exam held for a subject and section on a date, and the students absent from it.
+CREATE TABLE tblInternalAttendance (
+    SerialNo serial PRIMARY KEY,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    SectionId int NOT NULL REFERENCES tblSections,
+    DateOfExam date NOT NULL,
+    UNIQUE (ExamId, SubjectId, SectionId)
+);
 
+CREATE TABLE tblInternalAbsentees (
+    SerialNo int NOT NULL REFERENCES tblInternalAttendance ON DELETE CASCADE,
+    StudentId int NOT NULL REFERENCES tblStudents
+);
+
+-- A student's marks in an internal exam of a subject; -1: absent.
+CREATE TABLE tblInternalMarks (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    Marks int NOT NULL,
+    PRIMARY KEY (StudentId, SubjectId, ExamId)
+);
+
+-- Classes held of a subject in a month (MM/YYYY), and the classes each student attended.
+CREATE TABLE tblClassesHeld (
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    MonthNYear char(7) NOT NULL,
+    ClassesHeld int NOT NULL,
+    PRIMARY KEY (SubjectId, MonthNYear)
+);
+
+CREATE TABLE tblStudentAttendance (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    MonthNYear char(7) NOT NULL,
+    ClassesAttended int NOT NULL,
+    PRIMARY KEY (StudentId, SubjectId, MonthNYear)
+);
 
 -- ---- issue 10: external results analysis ----
 
