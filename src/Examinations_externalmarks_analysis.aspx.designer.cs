@@ -13,5 +13,5 @@ public partial class Examinations_externalmarks_analysis {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.coursebatchcontrol_ascx CourseBatchControl1;
+    protected global::coursebatchcontrol CourseBatchControl1;
 }

@@ -257,7 +257,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             strsubmarks.Append("<td>" + emarks + "<br/>" + submarks + "</td>");
                             if (drmarks[0]["result"] != DBNull.Value)
                             {
-                                if (drmarks[0]["Credits"].ToString() == "F")
+                                if (drmarks[0]["result"].ToString() == "F")
                                 {
                                     strresults = "Fail";
                                 }
@@ -598,7 +598,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                                 strsubmarks.Append("<td>" + emarks + "<br/>" + submarks + "</td>");
                                 if (drmarks[0]["result"] != DBNull.Value)
                                 {
-                                    if (drmarks[0]["Credits"].ToString() == "F")
+                                    if (drmarks[0]["result"].ToString() == "F")
                                     {
                                         strresults = "Fail";
                                     }
@@ -762,7 +762,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    obtfinalmarks1 += Convert.ToDouble(drmarks[0]["gradepoints"]);
+                                    obtfinalmarks1 += Convert.ToDouble(drmarks[0]["gradepoints"]) * Convert.ToDouble(drmarks[0]["subjectcredits"]);
                                     credits += Convert.ToDouble(drmarks[0]["subjectcredits"]);
                                 }
                             }
@@ -1244,7 +1244,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                     strrange2.Append("<tr id='tr1_" + range2 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                     strrange2.Append("</table></td></tr>");
                 }
-                else if (cgpa > 6 && cgpa < 8)
+                else if (cgpa >= 6 && cgpa < 8)
                 {
                     range3++;
                     strrange3.Append("<tr><td></td><td>" + range3 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
@@ -1252,7 +1252,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                     strrange3.Append("<tr id='tr2_" + range3 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                     strrange3.Append("</table></td></tr>");
                 }
-                else if (cgpa > 8)
+                else if (cgpa >= 8)
                 {
                     range4++;
                     strrange4.Append("<tr><td></td><td>" + range4 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
