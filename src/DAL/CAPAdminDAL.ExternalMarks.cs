@@ -14,6 +14,11 @@ namespace NsCAPDAL
             + " LEFT JOIN tblExternalGradePoints g ON g.CourseId = st.CourseId AND g.Regulation = st.Regulation AND g.GradeLetter = m.Grade"
             + " WHERE" + ClassFilter + " AND (@p2 <= 0 OR su.SemesterId = @p2)";
 
+        public string GetExamSystem(int courseId)
+        {
+            return (string)DataAccess.GetScalar("SELECT ExamSystem FROM tblCourses WHERE CourseId = @p0", courseId);
+        }
+
         public DataSet GetExternalMarks(int courseId, int branchId, int marksSemester, int semesterId, int sectionId)
         {
             return GetExternalMarks(courseId, branchId, marksSemester, semesterId, sectionId, 0);
