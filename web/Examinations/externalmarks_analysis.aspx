@@ -90,9 +90,10 @@
             facultyIds.push(s ? parseInt(s.value, 10) : 0);
             faculty.push(s && s.value != "0" ? s.options[s.selectedIndex].text : "-");
         });
-        setMessage(GetResponse(page.SaveFAnalysis(_course(), parseInt($v("ddlBranch"), 10), parseInt($v("ddlMarksSemester"), 10), parseInt($v("ddlSemester"), 10),
-            parseInt($v("ddlSection"), 10), _batch(), facultyIds, subjectIds, faculty).response));
+        var message = GetResponse(page.SaveFAnalysis(_course(), parseInt($v("ddlBranch"), 10), parseInt($v("ddlMarksSemester"), 10), parseInt($v("ddlSemester"), 10),
+            parseInt($v("ddlSection"), 10), _batch(), facultyIds, subjectIds, faculty).response);
         _onFacultyAnalysisClick();
+        setMessage(message);
     }
     function _onCollegeAnalysisClick() {
         var s = document.getElementById("ctl00_CapPlaceHolder_CourseBatchControl1_ddlcourse"), ids = [], names = [];
