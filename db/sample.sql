@@ -45,6 +45,14 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 4: exam cell accounts ----
+INSERT INTO tblExamExpenditures (Amount, PaidDate, PayMethod, BankId, DDNo, Branch, DDDate, Narration, PaidTo, PaidFrom) VALUES
+    (4500, '2014-03-10', 'CA', -1, '', '', '2014-03-10', 'Answer booklets', 'Sri Sai Printers', 'U'),
+    (12000, '2014-03-18', 'CH', 1, '204518', 'Ameerpet', '2014-03-18', 'Question paper printing', 'Vijaya Press', 'C'),
+    (2750, '2014-04-02', 'DD', 2, '883102', 'Koti', '2014-04-01', 'Invigilation refreshments', 'Ganesh Caterers', 'U');
+INSERT INTO tblExamGrants (Amount, GrantDate, PayMethod, BankId, DDNo, Branch, DDDate, Narration, ReceivedFrom) VALUES
+    (50000, '2014-03-01', 'DD', 1, '556210', 'Ameerpet', '2014-02-27', 'Exam conduct grant', 'U'),
+    (15000, '2014-03-05', 'CA', -1, '', '', '2014-03-05', 'Exam fee share', 'C'),
+    (125000, '2014-04-03', 'CH', 2, '300417', 'Koti', '2014-04-02', 'Second instalment', 'U');
 
 
 -- ---- issue 5: exam timetable ----

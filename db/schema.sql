@@ -125,6 +125,46 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 4: exam cell accounts ----
+-- PayMethod: CA cash, DD demand draft, CH cheque; BankId is -1 when no bank was chosen (cash).
+-- PaidFrom / ReceivedFrom: U university, C college.
+CREATE TABLE tblExamExpenditures (
+    ExpNo serial PRIMARY KEY,
+    Amount numeric(12,2) NOT NULL,
+    PaidDate date NOT NULL,
+    PayMethod varchar(2) NOT NULL,
+    BankId int NOT NULL,
+    DDNo varchar(20) NOT NULL DEFAULT '',
+    Branch varchar(100) NOT NULL DEFAULT '',
+    DDDate date NOT NULL,
+    Narration varchar(200) NOT NULL DEFAULT '',
+    PaidTo varchar(100) NOT NULL DEFAULT '',
+    PaidFrom char(1) NOT NULL
+);
+
+CREATE TABLE tblExamGrants (
+    RecNo serial PRIMARY KEY,
+    Amount numeric(12,2) NOT NULL,
+    GrantDate date NOT NULL,
+    PayMethod varchar(2) NOT NULL,
+    BankId int NOT NULL,
+    DDNo varchar(20) NOT NULL DEFAULT '',
+    Branch varchar(100) NOT NULL DEFAULT '',
+    DDDate date NOT NULL,
+    Narration varchar(200) NOT NULL DEFAULT '',
+    ReceivedFrom char(1) NOT NULL
+);
+
+-- The grants grid of the old grants page (SqlDataSource, stored procedure); dates dd-mm-yyyy, ToDate '0' = no end.
+-- Npgsql calls it with named arguments ("ToDate" := ...), so the argument names are quoted.
+CREATE FUNCTION uspGetExamGrants("ToDate" text, "FromDate" text, "RecFrom" text)
+RETURNS TABLE ("Receipt No" int, "Date" text, "Amount" numeric, "Mode" text, "Narration" varchar) AS $$
+    SELECT g.RecNo, to_char(g.GrantDate, 'DD/MM/YYYY'), g.Amount,
+        CASE g.PayMethod WHEN 'CA' THEN 'Cash' WHEN 'DD' THEN 'D.D.' ELSE 'Cheque' END, g.Narration
+    FROM tblExamGrants g
+    WHERE g.ReceivedFrom = "RecFrom" AND g.GrantDate >= to_date("FromDate", 'DD-MM-YYYY')
+        AND ("ToDate" = '0' OR g.GrantDate <= to_date("ToDate", 'DD-MM-YYYY'))
+    ORDER BY g.GrantDate, g.RecNo;
+$$ LANGUAGE sql;
 
 
 -- ---- issue 5: exam timetable ----

@@ -8,11 +8,4 @@ using System.Web.UI.WebControls.WebParts;
 
 public partial class ExamExpenditures : System.Web.UI.Page
 {
-    /// <summary>
-    /// The page has no server-side logic. The dropdowns come only from the markup.
-    /// </summary>
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
-    }
 }

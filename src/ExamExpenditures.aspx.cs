@@ -8,11 +8,9 @@ using System.Text;
 using Ajax;
 using NsCAPDAL;
 
-public class ExamExpenditures : System.Web.UI.Page
+public partial class ExamExpenditures : System.Web.UI.Page
 {
     private CAPStoresDAL sdal = new CAPStoresDAL();
-    protected System.Web.UI.HtmlControls.HtmlSelect drpPaidFrom;
-    protected System.Web.UI.HtmlControls.HtmlSelect drpBank;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -66,11 +64,11 @@ public class ExamExpenditures : System.Web.UI.Page
             }
             else if (PayMethod == "DD")
             {
-                sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by D.D.No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + BankId + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
+                sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by D.D.No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + HttpUtility.HtmlEncode(sdal.GetBanks().Select("BankId = " + BankId)[0]["BankName"].ToString()) + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
             }
             else
             {
-                sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by Cheque No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + BankId + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
+                sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by Cheque No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + HttpUtility.HtmlEncode(sdal.GetBanks().Select("BankId = " + BankId)[0]["BankName"].ToString()) + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
             }
             sb.Append("<tr ><td align='left' class='reportHeading2'>towards </td><td>:</td><td class='reportData2' align='left'>" + HttpUtility.HtmlEncode(Narration) + " </td></tr>");
             sb.Append("<tr><td style='height:35px'>&nbsp;</td></tr>");

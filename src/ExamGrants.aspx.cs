@@ -8,10 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Ajax;
-using NsCAPStore;
 using System.Text;
 using System.Data.SqlTypes;
-using AmountInWordsConverter;
 using NsCAPDAL;
 
 public partial class ExamGrants : System.Web.UI.Page
@@ -53,9 +51,9 @@ public partial class ExamGrants : System.Web.UI.Page
         int id = 0;
         // An empty cheque/DD date falls back to the current Indian time, so DateTime.Parse is
         // never called on an empty string; an empty or malformed DOP still throws here.
-        result = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod,BankId, DDNo, Branch, (DDDate=="")?General.ConvertUTCTimeToIndianTime():DateTime.Parse(DDDate), Narration,ReceivedFrom, out id);
+        result = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod,BankId, DDNo, Branch, (DDDate=="")?General.ConvertUTCTimeToIndianTime():DateTime.Parse(DDDate), Narration,ReceivedFrom, ref id);
         // Any non-empty text from the insert is passed straight back to the browser; the new id
-        // coming back through the out parameter is not returned.
+        // coming back through the ref parameter is not returned.
         if (result != "")
         {
             sb.Append(result);
@@ -70,10 +68,14 @@ public partial class ExamGrants : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
         sdal = new CAPStoresDAL();
-        // The grants table is fetched, but nothing is built from it, so this call always returns
-        // an empty string.
         DataTable dt = sdal.GetExamCellGrant();
-        
+        sb.Append("<table width='95%' cellpadding='2' cellspacing='0' class='popupTable'><tr class='gvHeaderStyle'><td>Receipt No</td><td>Date</td><td>Received From</td><td align='right'>Amount</td><td>Mode</td><td>Bank</td><td>D.D./Cheque No</td><td>Narration</td></tr>");
+        foreach (DataRow dr in dt.Rows)
+        {
+            sb.Append("<tr><td>" + dr["RecNo"] + "</td><td>" + dr["GDate"] + "</td><td>" + dr["ReceivedFrom"] + "</td><td align='right'>" + General.IndianCultureAmount(Convert.ToDouble(dr["Amount"]), false) + "</td>");
+            sb.Append("<td>" + (dr["PayMethod"].ToString() == "CA" ? "Cash" : dr["PayMethod"].ToString() == "DD" ? "D.D." : "Cheque") + "</td><td>" + HttpUtility.HtmlEncode(dr["BankName"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["DDNo"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["Narration"].ToString()) + "</td></tr>");
+        }
+        sb.Append("</table>");
         return sb.ToString();
 
     }

@@ -1,15 +1,12 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using System.Web.HtmlControls;
 using System.Web.UI.WebControls;
 using NsCAPDAL;
 using System.Text;
 using System.Data;
-public class ExamGrantsReport : System.Web.UI.Page
+public partial class ExamGrantsReport : System.Web.UI.Page
 {
-    protected DropDownList ddlRecFrom;
-
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(ExamGrantsReport));

@@ -16,9 +16,11 @@ public partial class General
 
     public static string CollegeAddress { get { return Setting("CollegeAddress"); } }
 
-    // Dates are typed as dd/mm/yyyy in the pages; the data layer gets them as yyyy-MM-dd.
+    // Dates are typed as dd/mm/yyyy in the pages; the data layer gets them as yyyy-MM-dd. An empty date stays empty.
     public static string DateConversion(string date)
     {
+        if (date.Trim() == string.Empty)
+            return string.Empty;
         return DateTime.ParseExact(date.Trim(), new[] { "dd/MM/yyyy", "d/M/yyyy", "dd-MM-yyyy", "d-M-yyyy", "yyyy-MM-dd" },
             CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("yyyy-MM-dd");
     }

@@ -91,12 +91,11 @@ public class ExamGrantsOld31July : System.Web.UI.Page
             }
             else if (PayMethod == "DD")
             {
-               // The bank shown is the numeric BankId, not the bank name.
-               sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by D.D.No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + BankId + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
+               sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by D.D.No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + HttpUtility.HtmlEncode(sdal.GetBanks().Select("BankId = " + BankId)[0]["BankName"].ToString()) + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
             }
             else
             {
-                 sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by Cheque No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + BankId + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
+                 sb.Append("<tr><td colspan='3' class='reportHeading2' align='left'>by Cheque No : <b>" + HttpUtility.HtmlEncode(DDNo) + " </b>, dated : <b>" + HttpUtility.HtmlEncode(DDDate) + "</b> drawn on <b>" + HttpUtility.HtmlEncode(sdal.GetBanks().Select("BankId = " + BankId)[0]["BankName"].ToString()) + "(" + HttpUtility.HtmlEncode(Branch) + ")</b></td></tr>");
             }
             sb.Append("<tr ><td align='left' class='reportHeading2'>towards </td><td>:</td><td class='reportData2' align='left'>" + HttpUtility.HtmlEncode(Narration) + " </td></tr>");
                    

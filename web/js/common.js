@@ -91,6 +91,21 @@ function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
 
 
 // ---- issue 4: exam cell accounts ----
+// The payment fields of the exam cell entry pages (txtAmount, the date box `dateId`, ddlPayMethod, the bank select
+// `bankId`, txtDDNo, txtBranch, txtDDDate, txtNarration) as the save methods take them; null, with a message, when one is missing.
+function ExamCellPayment(dateId, bankId) {
+    var v = function (id) { return document.getElementById(id).value.replace(/^\s+|\s+$/g, ""); };
+    var amount = v("txtAmount"), method = v("ddlPayMethod"), bank = document.getElementById(bankId).value;
+    if (!/^\d+$/.test(amount) || parseInt(amount, 10) == 0) { setMessage("Please enter the amount in rupees"); return null; }
+    if (v(dateId) == "") { setMessage("Please enter the date"); return null; }
+    if (method != "CA" && (bank == "-1" || v("txtDDNo") == "" || v("txtDDDate") == "")) {
+        setMessage("Please enter the bank, number and date of the D.D./cheque");
+        return null;
+    }
+    setMessage("");
+    return [parseInt(amount, 10), v(dateId), method, method == "CA" ? -1 : parseInt(bank, 10),
+        method == "CA" ? "" : v("txtDDNo"), method == "CA" ? "" : v("txtBranch"), method == "CA" ? "" : v("txtDDDate"), v("txtNarration")];
+}
 
 
 // ---- issue 5: exam timetable ----
