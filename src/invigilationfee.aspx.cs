@@ -39,6 +39,7 @@ public partial class invigilationfee : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
         objAdmin = new CAPAdminDAL();
+        invDate = General.DateConversion(invDate);
         DataTable dt = objAdmin.GetInviligations(deptId,invDate);
         if (dt != null)
         {
@@ -153,7 +154,7 @@ public partial class invigilationfee : System.Web.UI.Page
                 }
                 // Doubling single quotes keeps a remark inside its SQL string literal.
                 string remarks = (strRems[i] ?? "").Replace("'", "''");
-                sb.Append(" Update tblInvigilations Set Amount=" + fee.ToString(CultureInfo.InvariantCulture) + ",Remarks='" + remarks +"' Where SerialNo="+slNo);
+                sb.Append(" Update tblInvigilations Set Amount=" + fee.ToString(CultureInfo.InvariantCulture) + ",Remarks='" + remarks +"' Where SerialNo="+slNo+";");
             }
         }
         objAdmin = new CAPAdminDAL();
@@ -266,9 +267,7 @@ public partial class invigilationfee : System.Web.UI.Page
                     {
                         strChecked = "checked='checked'";
                         int desgId = Convert.ToInt32(dr["invDesignation"].ToString());
-                        // The stored designation id is used as a list index. This relies on index
-                        // n matching DesigID n, given the "-Select-" entry at 0.
-                        ddl.SelectedIndex = desgId;  
+                        ddl.SelectedValue = desgId.ToString();
                         ddl.Enabled = true;
                         // If any staff member is already assigned, the button reads Update instead
                         // of Save.
