@@ -65,6 +65,14 @@ INSERT INTO tblBestOfInternals (SemesterId, SubjectType, CalculationType, NoOfBe
 
 
 -- ---- issue 4: exam cell accounts ----
+INSERT INTO tblExamExpenditures (Amount, PaidDate, PayMethod, BankId, DDNo, Branch, DDDate, Narration, PaidTo, PaidFrom) VALUES
+    (4500, '2014-03-10', 'CA', -1, '', '', '2014-03-10', 'Answer booklets', 'Sri Sai Printers', 'U'),
+    (12000, '2014-03-18', 'CH', 1, '204518', 'Ameerpet', '2014-03-18', 'Question paper printing', 'Vijaya Press', 'C'),
+    (2750, '2014-04-02', 'DD', 2, '883102', 'Koti', '2014-04-01', 'Invigilation refreshments', 'Ganesh Caterers', 'U');
+INSERT INTO tblExamGrants (Amount, GrantDate, PayMethod, BankId, DDNo, Branch, DDDate, Narration, ReceivedFrom) VALUES
+    (50000, '2014-03-01', 'DD', 1, '556210', 'Ameerpet', '2014-02-27', 'Exam conduct grant', 'U'),
+    (15000, '2014-03-05', 'CA', -1, '', '', '2014-03-05', 'Exam fee share', 'C'),
+    (125000, '2014-04-03', 'CH', 2, '300417', 'Koti', '2014-04-02', 'Second instalment', 'U');
 
 
 -- ---- issue 5: exam timetable ----
@@ -101,6 +109,12 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
 
 
 -- ---- issue 7: invigilation ----
+-- Mathematics II on 14/12/2026: Suresh Babu chief superintendent, Lakshmi Devi invigilator; Mathematics I (CSE)
+-- on 15/12/2026 afternoon: Rajesh Varma invigilator, so he is not free for the ECE paper of that slot.
+INSERT INTO tblInvigilationDuties (EDate, SubjectId, EmployeeId, DesigId) VALUES
+    ('2026-12-14', 5, 1, 1), ('2026-12-14', 5, 2, 2), ('2026-12-15', 1, 3, 2);
+INSERT INTO tblInvigilations (EmployeeId, IDate, Amount, Remarks) VALUES
+    (1, '2026-12-14', 500, 'Chief superintendent'), (2, '2026-12-14', 150, '');
 
 
 -- ---- issue 8: seating ----
