@@ -64,6 +64,64 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 -- ---- issue 10: external results analysis ----
 
+-- A grades course (exam system G) beside the marks course, with one branch, batch, subjects and students.
+INSERT INTO tblCourses (CourseName, ShortForm, NoOfSemesters, ExamSystem) VALUES ('Master of Business Administration', 'MBA', 4, 'G');
+INSERT INTO tblBranches (CourseId, BranchName, BranchCode) SELECT CourseId, 'Business Administration', 'MBA' FROM tblCourses WHERE ShortForm = 'MBA';
+INSERT INTO tblSemesters (CourseId, SemesterName, SemesterNo) SELECT CourseId, s.n, s.no FROM tblCourses,
+    (VALUES ('I Year I Sem', 1), ('I Year II Sem', 2), ('II Year I Sem', 3), ('II Year II Sem', 4)) AS s (n, no) WHERE ShortForm = 'MBA';
+INSERT INTO tblRegulations (CourseId, Regulation) SELECT CourseId, 'R12' FROM tblCourses WHERE ShortForm = 'MBA';
+INSERT INTO tblBatches (CourseId, BatchName, Regulation) SELECT CourseId, '2012-2014', 'R12' FROM tblCourses WHERE ShortForm = 'MBA';
+INSERT INTO tblSubjects (CourseId, BranchId, SemesterId, Regulation, SubjectCode, SubjectName, SubjectType, Credits)
+SELECT b.CourseId, b.BranchId, m.SemesterId, 'R12', s.code, s.name, 'T', s.cr FROM tblBranches b
+JOIN tblSemesters m ON m.CourseId = b.CourseId,
+    (VALUES (1, 'MB101', 'Management Principles', 4), (1, 'MB102', 'Financial Accounting', 4), (1, 'MB103', 'Managerial Economics', 3),
+            (2, 'MB201', 'Marketing Management', 4), (2, 'MB202', 'Human Resource Management', 3)) AS s (sem, code, name, cr)
+WHERE b.BranchCode = 'MBA' AND m.SemesterNo = s.sem;
+-- Its grade bands (the table is issue 3's).
+INSERT INTO tblExternalGradePoints (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription)
+SELECT c.CourseId, 'R12', g.f, g.t, g.p, g.l, g.d FROM tblCourses c,
+    (VALUES (90, 100, 10, 'O', 'Outstanding'), (80, 90, 9, 'A+', 'Excellent'), (70, 80, 8, 'A', 'Very Good'),
+            (60, 70, 7, 'B+', 'Good'), (50, 60, 6, 'B', 'Above Average'), (40, 50, 5, 'C', 'Average'),
+            (0, 40, 0, 'F', 'Fail'), (0, 0, 0, 'AB', 'Absent')) AS g (f, t, p, l, d)
+WHERE c.ShortForm = 'MBA';
+INSERT INTO tblStudents (RollNo, StudentName, CourseId, BranchId, SemesterId, SectionId, BatchId, Regulation, FatherName, Address, JoiningYear, Gender)
+SELECT s.r, s.n, b.CourseId, b.BranchId, m.SemesterId, 1, t.BatchId, 'R12', s.f, s.a, 2012, s.g FROM tblBranches b
+JOIN tblSemesters m ON m.CourseId = b.CourseId AND m.SemesterNo = 2 JOIN tblBatches t ON t.CourseId = b.CourseId,
+    (VALUES ('12M01', 'Gita Menon', 'Ravi Menon', '5 Beach Road, Visakhapatnam', 'F'), ('12M02', 'Harish Goud', 'Narayana Goud', '8 Station Road, Nizamabad', 'M'),
+            ('12M03', 'Indira Patel', 'Kiran Patel', '2 Market Street, Karimnagar', 'F'), ('12M04', 'Jagan Mohan', 'Mohan Rao', '6 River Road, Rajahmundry', 'M')) AS s (r, n, f, a, g)
+WHERE b.BranchCode = 'MBA';
+
+-- External results of both semesters held so far: marks for B.Tech (absent = -1), grades for MBA.
+INSERT INTO tblExternalMarks (StudentId, SubjectId, IMarks, EMarks, Grade, Result, HeldMonth, HeldYear)
+SELECT st.StudentId, su.SubjectId, m.i, m.e, m.g, m.res, m.mon, m.yr FROM
+    (VALUES ('12A01', 'CS101', 20, 40, NULL, 'P', 11, 2012), ('12A01', 'CS102', 22, 40, NULL, 'P', 11, 2012), ('12A01', 'CS103', 18, 40, NULL, 'P', 11, 2012), ('12A01', 'CS104', 20, 60, NULL, 'P', 11, 2012),
+            ('12A02', 'CS101', 10, 30, NULL, 'P', 11, 2012), ('12A02', 'CS102', 10, 30, NULL, 'P', 11, 2012), ('12A02', 'CS103', 10, 30, NULL, 'P', 11, 2012), ('12A02', 'CS104', 10, 30, NULL, 'P', 11, 2012),
+            ('12A03', 'CS101', 15, -1, NULL, 'F', 11, 2012), ('12A03', 'CS102', 15, 35, NULL, 'P', 11, 2012), ('12A03', 'CS103', 15, 30, NULL, 'P', 11, 2012), ('12A03', 'CS104', 20, 50, NULL, 'P', 11, 2012),
+            ('12A04', 'CS101', 23, 62, NULL, 'P', 11, 2012), ('12A04', 'CS102', 24, 66, NULL, 'P', 11, 2012), ('12A04', 'CS103', 23, 65, NULL, 'P', 11, 2012), ('12A04', 'CS104', 25, 70, NULL, 'P', 11, 2012),
+            ('12E01', 'EC101', 20, 50, NULL, 'P', 11, 2012), ('12E01', 'EC102', 20, 55, NULL, 'P', 11, 2012), ('12E01', 'EC103', 20, 60, NULL, 'P', 11, 2012),
+            ('12E02', 'EC101', 15, 35, NULL, 'P', 11, 2012), ('12E02', 'EC102', 15, 40, NULL, 'P', 11, 2012), ('12E02', 'EC103', 20, 40, NULL, 'P', 11, 2012),
+            ('12A01', 'CS201', 20, 50, NULL, 'P', 4, 2013), ('12A01', 'CS202', 18, 50, NULL, 'P', 4, 2013), ('12A01', 'CS203', 22, 60, NULL, 'P', 4, 2013),
+            ('12A02', 'CS201', 15, 30, NULL, 'P', 4, 2013), ('12A02', 'CS202', 15, 35, NULL, 'P', 4, 2013), ('12A02', 'CS203', 20, 40, NULL, 'P', 4, 2013),
+            ('12A03', 'CS201', 15, 40, NULL, 'P', 4, 2013), ('12A03', 'CS202', 15, 45, NULL, 'P', 4, 2013), ('12A03', 'CS203', 20, 45, NULL, 'P', 4, 2013),
+            ('12A04', 'CS201', 24, 66, NULL, 'P', 4, 2013), ('12A04', 'CS202', 24, 68, NULL, 'P', 4, 2013), ('12A04', 'CS203', 25, 70, NULL, 'P', 4, 2013),
+            ('12M01', 'MB101', NULL, NULL, 'O', 'P', 11, 2012), ('12M01', 'MB102', NULL, NULL, 'A+', 'P', 11, 2012), ('12M01', 'MB103', NULL, NULL, 'A', 'P', 11, 2012),
+            ('12M02', 'MB101', NULL, NULL, 'B', 'P', 11, 2012), ('12M02', 'MB102', NULL, NULL, 'B', 'P', 11, 2012), ('12M02', 'MB103', NULL, NULL, 'B', 'P', 11, 2012),
+            ('12M03', 'MB101', NULL, NULL, 'A', 'P', 11, 2012), ('12M03', 'MB102', NULL, NULL, 'A', 'P', 11, 2012), ('12M03', 'MB103', NULL, NULL, 'A', 'P', 11, 2012),
+            ('12M04', 'MB101', NULL, NULL, 'C', 'P', 11, 2012), ('12M04', 'MB102', NULL, NULL, 'F', 'F', 11, 2012), ('12M04', 'MB103', NULL, NULL, 'AB', 'F', 11, 2012),
+            ('12M01', 'MB201', NULL, NULL, 'O', 'P', 4, 2013), ('12M01', 'MB202', NULL, NULL, 'A+', 'P', 4, 2013),
+            ('12M02', 'MB201', NULL, NULL, 'B', 'P', 4, 2013), ('12M02', 'MB202', NULL, NULL, 'B', 'P', 4, 2013),
+            ('12M03', 'MB201', NULL, NULL, 'A', 'P', 4, 2013), ('12M03', 'MB202', NULL, NULL, 'A', 'P', 4, 2013),
+            ('12M04', 'MB201', NULL, NULL, 'C', 'P', 4, 2013), ('12M04', 'MB202', NULL, NULL, 'B', 'P', 4, 2013))
+    AS m (roll, code, i, e, g, res, mon, yr)
+JOIN tblStudents st ON st.RollNo = m.roll
+JOIN tblSubjects su ON su.SubjectCode = m.code AND su.BranchId = st.BranchId;
+
+-- The faculty already saved for one subject of CSE section A.
+INSERT INTO tblFacultyAnalysis (BatchId, SemesterId, SectionId, SubjectId, SubjectName, Faculty, FacultyId, NoOfReg, NoOfAttend, NoOfPass, HighMark, MinMarks, AvgMarks)
+SELECT (SELECT BatchId FROM tblBatches WHERE BatchName = '2012-2016'), su.SemesterId, 1, su.SubjectId, su.SubjectName, e.EmployeeName, e.EmployeeId, 3, 2, 2, 60, 40, 50
+FROM tblSubjects su, tblEmployees e WHERE su.SubjectCode = 'CS101' AND e.EmployeeCode = 'E004';
+
 
 -- ---- issue 11: progress letters ----
-
+UPDATE tblStudents SET Gender = 'F' WHERE RollNo IN ('12A02', '12A04', '12E02');
+INSERT INTO tblExamYearCharts (Description, HeldMonth, HeldYear) VALUES ('November 2012', 11, 2012), ('April 2013', 4, 2013);

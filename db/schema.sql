@@ -123,6 +123,18 @@ CREATE TABLE tblExamNames (
 
 -- ---- issue 3: user controls and exam setup ----
 
+-- External grade bands per course and regulation (written here by issue 10 for its grade course; issue 3 owns them).
+CREATE TABLE tblExternalGradePoints (
+    GradeId serial PRIMARY KEY,
+    CourseId int NOT NULL REFERENCES tblCourses,
+    Regulation varchar(20) NOT NULL,
+    FromPercent numeric(5,2) NOT NULL,
+    ToPercent numeric(5,2) NOT NULL,
+    GradePoints int NOT NULL,
+    GradeLetter varchar(5) NOT NULL,
+    GradeDescription varchar(50) NOT NULL DEFAULT ''
+);
+
 
 -- ---- issue 4: exam cell accounts ----
 
@@ -144,6 +156,50 @@ CREATE TABLE tblExamNames (
 
 -- ---- issue 10: external results analysis ----
 
+ALTER TABLE tblStudents ADD COLUMN IF NOT EXISTS Gender char(1) NOT NULL DEFAULT 'M';
+
+-- University (external) results, one row per student and subject: marks for a marks course (EMarks -1 absent),
+-- the grade letter for a grades course (marks null); Result P or F; the month and year the exam was held.
+CREATE TABLE tblExternalMarks (
+    MarkId serial PRIMARY KEY,
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    IMarks int,
+    EMarks int,
+    Grade varchar(5),
+    Result char(1) NOT NULL,
+    HeldMonth int NOT NULL,
+    HeldYear int NOT NULL,
+    UNIQUE (StudentId, SubjectId)
+);
+
+-- The saved subject and faculty analysis of a class (batch, subject, section).
+CREATE TABLE tblFacultyAnalysis (
+    AnalysisId serial PRIMARY KEY,
+    BatchId int NOT NULL REFERENCES tblBatches,
+    SemesterId int NOT NULL,
+    SectionId int NOT NULL,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    SubjectName varchar(100) NOT NULL,
+    Faculty varchar(100) NOT NULL DEFAULT '',
+    FacultyId int NOT NULL DEFAULT 0,
+    NoOfReg int NOT NULL DEFAULT 0,
+    NoOfAttend int NOT NULL DEFAULT 0,
+    NoOfPass int NOT NULL DEFAULT 0,
+    HighMark int NOT NULL DEFAULT 0,
+    MinMarks int NOT NULL DEFAULT 0,
+    AvgMarks int NOT NULL DEFAULT 0,
+    MaxObtainedGrade varchar(5) NOT NULL DEFAULT ''
+);
+
 
 -- ---- issue 11: progress letters ----
+
+-- Exam-year charts: the university exam sessions, by the month and year the exams were held.
+CREATE TABLE tblExamYearCharts (
+    ExamYearChartId serial PRIMARY KEY,
+    Description varchar(50) NOT NULL,
+    HeldMonth int NOT NULL,
+    HeldYear int NOT NULL
+);
 

@@ -82,7 +82,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
                     string branch = dt.Rows[0]["Branch"].ToString();
 
 
-                    string[] subHeadingvalues = { course, regulation, branch, sem, dt.Rows[0]["description"].ToString() };
+                    string[] subHeadingvalues = { course, regulation, branch, sem, dt.Rows[0]["ExamMonth"].ToString() };
 
                     sb.Append("<table width='850px' align='center' cellpadding='0' cellspacing='0'>");
 

@@ -19,14 +19,6 @@ using iTextSharp.text.pdf.draw;
 
 public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequiresSessionState
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        // Registers this page type with Ajax.NET so the client script gets proxies for every
-        // method marked [Ajax.AjaxMethod] below. It has to run on each load, or the client calls
-        // have no proxy to go through.
-        Ajax.Utility.RegisterTypeForAjax(typeof(Examinations_extprogressreport));
-    }
-
     #region Ajax Methods
 
     /// <summary>
@@ -899,9 +891,9 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 // 14.16pt is about 5mm.
                 Document doc = new Document(new iTextSharp.text.Rectangle(594.9f,841.35f), 14.16f, 14.16f, 14.16f, 14.16f);
 
-                Font headFont = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.BLACK);
-                Font NormalAssignment = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.BLACK);
-                Font headFontNormal = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.BLACK);
+                Font headFont = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
+                Font NormalAssignment = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
+                Font headFontNormal = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
 
                 string bindPath = Server.MapPath("~\\TempPhotos\\");
                 // Every call writes the same file name under TempPhotos, so each run replaces the
@@ -949,7 +941,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 cell.Colspan = 3;
                                 studenttable.AddCell(cell);
 
-                                LineSeparator line = new LineSeparator(0f, 100f, BaseColor.BLACK, Element.ALIGN_LEFT, 1f);
+                                LineSeparator line = new LineSeparator(0f, 100f, BaseColor.Black, Element.ALIGN_LEFT, 1f);
                                 Paragraph p = new Paragraph(new Chunk(line));
                                 cell = new PdfPCell(p);
                                 cell.Border = 0;
@@ -1226,9 +1218,8 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                                 cell.VerticalAlignment = Element.ALIGN_MIDDLE;
                                                 resulttable.AddCell(cell);
                                                 // The total is the sum of the positive marks. It
-                                                // stays -2 when neither is positive. For example,
-                                                // internal 20 and external -1 gives 20, and 0 with 0
-                                                // prints -2.
+                                                // stays -2 when neither is positive, printed "-". For
+                                                // example, internal 20 and external -1 gives 20.
                                                 double tval = -2;
                                                 if (imarks > 0)
                                                 {
@@ -1250,7 +1241,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                                 // Maximum marks are added for every row, absent or
                                                 // not. A null maximum counts as 0.
                                                 totalmarks[j] += (dr["totalmaxmarks"] != DBNull.Value) ? Convert.ToDouble(dr["totalmaxmarks"]) : 0;
-                                                cell = new PdfPCell(new Phrase(tval.ToString(), NormalAssignment));
+                                                cell = new PdfPCell(new Phrase(tval == -2 ? "-" : tval.ToString(), NormalAssignment));
                                                 cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                                 cell.VerticalAlignment = Element.ALIGN_MIDDLE;
                                                 resulttable.AddCell(cell);
@@ -1652,6 +1643,10 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                                     {
                                                         cell = new PdfPCell(new Phrase(String.Format("{0:0.00}",(totalsecuredmarks[j] / totalmarks[j]) * 100), NormalAssignment));
                                                     }
+                                                    else
+                                                    {
+                                                        cell = new PdfPCell(new Phrase("-", NormalAssignment));
+                                                    }
                                                     cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                                     cell.VerticalAlignment = Element.ALIGN_MIDDLE;
                                                     table.AddCell(cell);
@@ -1698,6 +1693,10 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         if (overalltm > 0)
                                         {
                                             cell = new PdfPCell(new Phrase(String.Format("{0:0.00}",(overalltms / overalltm) * 100), headFontNormal));
+                                        }
+                                        else
+                                        {
+                                            cell = new PdfPCell(new Phrase("-", headFontNormal));
                                         }
                                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                         cell.VerticalAlignment = Element.ALIGN_MIDDLE;
@@ -1910,6 +1909,9 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 doc.Add(studenttable);
                             }
                         }
+                        // Closing the document writes out the last page and the end of the PDF file;
+                        // with no page added it throws, and that is reported like any other failure.
+                        doc.Close();
                     }
                     catch (Exception ex)
                     {
@@ -1925,8 +1927,6 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                             Session["filename"] = fileName;                            
                         }
                     }
-                    // Closing the document writes out the last page and the end of the PDF file.
-                    doc.Close();
                 }
             }
             else
