@@ -895,7 +895,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 Font NormalAssignment = FontFactory.GetFont("Times-Roman", 10, Font.NORMAL, BaseColor.Black);
                 Font headFontNormal = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
 
-                string bindPath = Server.MapPath("~\\TempPhotos\\");
+                string bindPath = Server.MapPath("~/TempPhotos/");
                 // Every call writes the same file name under TempPhotos, so each run replaces the
                 // file from the previous one.
                 fileName = bindPath + "\\" + "extprogressreport" + ".pdf";
@@ -929,7 +929,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 studenttable.LockedWidth = true;
                                 studenttable.DefaultCell.Border = 0;
                                 string imgHeader = string.Empty;
-                                imgHeader = Server.MapPath("~\\collegeimages\\") + "reporthead.png";
+                                imgHeader = Server.MapPath("~/collegeimages/") + "reporthead.png";
 
                                 iTextSharp.text.Image jpg = iTextSharp.text.Image.GetInstance(imgHeader);
                                 // Scaled down to fit 562 × 64.5pt, keeping its proportions.
