@@ -1901,12 +1901,12 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                     cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                     finalresult.AddCell(cell);
                                 }
-                                cell = new PdfPCell(finalresult);
-                                cell.Colspan = 3;
-                                cell.Border = 0;
-
-                                studenttable.AddCell(cell);
+                                // Added under the student table rather than into it: iTextSharp.LGPLv2.Core drops
+                                // the rows that a rowspan covers (grade legend, signature) in a nested table.
+                                finalresult.TotalWidth = 565;
+                                finalresult.LockedWidth = true;
                                 doc.Add(studenttable);
+                                doc.Add(finalresult);
                             }
                         }
                         // Closing the document writes out the last page and the end of the PDF file;
