@@ -1,0 +1,165 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.SessionState;
+using Xunit;
+
+namespace CAP.Tests
+{
+    // Sample: B.Tech CSE (course 1, branch 1, batch 1, section 1) in marks, 12A01-12A03 in section A, 12A03 absent
+    // in CS101; MBA (course 2, branch 3, batch 2) in grades, 12M01-12M04 (ids 7-10), 12M04 failed MB102, absent MB103.
+    public class ProgressLettersTests
+    {
+        static readonly int[] Cse = { 1, 2, 3 }, Mba = { 7, 8, 9, 10 };
+
+        public ProgressLettersTests()
+        {
+            TestSite.ResetDatabase();
+        }
+
+        // Under Mono, General's AppSettings reads fail while a request is current: the page keeps the request's
+        // session (read once) and the request is let go.
+        static Examinations_extprogressreport Page()
+        {
+            Examinations_extprogressreport page = TestSite.Page<Examinations_extprogressreport>("admin");
+            Assert.NotNull(page.Session);
+            HttpContext.Current = null;
+            return page;
+        }
+
+        static string Letter(int course, int branch, int marksSemester, int[] ids, bool old = false)
+        {
+            string[] text = new string[ids.Length];
+            for (int i = 0; i < ids.Length; i++)
+                text[i] = "x";
+            return old ? Page().GenerateExternalProgressReport_Old(course, branch, 0, marksSemester, "I Year I Sem", 1, ids, text, text, text, text)
+                : Page().GenerateExternalProgressReport(course, branch, 0, marksSemester, "I Year I Sem", 1, ids, text, text, text, text);
+        }
+
+        static string AllSemesters(int course, int branch, int batch, int[] ids, int[] semesters)
+        {
+            string[] text = { "x", "x" };
+            return Page().GenerateExternalProgressReport_AllSemesters(course, branch, 0, 1, ids, text, text, text, text, semesters, new[] { "I", "II" }, batch);
+        }
+
+        [Fact]
+        public void StudentsOfAClassOrOneRollNumber()
+        {
+            string list = Page().ShowStudentsList(1, 1, 1, 1, "");
+            Assert.Contains("<td title='3'>12A03</td>", list);
+            Assert.DoesNotContain("12A04", list);
+            Assert.Contains("<select id='ddlMarksSem' name='I Year II Sem'>", list);
+            Assert.DoesNotContain("hdnvalues", list);
+
+            Assert.Contains("id='hdnvalues' value='2~3~2~Master of Business Administration~MBA'", Page().ShowStudentsList(0, 0, 0, 0, "12M04"));
+            Assert.DoesNotContain("<td title=", Page().ShowStudentsList(0, 0, 0, 0, "99X99"));
+        }
+
+        [Fact]
+        public void LetterOfOneSemesterInMarks()
+        {
+            string letter = Letter(1, 1, 1, Cse);
+            Assert.Contains("Max.Marks :400", letter);
+            Assert.Contains("<td colspan='2'>260</td><td>65.00</td>", letter);
+            Assert.Contains("<td>15</td><td>Absent</td><td>15</td><td style='color:Red'>Fail</td>", letter);
+        }
+
+        // SGPA over the passed subjects only: 12M01 (10x4 + 9x4 + 8x3) / 11, 12M04 5x4 / 4.
+        [Fact]
+        public void LetterOfOneSemesterInGradesGivesSgpa()
+        {
+            string letter = Letter(2, 3, 9, Mba);
+            Assert.Contains("<b>9.09</b>", letter);
+            Assert.Contains("<b>5.00</b>", letter);
+            Assert.Contains("Fail(Absent)", letter);
+            Assert.DoesNotContain("Max.Marks", letter);
+        }
+
+        [Fact]
+        public void LetterInTheOldMarksLayout()
+        {
+            string letter = Letter(1, 1, 1, Cse, true);
+            Assert.Contains("<td align='left'>Mathematics I</td><td>15</td><td>Absent</td>", letter);
+            Assert.Equal(3, Regex.Matches(letter, "PROGRESS REPORT").Count);
+        }
+
+        // Marks: secured over maximum of both semesters. Grades: CGPA counts failed and absent credits with 0 points,
+        // 12M04 (20 + 38) / (11 + 7).
+        [Fact]
+        public void LetterOfAllSemestersGivesPercentageOrCgpa()
+        {
+            Assert.Contains("480/700, 68.57", AllSemesters(1, 1, 1, new[] { 1 }, new[] { 1, 2 }));
+            string letter = AllSemesters(2, 3, 2, new[] { 7, 10 }, new[] { 9, 10 });
+            Assert.Contains("CGPA:<b>9.28</b>", letter);
+            Assert.Contains("CGPA:<b>3.22</b>", letter);
+        }
+
+        // Server.MapPath needs what only a host gives under Mono: a worker request and the application's paths.
+        sealed class SiteRequest : SimpleWorkerRequest
+        {
+            public SiteRequest() : base("/", Web, "Examinations/extprogressreport.aspx", "", new StringWriter()) { }
+
+            public override string MapPath(string path)
+            {
+                return Path.Combine(Web, path.TrimStart('/'));
+            }
+        }
+
+        static readonly string Web = Path.Combine(TestSite.Root, "web");
+
+        // The PDF of the students' semesters I and II of MBA, and the file named in the session.
+        static string Pdf(int[] ids, out string fileName)
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", Web + "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            try
+            {
+                HttpContext.Current = null;
+                Examinations_extprogressreport page = new Examinations_extprogressreport();
+                HttpContext context = new HttpContext(new SiteRequest());
+                SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("pdf", new SessionStateItemCollection(),
+                    new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+                HttpContext.Current = context;
+                Directory.CreateDirectory(Path.Combine(Web, "TempPhotos"));
+                string result = page.GenerateExternalProgressReport_PDF(2, 3, -1, 1, ids, new[] { 9, 10 }, new[] { "I", "II" }, 2, "MBA", "MBA", "MBA", -1);
+                fileName = (string)context.Session["filename"];
+                return result;
+            }
+            finally
+            {
+                HttpContext.Current = null;
+                AppDomain.CurrentDomain.SetData(".appPath", null);
+                AppDomain.CurrentDomain.SetData(".appVPath", null);
+            }
+        }
+
+        [Fact]
+        public void ResultSummaryPdfHasOnePagePerStudent()
+        {
+            string file;
+            Assert.Equal("success", Pdf(Mba, out file));
+            string pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file));
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Equal(4, Regex.Matches(pdf, @"/Type\s*/Page[^s]").Count);
+
+            Assert.Equal("The document has no pages.", Pdf(new[] { 99 }, out file));
+            Assert.Null(file);
+        }
+
+        // Chart 1 (November 2012): 12A03 absent in CS101; 12M04 failed MB102 and absent in MB103.
+        [Fact]
+        public void ProgressReportOfAnExamYearChartCountsAbsentAndFailed()
+        {
+            ConfigurationManager.AppSettings["ClientName"] = "SCE"; // Mono's System.Web gives the tests no appSettings.
+            string report = Page().ShowProgressReport(3, 1, "I Year I Sem", 1);
+            Assert.EndsWith("@4", report);
+            Assert.Contains("November 2012", report);
+            Assert.Contains("has for 1 Subjects and failed in 0 Subjects", report);
+            Assert.Contains("has for 1 Subjects and failed in 1 Subjects", Page().ShowProgressReport(10, 1, "I Year I Sem", 9));
+            Assert.StartsWith("<span class='style24'>No data found", Page().ShowProgressReport(3, 2, "I Year I Sem", 1));
+        }
+    }
+}
