@@ -4,20 +4,21 @@
 <script type="text/javascript">
     var cbs = "ctl00_CapPlaceHolder_CourseBranchSemester1_";
     function _value(id) { return document.getElementById(id).value; }
+    function _id(id) { return parseInt(_value(id)) || 0; }
     function _text(id) { var s = document.getElementById(id); return s.selectedIndex < 0 ? "" : s.options[s.selectedIndex].text; }
     function _onCourseChange() {
         _onCancelClick();
-        FillSelect(document.getElementById("ddlBatch"), GetResponse(AjaxGeneral.GetBatches(_value(cbs + "ctl02")).response));
+        FillSelect(document.getElementById("ddlBatch"), GetResponse(AjaxGeneral.GetBatches(_id(cbs + "ctl02")).response));
     }
     function _showStudents() {
         _onCancelClick();
         var rollNo = _value("txtRollNo").replace(/^\s+|\s+$/g, "");
-        if (rollNo == "" && (_value(cbs + "ctl02") == 0 || _value(cbs + "ctl03") == 0 || _value("ddlBatch") == 0)) {
+        if (rollNo == "" && (_id(cbs + "ctl02") == 0 || _id(cbs + "ctl03") == 0 || _id("ddlBatch") == 0)) {
             setMessage("Please select the course, branch and batch, or enter a roll number");
             return;
         }
         setMessage("");
-        var res = Examinations_extprogressreport.ShowStudentsList(_value(cbs + "ctl02"), _value(cbs + "ctl03"), _value("ddlBatch"), _value(cbs + "ctl05"), rollNo);
+        var res = Examinations_extprogressreport.ShowStudentsList(_id(cbs + "ctl02"), _id(cbs + "ctl03"), _id("ddlBatch"), _id(cbs + "ctl05"), rollNo);
         document.getElementById("divStudents").innerHTML = res.error ? res.error : GetResponse(res.response);
     }
     // The class as picked above, or, for one roll number, as the list tells it (hdnvalues).
@@ -27,8 +28,8 @@
             var v = hdn.value.split("~");
             return { course: v[0], branch: v[1], batch: v[2], courseName: v[3], branchName: v[4], semester: 0, section: 0 };
         }
-        return { course: _value(cbs + "ctl02"), branch: _value(cbs + "ctl03"), batch: _value("ddlBatch"), courseName: _text(cbs + "ctl02"),
-            branchName: _text(cbs + "ctl03"), semester: _value(cbs + "ctl04"), section: _value(cbs + "ctl05") };
+        return { course: _id(cbs + "ctl02"), branch: _id(cbs + "ctl03"), batch: _id("ddlBatch"), courseName: _text(cbs + "ctl02"),
+            branchName: _text(cbs + "ctl03"), semester: _id(cbs + "ctl04"), section: _id(cbs + "ctl05") };
     }
     function _generateProgressreport() {
         var c = _classOf(), ids = [], rolls = [], names = [], genders = [], addresses = [], semIds = [], semNames = [];
