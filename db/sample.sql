@@ -42,6 +42,26 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
 -- ---- issue 3: user controls and exam setup ----
+INSERT INTO tblInvDesignations (Designation, Remunerated, CalculationType, MinimumAmount, AmountPerUnit, ApplyTA, ApplyDA) VALUES
+    ('Chief Superintendent', true, 'S', 500, 300, true, true),
+    ('Invigilator', true, 'S', 0, 150, false, false),
+    ('Squad Member', true, 'C', 200, 100, true, false),
+    ('Observer', false, 'T', 0, 0, false, false);
+-- Both branches, semesters 1 and 2: regular 1000, supplementary by subjects 1-2, 3-4, 5-10.
+INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, FromNo, ToNo)
+    SELECT 1, b, s, f.t, f.amount, f.fromno, f.tono FROM generate_series(1, 2) b, generate_series(1, 2) s,
+    (VALUES ('R', 1000, 0, 0), ('S', 300, 1, 2), ('S', 500, 3, 4), ('S', 800, 5, 10)) f (t, amount, fromno, tono) ORDER BY b, s, f.fromno;
+INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'R', 11, 2012), (2, 'R', 4, 2013);
+INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription) VALUES
+    (1, 'R09', 90, 100, 10, 'O', 'Outstanding'), (1, 'R09', 80, 89.99, 9, 'A', 'Excellent'),
+    (1, 'R09', 70, 79.99, 8, 'B', 'Very Good'), (1, 'R09', 60, 69.99, 7, 'C', 'Good'),
+    (1, 'R09', 50, 59.99, 6, 'D', 'Fair'), (1, 'R09', 40, 49.99, 5, 'E', 'Pass'), (1, 'R09', 0, 39.99, 0, 'F', 'Fail');
+INSERT INTO tblInternalTypes (InternalType) VALUES ('Mid Term'), ('Quiz');
+INSERT INTO tblSemesterInternals (SemesterId, ExamNameId, TheoryMarks, LabMarks, PassMarks, SequenceOrder, InternalId) VALUES
+    (1, 1, 20, 25, 8, 1, 1), (1, 2, 20, 25, 8, 2, 1), (1, 3, 5, 0, 2, 3, 2),
+    (2, 1, 20, 25, 8, 1, 1), (2, 2, 20, 25, 8, 2, 1), (2, 3, 5, 0, 2, 3, 2);
+INSERT INTO tblBestOfInternals (SemesterId, SubjectType, CalculationType, NoOfBestOfs, MaxPercent, MinPercent) VALUES
+    (1, 'T', 'B', 1, NULL, NULL), (1, 'L', 'A', NULL, NULL, NULL);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -78,7 +98,7 @@ JOIN tblSemesters m ON m.CourseId = b.CourseId,
             (2, 'MB201', 'Marketing Management', 4), (2, 'MB202', 'Human Resource Management', 3)) AS s (sem, code, name, cr)
 WHERE b.BranchCode = 'MBA' AND m.SemesterNo = s.sem;
 -- Its grade bands (the table is issue 3's).
-INSERT INTO tblExternalGradePoints (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription)
+INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription)
 SELECT c.CourseId, 'R12', g.f, g.t, g.p, g.l, g.d FROM tblCourses c,
     (VALUES (90, 100, 10, 'O', 'Outstanding'), (80, 90, 9, 'A+', 'Excellent'), (70, 80, 8, 'A', 'Very Good'),
             (60, 70, 7, 'B+', 'Good'), (50, 60, 6, 'B', 'Above Average'), (40, 50, 5, 'C', 'Average'),

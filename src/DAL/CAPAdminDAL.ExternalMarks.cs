@@ -11,8 +11,13 @@ namespace NsCAPDAL
 
         // The results of those students for the marks semester (-1: all semesters).
         const string MarksOfClass = " FROM tblExternalMarks m JOIN tblStudents st ON st.StudentId = m.StudentId JOIN tblSubjects su ON su.SubjectId = m.SubjectId"
-            + " LEFT JOIN tblExternalGradePoints g ON g.CourseId = st.CourseId AND g.Regulation = st.Regulation AND g.GradeLetter = m.Grade"
+            + " LEFT JOIN tblExternalGrades g ON g.CourseId = st.CourseId AND g.Regulation = st.Regulation AND g.GradeLetter = m.Grade"
             + " WHERE" + ClassFilter + " AND (@p2 <= 0 OR su.SemesterId = @p2)";
+
+        public string GetExamSystem(int courseId)
+        {
+            return (string)DataAccess.GetScalar("SELECT ExamSystem FROM tblCourses WHERE CourseId = @p0", courseId);
+        }
 
         public DataSet GetExternalMarks(int courseId, int branchId, int marksSemester, int semesterId, int sectionId)
         {
@@ -53,7 +58,7 @@ namespace NsCAPDAL
                 + " COALESCE(mode() WITHIN GROUP (ORDER BY m.Grade), '') AS MaxObtainedGrade,"
                 + " COALESCE(fa.Faculty, '') AS Faculty, COALESCE(fa.FacultyId, 0) AS FacultyId, COALESCE(e.DepartmentId, 0) AS DepartmentId"
                 + MarksOfClass.Replace(" WHERE", " JOIN tblCourses c ON c.CourseId = st.CourseId"
-                    + " LEFT JOIN (SELECT CourseId, Regulation, max(GradePoints) AS TopPoints FROM tblExternalGradePoints GROUP BY CourseId, Regulation) t ON t.CourseId = st.CourseId AND t.Regulation = st.Regulation"
+                    + " LEFT JOIN (SELECT CourseId, Regulation, max(GradePoints) AS TopPoints FROM tblExternalGrades GROUP BY CourseId, Regulation) t ON t.CourseId = st.CourseId AND t.Regulation = st.Regulation"
                     + " LEFT JOIN tblFacultyAnalysis fa ON fa.SubjectId = su.SubjectId AND fa.SectionId = st.SectionId AND fa.BatchId = st.BatchId"
                     + " LEFT JOIN tblEmployees e ON e.EmployeeId = fa.FacultyId WHERE")
                 + " GROUP BY su.SubjectId, su.SubjectName, su.SemesterId, st.SectionId, su.SubjectType, su.SubjectCode, c.ExamSystem, fa.Faculty, fa.FacultyId, e.DepartmentId"
