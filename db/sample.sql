@@ -201,4 +201,5 @@ FROM tblSubjects su, tblEmployees e WHERE su.SubjectCode = 'CS101' AND e.Employe
 
 
 -- ---- issue 11: progress letters ----
-
+UPDATE tblStudents SET Gender = 'F' WHERE RollNo IN ('12A02', '12A04', '12E02');
+INSERT INTO tblExamYearCharts (Description, HeldMonth, HeldYear) VALUES ('November 2012', 11, 2012), ('April 2013', 4, 2013);

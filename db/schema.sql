@@ -418,3 +418,11 @@ CREATE TABLE tblFacultyAnalysis (
 
 -- ---- issue 11: progress letters ----
 
+-- Exam-year charts: the university exam sessions, by the month and year the exams were held.
+CREATE TABLE tblExamYearCharts (
+    ExamYearChartId serial PRIMARY KEY,
+    Description varchar(50) NOT NULL,
+    HeldMonth int NOT NULL,
+    HeldYear int NOT NULL
+);
+
