@@ -42,6 +42,11 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
 -- ---- issue 3: user controls and exam setup ----
+-- (Written by issue 6 until issue 3's sample lands.) Regular fees of II Sem, supplementary slabs of I Sem; exam months.
+INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, FromNo, ToNo, TotalAmount) VALUES
+    (1, 1, 2, 'R', 0, 0, 1200), (1, 2, 2, 'R', 0, 0, 1200),
+    (1, 1, 1, 'S', 1, 2, 400), (1, 1, 1, 'S', 3, 4, 700), (1, 2, 1, 'S', 1, 3, 500);
+INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'S', 11, 2026), (2, 'R', 11, 2026);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -51,6 +56,20 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 6: exam registration ----
+INSERT INTO tblExamLateFines (SemesterId, FromDate, ToDate, Amount) VALUES
+    (1, '2026-11-11', '2026-11-20', 100), (1, '2026-11-21', '2026-12-31', 250),
+    (2, '2026-11-11', '2026-11-20', 100), (2, '2026-11-21', '2026-12-31', 250);
+-- Backlogs: 12A01 failed Programming in C and Physics, 12A02 Mathematics I, 12E01 Network Theory (all of I Sem).
+INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUES
+    (1, 2, 1, 'R09'), (1, 3, 1, 'R09'), (2, 1, 1, 'R09'), (5, 9, 1, 'R09');
+-- Receipt 1: 12A03 regular II Sem, by admin; receipt 2: 12A02 regular II Sem and supplementary I Sem with late fines, by E002.
+INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy) VALUES
+    (1, 3, 1, 1, '2026-11-05', 1), (2, 2, 1, 1, '2026-11-12', 2);
+INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
+    (1, 2, 'R', 1200, 0), (2, 2, 'R', 1200, 100), (2, 1, 'S', 400, 100);
+INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType) VALUES
+    (1, 2, 5, 'R09', 'R'), (1, 2, 6, 'R09', 'R'), (1, 2, 7, 'R09', 'R'),
+    (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');
 
 
 -- ---- issue 7: invigilation ----

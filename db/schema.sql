@@ -122,6 +122,25 @@ CREATE TABLE tblExamNames (
 );
 
 -- ---- issue 3: user controls and exam setup ----
+-- (Written by issue 6 for its registration pages until issue 3's tables land: exam fees and exam months.)
+-- Exam fee of a semester: R a flat amount (FromNo/ToNo 0), S an amount per range of subject count.
+CREATE TABLE tblExamFee (
+    SerialNo serial PRIMARY KEY,
+    CourseId int NOT NULL REFERENCES tblCourses,
+    BranchId int NOT NULL,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamType char(1) NOT NULL,
+    FromNo int NOT NULL DEFAULT 0,
+    ToNo int NOT NULL DEFAULT 0,
+    TotalAmount numeric(10,2) NOT NULL
+);
+
+CREATE TABLE tblExamsMonths (
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamType char(1) NOT NULL,
+    Month int NOT NULL,
+    Year int NOT NULL
+);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -131,6 +150,57 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 6: exam registration ----
+-- R: a regular student; any other type (D: detained) writes even its current semester as supplementary.
+ALTER TABLE tblStudents ADD COLUMN StudentType char(1) NOT NULL DEFAULT 'R';
+
+-- Late fine for registering between FromDate and ToDate (both included).
+CREATE TABLE tblExamLateFines (
+    SerialNo serial PRIMARY KEY,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    FromDate date NOT NULL,
+    ToDate date NOT NULL,
+    Amount numeric(10,2) NOT NULL
+);
+
+-- A student's failed subjects (backlogs); Semester is the subject's semester id.
+CREATE TABLE tblFailedStudents (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    Semester int NOT NULL REFERENCES tblSemesters,
+    Regulation varchar(20),
+    PRIMARY KEY (StudentId, SubjectId)
+);
+
+-- One fee receipt: a student's exam registration on a date, posted by a user.
+CREATE TABLE tblExamRegistrations (
+    DayReceiptNo int PRIMARY KEY,
+    StudentId int NOT NULL REFERENCES tblStudents,
+    CourseId int NOT NULL REFERENCES tblCourses,
+    BranchId int NOT NULL REFERENCES tblBranches,
+    RegDate date NOT NULL,
+    PostedBy int NOT NULL REFERENCES tblUsers
+);
+
+-- The semesters a receipt pays for: ExamType R regular or S supplementary, with the fee and the late fine.
+CREATE TABLE tblExamRegistrationSemesters (
+    DayReceiptNo int NOT NULL REFERENCES tblExamRegistrations ON DELETE CASCADE,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamType char(1) NOT NULL,
+    Amount numeric(10,2) NOT NULL,
+    FineAmount numeric(10,2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (DayReceiptNo, SemesterId)
+);
+
+-- The subjects registered under each semester of a receipt.
+CREATE TABLE tblExamRegistrationSubjects (
+    DayReceiptNo int NOT NULL,
+    SemesterId int NOT NULL,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    Regulation varchar(20),
+    ExamType char(1) NOT NULL,
+    PRIMARY KEY (DayReceiptNo, SubjectId),
+    FOREIGN KEY (DayReceiptNo, SemesterId) REFERENCES tblExamRegistrationSemesters ON DELETE CASCADE
+);
 
 
 -- ---- issue 7: invigilation ----
