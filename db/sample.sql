@@ -59,6 +59,11 @@ INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'S', 1
 INSERT INTO tblExamLateFines (SemesterId, FromDate, ToDate, Amount) VALUES
     (1, '2026-11-11', '2026-11-20', 100), (1, '2026-11-21', '2026-12-31', 250),
     (2, '2026-11-11', '2026-11-20', 100), (2, '2026-11-21', '2026-12-31', 250);
+-- A recent batch for the admissions report (its year list reaches five years back).
+INSERT INTO tblBatches (CourseId, BatchName, Regulation) VALUES (1, '2025-2029', 'R09');
+INSERT INTO tblStudents (RollNo, StudentName, CourseId, BranchId, SemesterId, SectionId, BatchId, Regulation, JoiningYear)
+    SELECT r, n, 1, b, 1, 1, (SELECT BatchId FROM tblBatches WHERE BatchName = '2025-2029'), 'R09', 2025
+    FROM (VALUES ('25A01', 'Gopi Krishna', 1), ('25A02', 'Harika Devi', 1), ('25A03', 'Imran Khan', 1), ('25E01', 'Jyothi Lakshmi', 2)) v (r, n, b);
 -- Backlogs: 12A01 failed Programming in C and Physics, 12A02 Mathematics I, 12E01 Network Theory (all of I Sem).
 INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUES
     (1, 2, 1, 'R09'), (1, 3, 1, 'R09'), (2, 1, 1, 'R09'), (5, 9, 1, 'R09');

@@ -13,5 +13,5 @@
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </remarks>
-        protected global::ASP.coursebranchsemester_ascx CourseBranchSemester1;
+        protected global::CourseBranchSemester CourseBranchSemester1;
     }

@@ -542,7 +542,7 @@ using NsCAPDAL;
                 string sResult = string.Empty;
                 string[] arrSemesterName = { semesterName };
                 string[] arrAmount = { amount };
-                sResult = objAdmin.InsertBulkRegistration(courseId, branchId, semesterId,section, regDate, examMonth, arrRollNo, arrReceiptNo, Convert.ToDouble(amount), ref arrSucceedList,double.Parse(fineAmount),userId);
+                sResult = objAdmin.InsertBulkRegistration(courseId, branchId, semesterId,section, General.DateConversion(regDate), examMonth, arrRollNo, arrReceiptNo, Convert.ToDouble(amount), ref arrSucceedList,double.Parse(fineAmount),userId);
                 if (sResult == "")
                 {
                     double fineTotal = double.Parse(fineAmount);

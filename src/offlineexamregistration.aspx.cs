@@ -22,7 +22,7 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
     public string ImportExamRegistrations(string fileName, string sheetName)
     {
         string strResult = string.Empty;
-        int userId = 0;
+        int userId = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         
         if (HttpContext.Current.Session["UserId"] != null)
         {

@@ -13,11 +13,6 @@ using NsCAPBAL;
 
 public partial class rptexamregisteredstudents : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Ajax.Utility.RegisterTypeForAjax(typeof(rptexamregisteredstudents));
-    }
-
 
     [Ajax.AjaxMethod()]
     public string ShowRegistrationsReport(int iregsem, int ibranch, string sfromdate, string stodate)

@@ -11,7 +11,7 @@ using Ajax;
 
 public partial class rptexamregisteredstudents : System.Web.UI.Page
 {
-    protected ASP.reporthead_ascx ReportHead1;
+    protected global::reportHead ReportHead1;
 
     protected void Page_Load(object sender, EventArgs e)
     {
