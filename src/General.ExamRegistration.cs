@@ -27,7 +27,7 @@ public partial class General
         if (dt.Rows.Count == 0)
             return "<span class='style24'>No receipt " + receiptNo + "</span>";
         DataRow head = dt.Rows[0];
-        StringBuilder sb = new StringBuilder("<table width='145mm' cellspacing='0' cellpadding='2' class='reportTable'>");
+        StringBuilder sb = new StringBuilder("<table style='width:145mm' cellspacing='0' cellpadding='2' class='reportTable'>");
         sb.Append("<tr><td colspan='3'>" + ReportHead("EXAMINATION FEE RECEIPT") + "<hr class='hrdotted'/></td></tr>");
         sb.Append("<tr align='left'><td class='reportHeading2'>No : " + receiptNo + "</td><td colspan='2' align='right' class='reportHeading2'>Date : " + head["RegDate"] + "</td></tr>");
         sb.Append("<tr align='left'><td class='reportHeading2' colspan='3'>Roll.No : " + HttpUtility.HtmlEncode(head["RollNo"].ToString())

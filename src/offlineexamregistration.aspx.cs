@@ -16,6 +16,8 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Examinations_offlineexamregistration));
+        if (IsPostBack && Request.Files.Count > 0)
+            Request.Files[0].SaveAs(Server.MapPath("~/TempPhotos/") + Path.GetFileName(Request.Files[0].FileName));
     }
 
     [AjaxMethod(HttpSessionStateRequirement.Read)]

@@ -97,6 +97,10 @@ function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
 
 
 // ---- issue 6: exam registration ----
+// The file chooser of an Excel import: it offers .xls sheets.
+function setJqueryBrowseControl(id) {
+    $("#" + id).attr("accept", ".xls");
+}
 
 
 // ---- issue 7: invigilation ----
