@@ -42,11 +42,26 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
 -- ---- issue 3: user controls and exam setup ----
--- (Written by issue 6 until issue 3's sample lands.) Regular fees of II Sem, supplementary slabs of I Sem; exam months.
-INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, FromNo, ToNo, TotalAmount) VALUES
-    (1, 1, 2, 'R', 0, 0, 1200), (1, 2, 2, 'R', 0, 0, 1200),
-    (1, 1, 1, 'S', 1, 2, 400), (1, 1, 1, 'S', 3, 4, 700), (1, 2, 1, 'S', 1, 3, 500);
-INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'S', 11, 2026), (2, 'R', 11, 2026);
+INSERT INTO tblInvDesignations (Designation, Remunerated, CalculationType, MinimumAmount, AmountPerUnit, ApplyTA, ApplyDA) VALUES
+    ('Chief Superintendent', true, 'S', 500, 300, true, true),
+    ('Invigilator', true, 'S', 0, 150, false, false),
+    ('Squad Member', true, 'C', 200, 100, true, false),
+    ('Observer', false, 'T', 0, 0, false, false);
+-- Both branches, semesters 1 and 2: regular 1000, supplementary by subjects 1-2, 3-4, 5-10.
+INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, FromNo, ToNo)
+    SELECT 1, b, s, f.t, f.amount, f.fromno, f.tono FROM generate_series(1, 2) b, generate_series(1, 2) s,
+    (VALUES ('R', 1000, 0, 0), ('S', 300, 1, 2), ('S', 500, 3, 4), ('S', 800, 5, 10)) f (t, amount, fromno, tono) ORDER BY b, s, f.fromno;
+INSERT INTO tblExamsMonths (SemesterId, ExamType, Month, Year) VALUES (1, 'R', 11, 2012), (2, 'R', 4, 2013);
+INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription) VALUES
+    (1, 'R09', 90, 100, 10, 'O', 'Outstanding'), (1, 'R09', 80, 89.99, 9, 'A', 'Excellent'),
+    (1, 'R09', 70, 79.99, 8, 'B', 'Very Good'), (1, 'R09', 60, 69.99, 7, 'C', 'Good'),
+    (1, 'R09', 50, 59.99, 6, 'D', 'Fair'), (1, 'R09', 40, 49.99, 5, 'E', 'Pass'), (1, 'R09', 0, 39.99, 0, 'F', 'Fail');
+INSERT INTO tblInternalTypes (InternalType) VALUES ('Mid Term'), ('Quiz');
+INSERT INTO tblSemesterInternals (SemesterId, ExamNameId, TheoryMarks, LabMarks, PassMarks, SequenceOrder, InternalId) VALUES
+    (1, 1, 20, 25, 8, 1, 1), (1, 2, 20, 25, 8, 2, 1), (1, 3, 5, 0, 2, 3, 2),
+    (2, 1, 20, 25, 8, 1, 1), (2, 2, 20, 25, 8, 2, 1), (2, 3, 5, 0, 2, 3, 2);
+INSERT INTO tblBestOfInternals (SemesterId, SubjectType, CalculationType, NoOfBestOfs, MaxPercent, MinPercent) VALUES
+    (1, 'T', 'B', 1, NULL, NULL), (1, 'L', 'A', NULL, NULL, NULL);
 
 
 -- ---- issue 4: exam cell accounts ----
@@ -71,7 +86,7 @@ INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUE
 INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy) VALUES
     (1, 3, 1, 1, '2026-11-05', 1), (2, 2, 1, 1, '2026-11-12', 2);
 INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
-    (1, 2, 'R', 1200, 0), (2, 2, 'R', 1200, 100), (2, 1, 'S', 400, 100);
+    (1, 2, 'R', 1000, 0), (2, 2, 'R', 1000, 100), (2, 1, 'S', 300, 100);
 INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType) VALUES
     (1, 2, 5, 'R09', 'R'), (1, 2, 6, 'R09', 'R'), (1, 2, 7, 'R09', 'R'),
     (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');

@@ -122,24 +122,78 @@ CREATE TABLE tblExamNames (
 );
 
 -- ---- issue 3: user controls and exam setup ----
--- (Written by issue 6 for its registration pages until issue 3's tables land: exam fees and exam months.)
--- Exam fee of a semester: R a flat amount (FromNo/ToNo 0), S an amount per range of subject count.
+-- Invigilation designations and how their remuneration is worked out: calculation type S per session,
+-- T per student, C per course; at least MinimumAmount, AmountPerUnit per unit; TA and DA on top or not.
+CREATE TABLE tblInvDesignations (
+    DesigId serial PRIMARY KEY,
+    Designation varchar(50) NOT NULL,
+    Remunerated boolean NOT NULL DEFAULT true,
+    CalculationType char(1) NOT NULL DEFAULT 'S',
+    MinimumAmount numeric(10,2) NOT NULL DEFAULT 0,
+    AmountPerUnit numeric(10,2) NOT NULL DEFAULT 0,
+    ApplyTA boolean NOT NULL DEFAULT false,
+    ApplyDA boolean NOT NULL DEFAULT false
+);
+
+-- Exam fees of a course, branch (0: every branch) and semester: ExamType R (regular) one flat amount,
+-- S (supplementary) one amount per range FromNo..ToNo of the number of subjects registered.
 CREATE TABLE tblExamFee (
     SerialNo serial PRIMARY KEY,
     CourseId int NOT NULL REFERENCES tblCourses,
-    BranchId int NOT NULL,
+    BranchId int NOT NULL DEFAULT 0,
     SemesterId int NOT NULL REFERENCES tblSemesters,
     ExamType char(1) NOT NULL,
+    TotalAmount numeric(10,2) NOT NULL,
     FromNo int NOT NULL DEFAULT 0,
-    ToNo int NOT NULL DEFAULT 0,
-    TotalAmount numeric(10,2) NOT NULL
+    ToNo int NOT NULL DEFAULT 0
 );
 
+-- The month and year of a semester's exams and their type (R regular, S supplementary).
 CREATE TABLE tblExamsMonths (
-    SemesterId int NOT NULL REFERENCES tblSemesters,
+    SemesterId int PRIMARY KEY REFERENCES tblSemesters,
     ExamType char(1) NOT NULL,
     Month int NOT NULL,
     Year int NOT NULL
+);
+
+-- External grade bands of a course and regulation.
+CREATE TABLE tblExternalGrades (
+    GradeId serial PRIMARY KEY,
+    CourseId int NOT NULL REFERENCES tblCourses,
+    Regulation varchar(20) NOT NULL,
+    FromPercent numeric(5,2) NOT NULL,
+    ToPercent numeric(5,2) NOT NULL,
+    GradePoints int NOT NULL,
+    GradeLetter varchar(5) NOT NULL,
+    GradeDescription varchar(50) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE tblInternalTypes (
+    InternalId serial PRIMARY KEY,
+    InternalType varchar(50) NOT NULL
+);
+
+-- The internal exams of a semester: max marks of theory and lab subjects, pass marks, order, internal type.
+CREATE TABLE tblSemesterInternals (
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamNameId int NOT NULL REFERENCES tblExamNames,
+    TheoryMarks int NOT NULL DEFAULT 0,
+    LabMarks int NOT NULL DEFAULT 0,
+    PassMarks int NOT NULL DEFAULT 0,
+    SequenceOrder int NOT NULL DEFAULT 0,
+    InternalId int REFERENCES tblInternalTypes,
+    PRIMARY KEY (SemesterId, ExamNameId)
+);
+
+-- How the internal marks of a semester's subjects of one type are reckoned: CalculationType A average of all,
+-- B best NoOfBestOfs, P percent (MaxPercent, MinPercent).
+CREATE TABLE tblBestOfInternals (
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    SubjectType char(1) NOT NULL,
+    CalculationType char(1) NOT NULL,
+    NoOfBestOfs int,
+    MaxPercent numeric(5,2),
+    MinPercent numeric(5,2)
 );
 
 

@@ -39,20 +39,20 @@ namespace CAP.Tests
             Assert.Contains("title='1,1,1'", subjects);
             Assert.Contains("<a href='#aregular'>Regular</a>", subjects);
             Assert.Contains("<a href='#asem1'>I Year I Sem</a>", subjects);
-            Assert.Contains("<span id='spnGrandTotal' class='profileSubHead'>1800.00</span>", subjects);
+            Assert.Contains("<span id='spnGrandTotal' class='profileSubHead'>1500.00</span>", subjects);
 
-            string receipt = page.SaveRegistration(1, 1, 1, "12A01", "1800", new[] { "12A01" }, new[] { "100", "100.00" }, "15/11/2026",
+            string receipt = page.SaveRegistration(1, 1, 1, "12A01", "1500", new[] { "12A01" }, new[] { "100", "100.00" }, "15/11/2026",
                 new[] { 2, 1 }, new[] { "I Year II Sem", "I Year I Sem" }, new[] { "5,6,7,", "3," }, new[] { "CS201,CS202,CS203,", "CS103," },
-                new[] { "R09,R09,R09,", "R09," }, new[] { "1200.00", "400.00" }, new[] { "R", "S" });
+                new[] { "R09,R09,R09,", "R09," }, new[] { "1000.00", "300.00" }, new[] { "R", "S" });
             Assert.StartsWith("<div id='tblReport'", receipt);
             Assert.Contains("No : 3", receipt);
             Assert.Contains("I Year I Sem Supplementary (CS103)", receipt);
-            Assert.Contains("One Thousand Eight Hundred Only", receipt);
+            Assert.Contains("One Thousand Five Hundred Only", receipt);
 
             DataTable saved = Receipt(3);
             Assert.Equal("2026-11-15", ((System.DateTime)saved.Rows[0]["RegDate"]).ToString("yyyy-MM-dd"));
-            Assert.Equal("1:S:400.00:3", saved.Rows[0]["SemesterId"] + ":" + saved.Rows[0]["ExamType"] + ":" + saved.Rows[0]["Amount"] + ":" + saved.Rows[0]["Subjects"]);
-            Assert.Equal("2:R:1200.00:5,6,7", saved.Rows[1]["SemesterId"] + ":" + saved.Rows[1]["ExamType"] + ":" + saved.Rows[1]["Amount"] + ":" + saved.Rows[1]["Subjects"]);
+            Assert.Equal("1:S:300.00:3", saved.Rows[0]["SemesterId"] + ":" + saved.Rows[0]["ExamType"] + ":" + saved.Rows[0]["Amount"] + ":" + saved.Rows[0]["Subjects"]);
+            Assert.Equal("2:R:1000.00:5,6,7", saved.Rows[1]["SemesterId"] + ":" + saved.Rows[1]["ExamType"] + ":" + saved.Rows[1]["Amount"] + ":" + saved.Rows[1]["Subjects"]);
             // What is registered is not offered again: only the other failed subject is left.
             subjects = page.GetSubjects("12A01", false, "15/11/2026", true);
             Assert.DoesNotContain("aregular", subjects);
@@ -75,8 +75,8 @@ namespace CAP.Tests
         {
             DataAccess.Run("INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUES (1, 1, 1, 'R09')");
             string subjects = TestSite.Page<examregistration>("admin").GetSubjects("12A01", false, "05/11/2026", false);
-            Assert.Contains("_onSupplyCheckBoxClick('0,1,2,3','0,400.00,400.00,700.00',1)", subjects);
-            Assert.Contains("<span id='S_1'>700.00</span>", subjects);
+            Assert.Contains("_onSupplyCheckBoxClick('0,1,2,3','0,300.00,300.00,500.00',1)", subjects);
+            Assert.Contains("<span id='S_1'>500.00</span>", subjects);
         }
 
         [Fact]
@@ -91,16 +91,26 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void RegularFeeIsTheBranchsElseThatOfEveryBranch()
+        {
+            examregistration page = TestSite.Page<examregistration>("admin");
+            DataAccess.Run("UPDATE tblExamFee SET BranchId = 0, TotalAmount = 900 WHERE SemesterId = 1 AND BranchId = 2 AND ExamType = 'R'");
+            Assert.Contains("<span id='spnAmount' title=''>1000.00</span>", page.ShowStudents(1, 1, 1, 0, "25/11/2026"));
+            Assert.Contains("<span id='spnAmount' title=''>900.00</span>", page.ShowStudents(1, 2, 1, 0, "25/11/2026"));
+            DataAccess.Run("DELETE FROM tblExamFee WHERE SemesterId = 1 AND ExamType = 'R'");
+            Assert.Contains("Please set exam fee", page.ShowStudents(1, 1, 1, 0, "25/11/2026"));
+        }
+
+        [Fact]
         public void AClassRegistersInBulkWithItsReceiptNumbers()
         {
             examregistration page = TestSite.Page<examregistration>("admin");
             string students = page.ShowStudents(1, 1, 2, 0, "25/11/2026");
-            Assert.Contains("<span id='spnAmount' title=''>1200.00</span>", students);
+            Assert.Contains("<span id='spnAmount' title=''>1000.00</span>", students);
             Assert.Contains("Divya Sharma", students);
             Assert.DoesNotContain("12A03", students);
-            Assert.Contains("Please set exam fee", page.ShowStudents(1, 1, 1, 0, "25/11/2026"));
 
-            string receipts = page.SaveBulkRegistration(1, 1, 2, 0, "", "25/11/2026", new[] { "12A04", "12A03" }, new[] { "101", "102" }, "1200.00",
+            string receipts = page.SaveBulkRegistration(1, 1, 2, 0, "", "25/11/2026", new[] { "12A04", "12A03" }, new[] { "101", "102" }, "1000.00",
                 new[] { "Divya Sharma", "Chaitanya Reddy" }, "CSE", "I Year II Sem", "250.00", new[] { "CS201 - Mathematics II" });
             Assert.Contains("Original", receipts);
             Assert.Contains("Duplicate", receipts);
@@ -109,7 +119,7 @@ namespace CAP.Tests
             DataTable saved = Receipt(101);
             // The date is stored as typed (dd/mm/yyyy), not read month first.
             Assert.Equal("2026-11-25", ((System.DateTime)saved.Rows[0]["RegDate"]).ToString("yyyy-MM-dd"));
-            Assert.Equal("R:1200.00:250.00:5,6,7", saved.Rows[0]["ExamType"] + ":" + saved.Rows[0]["Amount"] + ":" + saved.Rows[0]["FineAmount"] + ":" + saved.Rows[0]["Subjects"]);
+            Assert.Equal("R:1000.00:250.00:5,6,7", saved.Rows[0]["ExamType"] + ":" + saved.Rows[0]["Amount"] + ":" + saved.Rows[0]["FineAmount"] + ":" + saved.Rows[0]["Subjects"]);
             Assert.Equal(0, Receipt(102).Rows.Count);
         }
 
@@ -147,14 +157,15 @@ namespace CAP.Tests
         {
             Assert.Equal("2 registration(s) imported successfully", Import("Sheet1"));
             DataTable supply = Receipt(3), regular = Receipt(4);
-            Assert.Equal("1:S:500.00:9:2", supply.Rows[0]["SemesterId"] + ":" + supply.Rows[0]["ExamType"] + ":" + supply.Rows[0]["Amount"] + ":" + supply.Rows[0]["Subjects"] + ":" + supply.Rows[0]["PostedBy"]);
-            Assert.Equal("2:R:1200.00:5,6", regular.Rows[0]["SemesterId"] + ":" + regular.Rows[0]["ExamType"] + ":" + regular.Rows[0]["Amount"] + ":" + regular.Rows[0]["Subjects"]);
+            Assert.Equal("1:S:300.00:9:2", supply.Rows[0]["SemesterId"] + ":" + supply.Rows[0]["ExamType"] + ":" + supply.Rows[0]["Amount"] + ":" + supply.Rows[0]["Subjects"] + ":" + supply.Rows[0]["PostedBy"]);
+            Assert.Equal("2:R:1000.00:5,6", regular.Rows[0]["SemesterId"] + ":" + regular.Rows[0]["ExamType"] + ":" + regular.Rows[0]["Amount"] + ":" + regular.Rows[0]["Subjects"]);
         }
 
         [Fact]
         public void ImportStopsAtAnUnknownRollNumberOrAMissingFee()
         {
             Assert.Equal("Hallticket number (XX999) doesn't exist in ecap", Import("Unknown"));
+            DataAccess.Run("DELETE FROM tblExamFee WHERE SemesterId = 1 AND ExamType = 'R'");
             Assert.Equal("Error at roll.no-25A01: no exam fee for regular", Import("NoFee"));
             Assert.Equal("SE", Import("Sheet1", null));
             Assert.Equal(0, Receipt(3).Rows.Count);
@@ -165,9 +176,9 @@ namespace CAP.Tests
         {
             Examinations_examoldreceipt page = TestSite.Page<Examinations_examoldreceipt>("admin");
             string list = page.GetDayRegistrations("01/11/2026", "30/11/2026", true, true);
-            Assert.Contains("<td align='left'>Bhavana Rao</td><td align='right'>1800.00</td><td align='right'>Lakshmi Devi</td>", list);
+            Assert.Contains("<td align='left'>Bhavana Rao</td><td align='right'>1500.00</td><td align='right'>Lakshmi Devi</td>", list);
             Assert.Contains("onReceiptPrintClick(1)", list);
-            Assert.Contains("Grand Total</td><td align='right'>1800.00", page.PrintReceipt("2"));
+            Assert.Contains("Grand Total</td><td align='right'>1500.00", page.PrintReceipt("2"));
 
             Assert.Equal("Receipt deleted successfully", page.DeleteReceipt(2));
             Assert.DoesNotContain("Bhavana Rao", page.GetDayRegistrations("01/11/2026", "30/11/2026", true, true));
@@ -180,14 +191,14 @@ namespace CAP.Tests
             Examinations_rptregistrationsbyreceiptno page = TestSite.Page<Examinations_rptregistrationsbyreceiptno>("admin");
             string report = page.ShowRegistratiosnsReport(1, 0, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "All");
             Assert.Contains("CS201, CS202, CS203", report);
-            Assert.Contains("Total</td><td align='right' class='cellBorder'>2,800.00</td><td align='right' class='cellBorder'>200.00", report);
+            Assert.Contains("Total</td><td align='right' class='cellBorder'>2,300.00</td><td align='right' class='cellBorder'>200.00", report);
             report = page.ShowRegistratiosnsReport(1, 1, "S", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "I Year I Sem");
-            Assert.Contains("Total</td><td align='right' class='cellBorder'>400.00</td>", report);
+            Assert.Contains("Total</td><td align='right' class='cellBorder'>300.00</td>", report);
             Assert.Contains("No data found", page.ShowRegistratiosnsReport(2, 0, "A", "01/11/2026", "30/11/2026", "B.Tech", "ECE", "All"));
 
             report = page.ShowRegistratiosnsReport_ByEmployee("A", "01/11/2026", "30/11/2026", 2);
             Assert.Contains("<option value='1' >Exam Cell Administrator</option>", report);
-            Assert.Contains("Lakshmi Devi Total</td><td align='right' class='cellBorder'>1,600.00", report);
+            Assert.Contains("Lakshmi Devi Total</td><td align='right' class='cellBorder'>1,300.00", report);
             Assert.DoesNotContain("Chaitanya Reddy", report);
         }
 

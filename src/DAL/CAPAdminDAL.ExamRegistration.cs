@@ -12,7 +12,7 @@ namespace NsCAPDAL
             + " ON r.DayReceiptNo = es.DayReceiptNo WHERE r.StudentId = s.StudentId AND es.SubjectId = sb.SubjectId)";
 
         // No tables for an unknown roll number; the student, the semesters and subjects of the backlogs not yet
-        // registered, the fees of the student's branch, the late fine of each semester on regDate and, when asked,
+        // registered, the fees of the student's branch (its own first, then those of every branch), the late fine of each semester on regDate and, when asked,
         // the regular subjects of the current semester not yet registered. amount: the late fine of the current semester.
         public DataSet GetSubjectsForExamRegistration(string rollNo, string regDate, bool includeRegular, ref double amount)
         {
@@ -25,7 +25,7 @@ namespace NsCAPDAL
                 + student + " JOIN tblFailedStudents f ON f.StudentId = s.StudentId AND f.SubjectId = sb.SubjectId WHERE s.RollNo = @p0"
                 + SubjectsNotRegistered + " ORDER BY sb.SubjectCode;"
                 + " SELECT f.ExamType, f.SemesterId, f.FromNo, f.ToNo, f.TotalAmount FROM tblStudents s JOIN tblExamFee f ON f.CourseId = s.CourseId"
-                + " AND f.BranchId = s.BranchId WHERE s.RollNo = @p0 ORDER BY f.FromNo;"
+                + " AND f.BranchId IN (s.BranchId, 0) WHERE s.RollNo = @p0 ORDER BY f.BranchId DESC, f.FromNo;"
                 + " SELECT m.SemesterId, f.Amount FROM tblStudents s JOIN tblSemesters m ON m.CourseId = s.CourseId LEFT JOIN tblExamLateFines f"
                 + " ON f.SemesterId = m.SemesterId AND @p1::date BETWEEN f.FromDate AND f.ToDate WHERE s.RollNo = @p0;";
             if (includeRegular)
@@ -63,11 +63,13 @@ namespace NsCAPDAL
         }
 
         // Table 0: the regular students of the class (section 0: every section) not yet registered for the semester;
-        // table 1: the subjects of the semester; table 2: the late fine on regDate. amount: the regular fee.
+        // table 1: the subjects of the semester; table 2: the late fine on regDate. amount: the regular fee (the branch's, else
+        // that of every branch); error when there is none.
         public DataSet ShowStudentsForExamRegistration(int courseId, int branchId, int semesterId, int section, ref double amount,
             ref string message, ref string error, string regDate)
         {
-            object fee = DataAccess.GetScalar("SELECT TotalAmount FROM tblExamFee WHERE CourseId = @p0 AND BranchId = @p1 AND SemesterId = @p2 AND ExamType = 'R'",
+            object fee = DataAccess.GetScalar("SELECT TotalAmount FROM tblExamFee WHERE CourseId = @p0 AND BranchId IN (@p1, 0)"
+                + " AND SemesterId = @p2 AND ExamType = 'R' ORDER BY BranchId DESC LIMIT 1",
                 courseId, branchId, semesterId);
             if (fee == null)
             {
