@@ -20,8 +20,8 @@ public partial class General
             + " rs.ExamType, rs.Amount, rs.FineAmount, string_agg(sb.SubjectCode, ', ' ORDER BY sb.SubjectCode) AS Subjects"
             + " FROM tblExamRegistrations r JOIN tblStudents s ON s.StudentId = r.StudentId JOIN tblBranches b ON b.BranchId = r.BranchId"
             + " JOIN tblExamRegistrationSemesters rs ON rs.DayReceiptNo = r.DayReceiptNo JOIN tblSemesters m ON m.SemesterId = rs.SemesterId"
-            + " JOIN tblExamRegistrationSubjects es ON es.DayReceiptNo = rs.DayReceiptNo AND es.SemesterId = rs.SemesterId"
-            + " JOIN tblSubjects sb ON sb.SubjectId = es.SubjectId WHERE r.DayReceiptNo = @p0"
+            + " LEFT JOIN tblExamRegistrationSubjects es ON es.DayReceiptNo = rs.DayReceiptNo AND es.SemesterId = rs.SemesterId"
+            + " LEFT JOIN tblSubjects sb ON sb.SubjectId = es.SubjectId WHERE r.DayReceiptNo = @p0"
             + " GROUP BY r.RegDate, s.RollNo, s.StudentName, b.BranchName, m.SemesterNo, m.SemesterName, rs.ExamType, rs.Amount, rs.FineAmount"
             + " ORDER BY rs.ExamType, m.SemesterNo", receiptNo);
         if (dt.Rows.Count == 0)

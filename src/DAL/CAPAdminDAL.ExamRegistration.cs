@@ -159,12 +159,12 @@ namespace NsCAPDAL
         {
             try
             {
-                return DataAccess.GetTable("SELECT rs.Amount, rs.FineAmount, m.SemesterName AS Semester, s.RollNo, s.StudentName, COUNT(*) AS NoOfSubjects,"
+                return DataAccess.GetTable("SELECT rs.Amount, rs.FineAmount, m.SemesterName AS Semester, s.RollNo, s.StudentName, COUNT(es.SubjectId) AS NoOfSubjects,"
                     + " string_agg(sb.SubjectCode, ', ' ORDER BY sb.SubjectCode) AS Subjects, r.DayReceiptNo, to_char(r.RegDate, 'DD/MM/YYYY') AS RDate,"
                     + " rs.ExamType, r.PostedBy, u.CAPFullName AS EmployeeName, r.RegDate AS DOR"
                     + " FROM tblExamRegistrations r JOIN tblExamRegistrationSemesters rs ON rs.DayReceiptNo = r.DayReceiptNo"
-                    + " JOIN tblExamRegistrationSubjects es ON es.DayReceiptNo = rs.DayReceiptNo AND es.SemesterId = rs.SemesterId"
-                    + " JOIN tblSubjects sb ON sb.SubjectId = es.SubjectId JOIN tblStudents s ON s.StudentId = r.StudentId"
+                    + " LEFT JOIN tblExamRegistrationSubjects es ON es.DayReceiptNo = rs.DayReceiptNo AND es.SemesterId = rs.SemesterId"
+                    + " LEFT JOIN tblSubjects sb ON sb.SubjectId = es.SubjectId JOIN tblStudents s ON s.StudentId = r.StudentId"
                     + " JOIN tblSemesters m ON m.SemesterId = rs.SemesterId LEFT JOIN tblUsers u ON u.UserId = r.PostedBy"
                     + " WHERE (@p0 = 0 OR r.BranchId = @p0) AND (@p1 <= 0 OR rs.SemesterId = @p1) AND r.RegDate BETWEEN @p2::date AND @p3::date"
                     + " AND (@p4 = 'A' OR rs.ExamType = @p4)"
