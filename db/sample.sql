@@ -102,7 +102,7 @@ INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUE
 INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy) VALUES
     (1, 3, 1, 1, '2026-11-05', 1), (2, 2, 1, 1, '2026-11-12', 2);
 INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
-    (1, 2, 'R', 1200, 0), (2, 2, 'R', 1200, 100), (2, 1, 'S', 400, 100);
+    (1, 2, 'R', 1000, 0), (2, 2, 'R', 1000, 100), (2, 1, 'S', 300, 100);
 INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType) VALUES
     (1, 2, 5, 'R09', 'R'), (1, 2, 6, 'R09', 'R'), (1, 2, 7, 'R09', 'R'),
     (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');

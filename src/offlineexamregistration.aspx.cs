@@ -16,13 +16,15 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Examinations_offlineexamregistration));
+        if (IsPostBack && Request.Files.Count > 0)
+            Request.Files[0].SaveAs(Server.MapPath("~/TempPhotos/") + Path.GetFileName(Request.Files[0].FileName));
     }
 
     [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string ImportExamRegistrations(string fileName, string sheetName)
     {
         string strResult = string.Empty;
-        int userId = 0;
+        int userId = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         
         if (HttpContext.Current.Session["UserId"] != null)
         {

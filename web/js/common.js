@@ -128,6 +128,10 @@ function ExamCellPayment(dateId, bankId) {
 
 
 // ---- issue 6: exam registration ----
+// The file chooser of an Excel import: it offers .xls sheets.
+function setJqueryBrowseControl(id) {
+    $("#" + id).attr("accept", ".xls");
+}
 
 
 // ---- issue 7: invigilation ----
