@@ -45,6 +45,7 @@ public partial class Examinations_ExamHall : System.Web.UI.Page
         // TotalRows and TotalColumns come back by ref and set the grid size; the table is built
         // from the first DataTable's RollNo column.
         dsExmHall = admDal.ExamSittingArrangement(roomid, crseid, brid, semid, stdPerBench, examid, ref TotalBenches, ref TotalRows, ref TotalColumns);
+        string print = AllowPrint ? "<table width='100%'><tr><td align='center'><input type='button' id='btnPrint' value='Print' class='buttonStyle'></td></tr></table>" : "";
         StrBuilder.Append("<table cellpadding='2' cellspacing='2' style='width:100%' class='gvStyle'>");
         int counter = 0;
         for (int i = 0; i < TotalRows; i++)
@@ -56,12 +57,10 @@ public partial class Examinations_ExamHall : System.Web.UI.Page
                 // columns and 2 per bench give 6 roll cells per row.
                 for (int b = 0; b < stdPerBench; b++)
                 {
-                    // Rows run out before the grid does: the open row and table are closed here
-                    // and the print button is never added, so a room with fewer students than
-                    // benches times seats gets no Print button.
+                    // Rows run out before the grid does: the open row and table are closed here.
                     if (counter >= dsExmHall.Tables[0].Rows.Count)
                     {
-                        StrBuilder.Append("</tr></table>");
+                        StrBuilder.Append("</tr></table>" + print);
                         return StrBuilder.ToString();
                     }
                     string color = "";
@@ -76,7 +75,7 @@ public partial class Examinations_ExamHall : System.Web.UI.Page
             }
             StrBuilder.Append("</tr>");
         }
-        StrBuilder.Append("</table>" + (AllowPrint ? "<table width='100%'><tr><td align='center'><input type='button' id='btnPrint' value='Print' class='buttonStyle'></td></tr></table>" : ""));
+        StrBuilder.Append("</table>" + print);
         return StrBuilder.ToString();
     }
 }

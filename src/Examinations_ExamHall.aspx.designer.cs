@@ -13,7 +13,7 @@ public partial class Examinations_ExamHall {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.coursebranchsemester_ascx ctlExamHall;
+    protected global::CourseBranchSemester ctlExamHall;
     
     /// <summary>
     /// ctlExamTypes control.
@@ -22,7 +22,7 @@ public partial class Examinations_ExamHall {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.examtypes_ascx ctlExamTypes;
+    protected global::ExamTypes ctlExamTypes;
     
     /// <summary>
     /// ddlRoom control.

@@ -11,6 +11,7 @@ using NsCAPDAL;
 public partial class Examinations_SeatingPlanReport : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin;
+    protected DropDownList ddlRoom;
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Examinations_SeatingPlanReport));

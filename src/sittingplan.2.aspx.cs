@@ -12,44 +12,6 @@ using NsCAPDAL;
 
 public partial class Examinations_sittingplan : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Ajax.Utility.RegisterTypeForAjax(typeof(Examinations_sittingplan));
-        Ajax.Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
-
-        if (!Page.IsPostBack)
-        {
-            BindCourses();
-            BindExamSchedule();
-            BindRooms();
-            BindBenches();
-
-            if (Session["RoleType"] == null || Session["CAPFullName"] == null || Session["RoleID"] == null || Session["Role"] == null)
-            {
-                Response.Redirect("~/Default.aspx");
-            }
-            else
-            {
-                if (Session["Role"].ToString().ToUpper().Trim() == Constants.UserRole_Student)
-                {
-                    if (Session["BranchID"] != null)
-                    {
-                        this.CourseBranchSemester1.BranchID = General.GetInt(Session["BranchID"].ToString());
-                        this.CourseBranchSemester1.BranchCode = Session["BranchCode"].ToString();
-                        this.CourseBranchSemester1.CourseID = General.GetInt(Session["CourseID"].ToString());
-                    }
-                }
-                else
-                {
-                    this.CourseBranchSemester1.BranchID = 0;
-                    this.CourseBranchSemester1.BranchCode = string.Empty;
-                    this.CourseBranchSemester1.CourseID = 0;
-                }
-            }
-        }
-    }
-
-
     private void BindExamSchedule()
     {
         if (Session["BranchID"] != null)
@@ -137,6 +99,10 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
         {
             sb.Append("0§Select Branch§0§Select Sem");
         }
+        foreach (DataRow dr in dtBranchData.Rows)
+        {
+            sb.Append((sb.Length > 0 ? "~" : "") + dr[0] + "§" + dr[1] + "§" + dr[2] + "§" + dr[3]);
+        }
         return sb.ToString() + "@" + dtBranchData.Rows.Count.ToString();
 
     }
@@ -171,7 +137,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
 
     [Ajax.AjaxMethod]
-    public string ShowRoomPlan(int branchid, int regsemester, string examtype, string fromdate, string todate, int no, string coursename, string branch, string semester)
+    public string ShowRoomPlan(int branchid, int regsemester, string examtype, string fromdate, string todate, int no, string coursename, string branch, string semester, bool isRandom, string set)
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
@@ -241,7 +207,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     double randsectiones = 0;
                     string rand = string.Empty;
 
-                    if (rbtnRandom.Checked == true)
+                    if (isRandom)
                     {
                         random = 5;
                     }
@@ -257,13 +223,13 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
                     for (int j = 1; j <= randsectiones; j++)
                     {
-                        if (rbtnRandom.Checked == true)
+                        if (isRandom)
                         {
                             rand = GenerateRandomString(6);
                         }
                         else
                         {
-                            rand = Convert.ToChar(Convert.ToInt16(ddlSet.SelectedItem.ToString()) + 64).ToString();
+                            rand = Convert.ToChar(Convert.ToInt16(set) + 64).ToString();
                         }
 
 
@@ -299,13 +265,6 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             seatno++;
                         }
 
-                        if (rbtnRandom.Checked == true)
-                        {
-                            if (j == 5)
-                            {
-                                j = 0;
-                            }
-                        }
 
                     }
 
@@ -470,7 +429,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
 
     [Ajax.AjaxMethod]
-    public string ShowCustomPlan(int branchid, int regsemester, string examtype, string fromdate, string todate, string coursename, string branch, string semester, string subject, string sub)
+    public string ShowCustomPlan(int branchid, int regsemester, string examtype, string fromdate, string todate, string coursename, string branch, string semester, string subject, string sub, bool isRandom, string set)
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
@@ -540,13 +499,13 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
                     for (int j = 1; j <= randsectiones; j++)
                     {
-                        if (rbtnCustomRandom.Checked == true)
+                        if (isRandom)
                         {
                             rand = GenerateRandomString(6);
                         }
                         else
                         {
-                            rand = Convert.ToChar(Convert.ToInt16(ddlCustomSet.SelectedItem.ToString()) + 64).ToString();
+                            rand = Convert.ToChar(Convert.ToInt16(set) + 64).ToString();
                         }
 
 
@@ -584,13 +543,6 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             seatno++;
                         }
 
-                        if (rbtnCustomRandom.Checked == true)
-                        {
-                            if (j == 5)
-                            {
-                                j = 0;
-                            }
-                        }
 
                     }
 
@@ -624,7 +576,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
     }
 
     [Ajax.AjaxMethod]
-    public string ShowSubjectWisePlan(int branchid, int regsemester, string examtype, string fromdate, string todate, string coursename, string branch, string semester, string subject, string sub)
+    public string ShowSubjectWisePlan(int branchid, int regsemester, string examtype, string fromdate, string todate, string coursename, string branch, string semester, string subject, string sub, bool isRandom, string set)
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
@@ -694,13 +646,13 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
                     for (int j = 1; j <= randsectiones; j++)
                     {
-                        if (rbtnSubjectRandom.Checked == true)
+                        if (isRandom)
                         {
                             rand = GenerateRandomString(6);
                         }
                         else
                         {
-                            rand = Convert.ToChar(Convert.ToInt16(ddlSubjectSet.SelectedItem.ToString()) + 64).ToString();
+                            rand = Convert.ToChar(Convert.ToInt16(set) + 64).ToString();
                         }
 
                         int seccount = 6 * j;
@@ -732,13 +684,6 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             seatno++;
                         }
 
-                        if (rbtnSubjectRandom.Checked == true)
-                        {
-                            if (j == 5)
-                            {
-                                j = 0;
-                            }
-                        }
 
                     }
 

@@ -7,18 +7,24 @@ using NsCAPDAL;
 using Ajax;
 using System.Text;
 using System.Data;
-public class Examinations_sittingplan : System.Web.UI.Page
+public partial class Examinations_sittingplan : System.Web.UI.Page
 {
     private CAPAdminDAL objAdmin;
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
+    protected global::CourseBranchSemester CourseBranchSemester1;
     protected DropDownList ddlRoom;
     protected DropDownList ddlBenches;
-    protected ASP.reporthead_ascx ReportHead1;
+    protected DropDownList ddlExam, ddlCourse;
+    protected global::reportHead ReportHead1;
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Examinations_sittingplan));
+        Ajax.Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
         if (!IsPostBack)
         {
+            if (Session["RoleType"] == null || Session["CAPFullName"] == null || Session["RoleID"] == null || Session["Role"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             body.Attributes.Add("onload", "OnBodyLoad()");
 
@@ -40,6 +46,27 @@ public class Examinations_sittingplan : System.Web.UI.Page
             ddlBenches.DataSource = dt;
             ddlBenches.DataBind();
             ddlBenches.Style.Add("display", "none");
+
+            BindCourses();
+            BindExamSchedule();
+            BindRooms();
+            BindBenches();
+
+            if (Session["Role"].ToString().ToUpper().Trim() == Constants.UserRole_Student)
+            {
+                if (Session["BranchID"] != null)
+                {
+                    this.CourseBranchSemester1.BranchID = General.GetInt(Session["BranchID"].ToString());
+                    this.CourseBranchSemester1.BranchCode = Session["BranchCode"].ToString();
+                    this.CourseBranchSemester1.CourseID = General.GetInt(Session["CourseID"].ToString());
+                }
+            }
+            else
+            {
+                this.CourseBranchSemester1.BranchID = 0;
+                this.CourseBranchSemester1.BranchCode = string.Empty;
+                this.CourseBranchSemester1.CourseID = 0;
+            }
         }
     }
 
