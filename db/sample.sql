@@ -57,6 +57,29 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 8: seating ----
+-- Timetable slots (issue 5's tables), exam registrations (issue 6's tables) and a seating plan begun in room 101.
+INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme)
+    SELECT SerialNo, '2026-12-21', '10:00 AM', '01:00 PM', 'R09' FROM tblExamNames WHERE ExamName = 'Mid I';
+INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId)
+    SELECT currval(pg_get_serial_sequence('tblexamschedule', 'serialno')), SubjectId FROM tblSubjects WHERE SubjectCode IN ('CS201', 'CS101');
+INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme)
+    SELECT SerialNo, '2026-12-22', '10:00 AM', '01:00 PM', 'R09' FROM tblExamNames WHERE ExamName = 'Mid I';
+INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId)
+    SELECT currval(pg_get_serial_sequence('tblexamschedule', 'serialno')), SubjectId FROM tblSubjects WHERE SubjectCode = 'CS202';
+INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR, Amount, FineAmount, PostedBy)
+    SELECT StudentId, CourseId, BranchId, SemesterId, RollNo, 100 + row_number() OVER (ORDER BY RollNo), '2026-11-20', 500, 0, 1
+    FROM tblStudents WHERE BranchId = 1;
+INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)
+    SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'R' FROM tblExamRegistrations r
+    JOIN tblSubjects s ON s.BranchId = r.BranchId AND s.SemesterId = r.SemesterId WHERE r.DayReceiptNo BETWEEN 101 AND 104;
+INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR, Amount, FineAmount, PostedBy)
+    SELECT StudentId, CourseId, BranchId, 1, RollNo, 105, '2026-11-21', 300, 50, 1 FROM tblStudents WHERE RollNo = '12A03';
+INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)
+    SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'S' FROM tblExamRegistrations r, tblSubjects s
+    WHERE r.DayReceiptNo = 105 AND s.SubjectCode = 'CS101';
+INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
+    SELECT '2026-12-21', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
+    FROM tblSubjects s, (VALUES (1, '12A01'), (2, '12A02')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';
 
 
 -- ---- issue 9: internal exams ----

@@ -128,15 +128,68 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 5: exam timetable ----
+-- (the minimum the seating pages read, written by issue 8 until issue 5's version lands)
+CREATE TABLE tblExamSchedule (
+    SerialNo serial PRIMARY KEY,
+    ExamId int NOT NULL REFERENCES tblExamNames,
+    EDate date NOT NULL,
+    FromTime varchar(10) NOT NULL,
+    ToTime varchar(10) NOT NULL,
+    Scheme varchar(20) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE tblExamScheduleSubjects (
+    SerialNo int NOT NULL REFERENCES tblExamSchedule ON DELETE CASCADE,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    SectionId int REFERENCES tblSections
+);
 
 
 -- ---- issue 6: exam registration ----
+-- (the minimum the seating pages read, written by issue 8 until issue 6's version lands)
+-- One registration per student and semester of the subjects, with its receipt.
+CREATE TABLE tblExamRegistrations (
+    RegistrationId serial PRIMARY KEY,
+    StudentId int NOT NULL REFERENCES tblStudents,
+    CourseId int NOT NULL REFERENCES tblCourses,
+    BranchId int NOT NULL REFERENCES tblBranches,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    RollNo varchar(20) NOT NULL,
+    DayReceiptNo int NOT NULL,
+    DOR date NOT NULL,
+    Amount numeric(10,2) NOT NULL DEFAULT 0,
+    FineAmount numeric(10,2) NOT NULL DEFAULT 0,
+    PostedBy int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE tblExamRegistrationSubjects (
+    SlNo serial PRIMARY KEY,
+    RegistrationId int NOT NULL REFERENCES tblExamRegistrations ON DELETE CASCADE,
+    RollNo varchar(20) NOT NULL,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    Regulation varchar(20) NOT NULL,
+    ExamType char(1) NOT NULL -- R: regular, S: supplementary
+);
 
 
 -- ---- issue 7: invigilation ----
 
 
 -- ---- issue 8: seating ----
+-- A seating plan: one student per bench (row, column) of a room at an exam date and time.
+CREATE TABLE tblSeatingPlan (
+    SeatId serial PRIMARY KEY,
+    ExamDate date NOT NULL,
+    ExamTime time NOT NULL,
+    RoomNo varchar(20) NOT NULL,
+    RowIndex int NOT NULL,
+    ColIndex int NOT NULL,
+    RollNo varchar(20) NOT NULL,
+    SetId int NOT NULL DEFAULT 0,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    ExamType char(1) NOT NULL DEFAULT 'R',
+    UNIQUE (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex)
+);
 
 
 -- ---- issue 9: internal exams ----
