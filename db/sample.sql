@@ -73,10 +73,11 @@ INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regu
     SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'R' FROM tblExamRegistrations r
     JOIN tblSubjects s ON s.BranchId = r.BranchId AND s.SemesterId = r.SemesterId WHERE r.DayReceiptNo BETWEEN 101 AND 104;
 INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR, Amount, FineAmount, PostedBy)
-    SELECT StudentId, CourseId, BranchId, 1, RollNo, 105, '2026-11-21', 300, 50, 1 FROM tblStudents WHERE RollNo = '12A03';
+    SELECT StudentId, CourseId, BranchId, 1, RollNo, 104 + row_number() OVER (ORDER BY RollNo), '2026-11-21', 300, 50, 1
+    FROM tblStudents WHERE RollNo IN ('12A03', '12A04');
 INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)
     SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'S' FROM tblExamRegistrations r, tblSubjects s
-    WHERE r.DayReceiptNo = 105 AND s.SubjectCode = 'CS101';
+    WHERE r.DayReceiptNo IN (105, 106) AND s.SubjectCode = 'CS101';
 INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
     SELECT '2026-12-21', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
     FROM tblSubjects s, (VALUES (1, '12A01'), (2, '12A02')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';

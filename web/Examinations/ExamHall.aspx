@@ -30,6 +30,5 @@
     <tr><td>Students per bench</td><td><select id="ddlPerBench"><option>1</option><option selected="selected">2</option><option>3</option></select></td></tr>
     <tr><td></td><td><input type="button" id="btnArrange" value="Arrange" onclick="_onArrangeClick()" /></td></tr>
 </table>
-<div id="divMessage"></div>
 <div id="divExamHall"></div>
 </asp:Content>

@@ -78,7 +78,6 @@
     <tr><td></td><td colspan="3"><input type="button" value="Check plan" onclick="_checkSeatingPlan()" />
         <input type="button" value="Delete plan" onclick="_deleteSeatingPlan()" /></td></tr>
 </table>
-<div id="divMessage"></div>
 <div id="divStudents"></div>
 <div id="divReport"></div>
 </asp:Content>
