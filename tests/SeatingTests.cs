@@ -1,0 +1,159 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using NsCAPDAL;
+using Xunit;
+
+namespace CAP.Tests
+{
+    // The sample seats 12A01 and 12A02 (Mathematics II, set 1) in room 101 (3 rows x 2 columns) on 21/12/2026 at 10:00 AM;
+    // 12A01-12A04 of CSE II Sem are registered for its subjects, 12A03 and 12A04 also for Mathematics I (supply).
+    public class SeatingTests
+    {
+        const string Date = "21/12/2026";
+
+        public SeatingTests()
+        {
+            TestSite.ResetDatabase();
+        }
+
+        static int SubjectId(string code)
+        {
+            return (int)DataAccess.GetScalar("SELECT SubjectId FROM tblSubjects WHERE SubjectCode = @p0", code);
+        }
+
+        // A page for the methods that need no session: the college name of the report heads is read from the
+        // configuration, which Mono reads only when no request is current.
+        static T Bare<T>() where T : new()
+        {
+            System.Web.HttpContext.Current = null;
+            return new T();
+        }
+
+        // The roll numbers of a page's HTML in the order they stand.
+        static string RollNos(string html)
+        {
+            return string.Join(" ", Regex.Matches(html, @"12[AE]0\d").Cast<Match>().Select(m => m.Value));
+        }
+
+        [Fact]
+        public void ExamHallFillsBenchesRowByRowAndPrintsAPartFilledRoom()
+        {
+            Examinations_ExamHall page = TestSite.Page<Examinations_ExamHall>("admin");
+            string hall = page.ArrangeStudents(1, 1, 1, 2, 1, 2, true);
+            Assert.Equal("12A01 12A02 12A03 12A04", RollNos(hall));
+            Assert.Contains("<tr><td style='background-color:Bisque'>12A01</td><td style='background-color:Bisque'>12A02</td><td>&nbsp;&nbsp;&nbsp;</td><td >12A03</td>", hall);
+            Assert.Contains("id='btnPrint'", hall);
+            Assert.DoesNotContain("btnPrint", page.ArrangeStudents(1, 1, 1, 2, 1, 1, false));
+        }
+
+        [Fact]
+        public void SeatingPlanEntry()
+        {
+            Examinations_SeatingPlan1 page = TestSite.Page<Examinations_SeatingPlan1>("admin");
+            int maths = SubjectId("CS201");
+            Assert.Contains("<option value='" + maths + "'>Mathematics II</option>", page.FillSubjects(Date, 1, 1, 2, "0"));
+            Assert.Contains("Time Table not entered", page.FillSubjects("23/12/2026", 1, 1, 2, "0"));
+            Assert.Contains("<option value='2'>I Year II Sem</option>", page.FillBranchAndSemester(1));
+            Assert.Contains("~<select id='ddlBranch' onchange='_fillSubjects()'><option value='0'>-Select Branch-</option><option value='1'>Computer Science", page.FillBranchAndSemester(1));
+            Assert.Equal("4", page.getBenches(Date, "10", "00", "AM", "101"));
+            string students = page.showRegistrations(1, 1, 2, "0", maths, Date);
+            Assert.Equal(2, Regex.Matches(students, "name = 'Rdb1'").Count);
+            Assert.Contains("title = '12A03' onclick = '_fromrollno(1,this)'", students);
+
+            Assert.Equal("2 students seated in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "0", maths, 2, "12A03", "12A04"));
+            Assert.Equal("2", page.getBenches(Date, "10", "00", "am", "101"));
+            Assert.Contains("No Registrations", page.showRegistrations(1, 1, 2, "0", maths, Date));
+            Assert.Equal("4", page.checkSeatPlan(Date, "101", "R09", maths));
+
+            Assert.Equal("4 seats deleted", page.deleteSeatingPlan(Date, "101", maths));
+            Assert.Equal("0", page.checkSeatPlan(Date, "101", "R09", maths));
+            Assert.Equal("6", page.getBenches(Date, "10", "00", "AM", "101"));
+        }
+
+        [Fact]
+        public void SeatingPlanFillsFreeBenchesColumnByColumnAndRefusesARangeBeyondThem()
+        {
+            Examinations_SeatingPlan1 page = TestSite.Page<Examinations_SeatingPlan1>("admin");
+            int maths1 = SubjectId("CS101");
+            page.saveSeatingPlan(Date, "101", 1, 1, 1, "R09", maths1, 3, "12A03", "12A04");
+            string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
+            Assert.Equal("12A01 12A04 12A02 12A03", RollNos(plan));
+            Assert.Contains("Mathematics II,Mathematics I", plan);
+            Assert.Contains("Bachelor of Technology-I Year II Sem-Regular,Bachelor of Technology-I Year I Sem-Supply", plan);
+
+            DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 2 WHERE RoomNo = '101'");
+            Assert.Equal("Only 1 benches are free in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", SubjectId("CS201"), 1, "12A03", "12A04"));
+            Assert.Equal("2", page.checkSeatPlan(Date, "101", "0", SubjectId("CS201")));
+        }
+
+        [Fact]
+        public void SeatingPlanPrint()
+        {
+            string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
+            Assert.Equal("12A01 12A02", RollNos(plan));
+            Assert.Contains("Mathematics II", plan);
+            Assert.Contains("No. Registered:&nbsp;2", plan);
+            Assert.Contains("10:00 AM-01:00 PM", plan);
+            Assert.Equal("12A01 12A02", RollNos(Bare<Examinations_SeatingPlan1>().showSeatingPlan(Date, "10:00 AM", "101")));
+            Assert.Contains("could not be generated", Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "02:00 PM", "101"));
+        }
+
+        [Fact]
+        public void SittingPlanGoesDownTheColumnsWithRotatingSets()
+        {
+            Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
+            int maths = SubjectId("CS201");
+            Assert.Contains("value='" + maths + "' name='radSubject'", page.FillSubjects(1, 2, 1));
+            // 3 rows of 2 benches with 2 students each, starting with set 3.
+            string plan = page.ShowSittingPlan(1, 2, 1, maths, 12, 2, 3, 2, 3, "B.Tech", "I Year II Sem", "Mathematics II", "101", 0);
+            Assert.Equal("12A01 12A04 12A02 12A03", RollNos(plan));
+            Assert.Contains("<tr><td>12A01</td></tr><tr><td align='center'>3</td>", plan);
+            Assert.Contains("<tr><td>12A02</td></tr><tr><td align='center'>4</td>", plan);
+            Assert.Contains("<tr><td>12A03</td></tr><tr><td align='center'>1</td>", plan);
+            Assert.Contains("<tr><td>12A04</td></tr><tr><td align='center'>2</td>", plan);
+            Assert.Contains("can't prepare", page.ShowSittingPlan(1, 2, 1, maths, 3, 1, 3, 1, 1, "B.Tech", "I Year II Sem", "Mathematics II", "101", 0));
+            Assert.Contains("No students registered", page.ShowSittingPlan(1, 2, 1, SubjectId("EC102"), 12, 2, 3, 2, 1, "B.Tech", "I Year II Sem", "Network Theory", "101", 0));
+        }
+
+        [Fact]
+        public void SittingPlanReports()
+        {
+            Examinations_sittingplan page = Bare<Examinations_sittingplan>();
+            string room = page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-", false, "2");
+            Assert.EndsWith("@6", room);
+            Assert.Equal(3, Regex.Matches(room, "Hall Section:B").Count);
+            Assert.Contains("Supply", room);
+            string bench = page.ShowBenchPlan(1, 2, "R", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "I Year II Sem");
+            Assert.Equal("12A01 12A02 12A03 12A04@4", RollNos(bench) + bench.Substring(bench.LastIndexOf('@')));
+            Assert.Contains("Hall Section:A", page.ShowCustomPlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", false, "1"));
+            Assert.EndsWith("@14", page.ShowSubjectWisePlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", true, "1"));
+            Assert.Equal("12A03 12A04", RollNos(page.ShowElectivePlan(1, 1, "S", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "I Year I Sem", "", "")));
+            Assert.EndsWith("No data found</span>@0", page.ShowRoomPlan(2, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "ECE", "-All-", false, "1"));
+        }
+
+        [Fact]
+        public void RandomHallSectionsEndWithFiveOrMoreSections()
+        {
+            DataAccess.Run("INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR)"
+                + " SELECT StudentId, CourseId, BranchId, SemesterId, RollNo, 200 + g, '2026-11-22' FROM tblStudents, generate_series(1, 5) g WHERE BranchId = 1;"
+                + " INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)"
+                + " SELECT RegistrationId, RollNo, @p0, 'R09', 'R' FROM tblExamRegistrations WHERE DayReceiptNo > 200", SubjectId("CS202"));
+            Examinations_sittingplan page = Bare<Examinations_sittingplan>();
+            Task<string> plan = Task.Run(() => page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "-All-", true, "1"));
+            Assert.True(plan.Wait(20000), "the room plan never ends");
+            Assert.Equal(5, Regex.Matches(plan.Result, "Hall Section:[A-Z0-9]{6}<").Count);
+        }
+
+        [Fact]
+        public void BranchAndSemesterOptionsFollowTheUser()
+        {
+            Assert.Contains("1§CSE§2§I Year II Sem~", TestSite.Page<Examinations_sittingplan>("admin").GetCourseBranchSemData(1));
+            Assert.EndsWith("@16", TestSite.Page<Examinations_sittingplan>("admin").GetCourseBranchSemData(1));
+            string staff = TestSite.Page<Examinations_sittingplan>("E002").GetCourseBranchSemData(1);
+            Assert.EndsWith("@8", staff);
+            Assert.DoesNotContain("ECE", staff);
+            Assert.Equal("0§Select Branch§0§Select Sem@0", TestSite.Page<Examinations_sittingplan>("admin").GetCourseBranchSemData(0));
+        }
+    }
+}
