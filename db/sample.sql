@@ -48,38 +48,52 @@ INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 
 
 
 -- ---- issue 5: exam timetable ----
+INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme) VALUES
+    (1, '2026-12-14', '10:00', '12:00', 'R09'), (1, '2026-12-15', '10:00', '12:00', 'R09'),
+    (1, '2026-12-15', '14:00', '16:00', 'R09'), (2, '2027-02-08', '10:00', '12:00', 'R09');
+INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId, SectionId) VALUES
+    (1, 5, NULL), (2, 6, 1), (2, 6, 2), (3, 1, NULL), (3, 8, NULL), (4, 5, NULL);
+-- A second student user: 12A02 writes Mathematics I (slot 3) as supplementary.
+INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, BranchID, BranchCode, CourseID, CAPFullName) VALUES
+    ('12A02', '12A02', 'STUDENT', 3, 'S', 3, 1, 'CSE', 1, 'Bhavana Rao');
 
 
 -- ---- issue 6: exam registration ----
+INSERT INTO tblExamLateFines (SemesterId, FromDate, ToDate, Amount) VALUES
+    (1, '2026-11-11', '2026-11-20', 100), (1, '2026-11-21', '2026-12-31', 250),
+    (2, '2026-11-11', '2026-11-20', 100), (2, '2026-11-21', '2026-12-31', 250);
+-- A recent batch for the admissions report (its year list reaches five years back).
+INSERT INTO tblBatches (CourseId, BatchName, Regulation) VALUES (1, '2025-2029', 'R09');
+INSERT INTO tblStudents (RollNo, StudentName, CourseId, BranchId, SemesterId, SectionId, BatchId, Regulation, JoiningYear)
+    SELECT r, n, 1, b, 1, 1, (SELECT BatchId FROM tblBatches WHERE BatchName = '2025-2029'), 'R09', 2025
+    FROM (VALUES ('25A01', 'Gopi Krishna', 1), ('25A02', 'Harika Devi', 1), ('25A03', 'Imran Khan', 1), ('25E01', 'Jyothi Lakshmi', 2)) v (r, n, b);
+-- Backlogs: 12A01 failed Programming in C and Physics, 12A02 Mathematics I, 12E01 Network Theory (all of I Sem).
+INSERT INTO tblFailedStudents (StudentId, SubjectId, Semester, Regulation) VALUES
+    (1, 2, 1, 'R09'), (1, 3, 1, 'R09'), (2, 1, 1, 'R09'), (5, 9, 1, 'R09');
+-- Receipt 1: 12A03 regular II Sem, by admin; receipt 2: 12A02 regular II Sem and supplementary I Sem with late fines, by E002.
+INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy) VALUES
+    (1, 3, 1, 1, '2026-11-05', 1), (2, 2, 1, 1, '2026-11-12', 2);
+INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
+    (1, 2, 'R', 1200, 0), (2, 2, 'R', 1200, 100), (2, 1, 'S', 400, 100);
+INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType) VALUES
+    (1, 2, 5, 'R09', 'R'), (1, 2, 6, 'R09', 'R'), (1, 2, 7, 'R09', 'R'),
+    (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');
 
 
 -- ---- issue 7: invigilation ----
 
 
 -- ---- issue 8: seating ----
--- Timetable slots (issue 5's tables), exam registrations (issue 6's tables) and a seating plan begun in room 101.
-INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme)
-    SELECT SerialNo, '2026-12-21', '10:00 AM', '01:00 PM', 'R09' FROM tblExamNames WHERE ExamName = 'Mid I';
-INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId)
-    SELECT currval(pg_get_serial_sequence('tblexamschedule', 'serialno')), SubjectId FROM tblSubjects WHERE SubjectCode IN ('CS201', 'CS101');
-INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme)
-    SELECT SerialNo, '2026-12-22', '10:00 AM', '01:00 PM', 'R09' FROM tblExamNames WHERE ExamName = 'Mid I';
-INSERT INTO tblExamScheduleSubjects (SerialNo, SubjectId)
-    SELECT currval(pg_get_serial_sequence('tblexamschedule', 'serialno')), SubjectId FROM tblSubjects WHERE SubjectCode = 'CS202';
-INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR, Amount, FineAmount, PostedBy)
-    SELECT StudentId, CourseId, BranchId, SemesterId, RollNo, 100 + row_number() OVER (ORDER BY RollNo), '2026-11-20', 500, 0, 1
-    FROM tblStudents WHERE BranchId = 1;
-INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)
-    SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'R' FROM tblExamRegistrations r
-    JOIN tblSubjects s ON s.BranchId = r.BranchId AND s.SemesterId = r.SemesterId WHERE r.DayReceiptNo BETWEEN 101 AND 104;
-INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR, Amount, FineAmount, PostedBy)
-    SELECT StudentId, CourseId, BranchId, 1, RollNo, 104 + row_number() OVER (ORDER BY RollNo), '2026-11-21', 300, 50, 1
-    FROM tblStudents WHERE RollNo IN ('12A03', '12A04');
-INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)
-    SELECT r.RegistrationId, r.RollNo, s.SubjectId, s.Regulation, 'S' FROM tblExamRegistrations r, tblSubjects s
-    WHERE r.DayReceiptNo IN (105, 106) AND s.SubjectCode = 'CS101';
+-- Two more registrations for Mathematics II's slot (issue 5's 14/12/2026 10:00) and a seating plan begun in room 101.
+INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy)
+    SELECT 100 + row_number() OVER (ORDER BY RollNo), StudentId, CourseId, BranchId, '2026-11-20', 1 FROM tblStudents WHERE RollNo IN ('12A01', '12A04');
+INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
+    (101, 2, 'R', 1200, 100), (102, 2, 'R', 1200, 100), (102, 1, 'S', 400, 100);
+INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType)
+    SELECT r.n, 2, s.SubjectId, s.Regulation, 'R' FROM (VALUES (101), (102)) r (n), tblSubjects s WHERE s.BranchId = 1 AND s.SemesterId = 2
+    UNION ALL SELECT 102, 1, SubjectId, Regulation, 'S' FROM tblSubjects WHERE SubjectCode = 'CS101';
 INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
-    SELECT '2026-12-21', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
+    SELECT '2026-12-14', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
     FROM tblSubjects s, (VALUES (1, '12A01'), (2, '12A02')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';
 
 

@@ -128,13 +128,13 @@ CREATE TABLE tblExamNames (
 
 
 -- ---- issue 5: exam timetable ----
--- (the minimum the seating pages read, written by issue 8 until issue 5's version lands)
+-- A slot of an exam's timetable: date, time and scheme (the regulation); its subjects (and sections, null: all).
 CREATE TABLE tblExamSchedule (
     SerialNo serial PRIMARY KEY,
     ExamId int NOT NULL REFERENCES tblExamNames,
     EDate date NOT NULL,
-    FromTime varchar(10) NOT NULL,
-    ToTime varchar(10) NOT NULL,
+    FromTime time NOT NULL,
+    ToTime time NOT NULL,
     Scheme varchar(20) NOT NULL DEFAULT ''
 );
 
@@ -146,29 +146,56 @@ CREATE TABLE tblExamScheduleSubjects (
 
 
 -- ---- issue 6: exam registration ----
--- (the minimum the seating pages read, written by issue 8 until issue 6's version lands)
--- One registration per student and semester of the subjects, with its receipt.
+-- R: a regular student; any other type (D: detained) writes even its current semester as supplementary.
+ALTER TABLE tblStudents ADD COLUMN StudentType char(1) NOT NULL DEFAULT 'R';
+
+-- Late fine for registering between FromDate and ToDate (both included).
+CREATE TABLE tblExamLateFines (
+    SerialNo serial PRIMARY KEY,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    FromDate date NOT NULL,
+    ToDate date NOT NULL,
+    Amount numeric(10,2) NOT NULL
+);
+
+-- A student's failed subjects (backlogs); Semester is the subject's semester id.
+CREATE TABLE tblFailedStudents (
+    StudentId int NOT NULL REFERENCES tblStudents,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    Semester int NOT NULL REFERENCES tblSemesters,
+    Regulation varchar(20),
+    PRIMARY KEY (StudentId, SubjectId)
+);
+
+-- One fee receipt: a student's exam registration on a date, posted by a user.
 CREATE TABLE tblExamRegistrations (
-    RegistrationId serial PRIMARY KEY,
+    DayReceiptNo int PRIMARY KEY,
     StudentId int NOT NULL REFERENCES tblStudents,
     CourseId int NOT NULL REFERENCES tblCourses,
     BranchId int NOT NULL REFERENCES tblBranches,
-    SemesterId int NOT NULL REFERENCES tblSemesters,
-    RollNo varchar(20) NOT NULL,
-    DayReceiptNo int NOT NULL,
-    DOR date NOT NULL,
-    Amount numeric(10,2) NOT NULL DEFAULT 0,
-    FineAmount numeric(10,2) NOT NULL DEFAULT 0,
-    PostedBy int NOT NULL DEFAULT 0
+    RegDate date NOT NULL,
+    PostedBy int NOT NULL REFERENCES tblUsers
 );
 
+-- The semesters a receipt pays for: ExamType R regular or S supplementary, with the fee and the late fine.
+CREATE TABLE tblExamRegistrationSemesters (
+    DayReceiptNo int NOT NULL REFERENCES tblExamRegistrations ON DELETE CASCADE,
+    SemesterId int NOT NULL REFERENCES tblSemesters,
+    ExamType char(1) NOT NULL,
+    Amount numeric(10,2) NOT NULL,
+    FineAmount numeric(10,2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (DayReceiptNo, SemesterId)
+);
+
+-- The subjects registered under each semester of a receipt.
 CREATE TABLE tblExamRegistrationSubjects (
-    SlNo serial PRIMARY KEY,
-    RegistrationId int NOT NULL REFERENCES tblExamRegistrations ON DELETE CASCADE,
-    RollNo varchar(20) NOT NULL,
+    DayReceiptNo int NOT NULL,
+    SemesterId int NOT NULL,
     SubjectId int NOT NULL REFERENCES tblSubjects,
-    Regulation varchar(20) NOT NULL,
-    ExamType char(1) NOT NULL -- R: regular, S: supplementary
+    Regulation varchar(20),
+    ExamType char(1) NOT NULL,
+    PRIMARY KEY (DayReceiptNo, SubjectId),
+    FOREIGN KEY (DayReceiptNo, SemesterId) REFERENCES tblExamRegistrationSemesters ON DELETE CASCADE
 );
 
 

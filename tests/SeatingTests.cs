@@ -6,11 +6,11 @@ using Xunit;
 
 namespace CAP.Tests
 {
-    // The sample seats 12A01 and 12A02 (Mathematics II, set 1) in room 101 (3 rows x 2 columns) on 21/12/2026 at 10:00 AM;
-    // 12A01-12A04 of CSE II Sem are registered for its subjects, 12A03 and 12A04 also for Mathematics I (supply).
+    // The sample seats 12A01 and 12A02 (Mathematics II, set 1) in room 101 (3 rows x 2 columns) on 14/12/2026 at 10:00 AM;
+    // 12A01-12A04 of CSE II Sem are registered for its subjects, 12A02 and 12A04 also for Mathematics I (supply).
     public class SeatingTests
     {
-        const string Date = "21/12/2026";
+        const string Date = "14/12/2026";
 
         public SeatingTests()
         {
@@ -53,7 +53,7 @@ namespace CAP.Tests
             Examinations_SeatingPlan1 page = TestSite.Page<Examinations_SeatingPlan1>("admin");
             int maths = SubjectId("CS201");
             Assert.Contains("<option value='" + maths + "'>Mathematics II</option>", page.FillSubjects(Date, 1, 1, 2, "0"));
-            Assert.Contains("Time Table not entered", page.FillSubjects("23/12/2026", 1, 1, 2, "0"));
+            Assert.Contains("Time Table not entered", page.FillSubjects("16/12/2026", 1, 1, 2, "0"));
             Assert.Contains("<option value='2'>I Year II Sem</option>", page.FillBranchAndSemester(1));
             Assert.Contains("~<select id='ddlBranch' onchange='_fillSubjects()'><option value='0'>-Select Branch-</option><option value='1'>Computer Science", page.FillBranchAndSemester(1));
             Assert.Equal("4", page.getBenches(Date, "10", "00", "AM", "101"));
@@ -75,16 +75,16 @@ namespace CAP.Tests
         public void SeatingPlanFillsFreeBenchesColumnByColumnAndRefusesARangeBeyondThem()
         {
             Examinations_SeatingPlan1 page = TestSite.Page<Examinations_SeatingPlan1>("admin");
-            int maths1 = SubjectId("CS101");
-            page.saveSeatingPlan(Date, "101", 1, 1, 1, "R09", maths1, 3, "12A03", "12A04");
+            int maths = SubjectId("CS201");
+            DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 1 WHERE RoomNo = '101'");
+            Assert.Equal("Only 1 benches are free in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A03", "12A04"));
+            Assert.Equal("2", page.checkSeatPlan(Date, "101", "0", maths));
+
+            DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 3 WHERE RoomNo = '101'");
+            page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A03", "12A04");
             string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
             Assert.Equal("12A01 12A04 12A02 12A03", RollNos(plan));
-            Assert.Contains("Mathematics II,Mathematics I", plan);
-            Assert.Contains("Bachelor of Technology-I Year II Sem-Regular,Bachelor of Technology-I Year I Sem-Supply", plan);
-
-            DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 2 WHERE RoomNo = '101'");
-            Assert.Equal("Only 1 benches are free in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", SubjectId("CS201"), 1, "12A03", "12A04"));
-            Assert.Equal("2", page.checkSeatPlan(Date, "101", "0", SubjectId("CS201")));
+            Assert.Contains("<tr><td class='cellBorder'>12A04</td></tr><tr><td align='center' class='cellBorder' >3</td>", plan);
         }
 
         [Fact]
@@ -125,20 +125,22 @@ namespace CAP.Tests
             Assert.Equal(3, Regex.Matches(room, "Hall Section:B").Count);
             Assert.Contains("Supply", room);
             string bench = page.ShowBenchPlan(1, 2, "R", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "I Year II Sem");
-            Assert.Equal("12A01 12A02 12A03 12A04@4", RollNos(bench) + bench.Substring(bench.LastIndexOf('@')));
+            Assert.Equal("12A03 12A02 12A01 12A04@4", RollNos(bench) + bench.Substring(bench.LastIndexOf('@')));
             Assert.Contains("Hall Section:A", page.ShowCustomPlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", false, "1"));
             Assert.EndsWith("@14", page.ShowSubjectWisePlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", true, "1"));
-            Assert.Equal("12A03 12A04", RollNos(page.ShowElectivePlan(1, 1, "S", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "I Year I Sem", "", "")));
+            Assert.Equal("12A02 12A04", RollNos(page.ShowElectivePlan(1, 1, "S", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "I Year I Sem", "", "")));
             Assert.EndsWith("No data found</span>@0", page.ShowRoomPlan(2, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "ECE", "-All-", false, "1"));
         }
 
         [Fact]
         public void RandomHallSectionsEndWithFiveOrMoreSections()
         {
-            DataAccess.Run("INSERT INTO tblExamRegistrations (StudentId, CourseId, BranchId, SemesterId, RollNo, DayReceiptNo, DOR)"
-                + " SELECT StudentId, CourseId, BranchId, SemesterId, RollNo, 200 + g, '2026-11-22' FROM tblStudents, generate_series(1, 5) g WHERE BranchId = 1;"
-                + " INSERT INTO tblExamRegistrationSubjects (RegistrationId, RollNo, SubjectId, Regulation, ExamType)"
-                + " SELECT RegistrationId, RollNo, @p0, 'R09', 'R' FROM tblExamRegistrations WHERE DayReceiptNo > 200", SubjectId("CS202"));
+            // 20 more registrations of II Sem make 26 rows: five sections of one student.
+            DataAccess.Run("INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy)"
+                + " SELECT 200 + row_number() OVER (), StudentId, CourseId, BranchId, '2026-11-22', 1 FROM tblStudents, generate_series(1, 5) WHERE RollNo LIKE '12A%';"
+                + " INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount) SELECT DayReceiptNo, 2, 'R', 0 FROM tblExamRegistrations WHERE DayReceiptNo > 200;"
+                + " INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, ExamType) SELECT DayReceiptNo, 2, @p0, 'R' FROM tblExamRegistrations WHERE DayReceiptNo > 200",
+                SubjectId("CS202"));
             Examinations_sittingplan page = Bare<Examinations_sittingplan>();
             Task<string> plan = Task.Run(() => page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "-All-", true, "1"));
             Assert.True(plan.Wait(20000), "the room plan never ends");

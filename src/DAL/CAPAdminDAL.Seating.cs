@@ -66,7 +66,7 @@ namespace NsCAPDAL
         public DataTable getRegistrations(int courseId, int branchId, int semesterId, string regulation, int subjectId, string examDate)
         {
             return DataAccess.GetTable("SELECT DISTINCT st.RollNo, st.StudentName FROM tblExamRegistrationSubjects rs"
-                + " JOIN tblExamRegistrations r ON r.RegistrationId = rs.RegistrationId JOIN tblStudents st ON st.StudentId = r.StudentId"
+                + " JOIN tblExamRegistrations r ON r.DayReceiptNo = rs.DayReceiptNo JOIN tblStudents st ON st.StudentId = r.StudentId"
                 + " WHERE rs.SubjectId = @p0 AND NOT EXISTS (SELECT 1 FROM tblSeatingPlan p WHERE p.ExamDate = @p1::date AND p.RollNo = st.RollNo"
                 + " AND p.SubjectId = rs.SubjectId) ORDER BY st.RollNo", subjectId, General.DateConversion(examDate));
         }
@@ -86,10 +86,11 @@ namespace NsCAPDAL
                 const string free = "SELECT rw, cl, row_number() OVER (ORDER BY cl, rw) AS n FROM tblClassRooms r, generate_series(1, r.NoOfRows) rw,"
                     + " generate_series(1, r.NoOfColumns) cl WHERE r.RoomNo = @p1 AND NOT EXISTS (SELECT 1 FROM tblSeatingPlan p WHERE p.ExamDate = @p0::date"
                     + " AND p.ExamTime = @p2::time AND p.RoomNo = @p1 AND p.RowIndex = rw AND p.ColIndex = cl)";
-                const string students = "SELECT rs.RollNo, MIN(rs.ExamType) AS ExamType, row_number() OVER (ORDER BY rs.RollNo) AS n"
-                    + " FROM tblExamRegistrationSubjects rs WHERE rs.SubjectId = @p3 AND rs.RollNo BETWEEN @p4 AND @p5"
-                    + " AND NOT EXISTS (SELECT 1 FROM tblSeatingPlan p WHERE p.ExamDate = @p0::date AND p.RollNo = rs.RollNo AND p.SubjectId = rs.SubjectId)"
-                    + " GROUP BY rs.RollNo";
+                const string students = "SELECT st.RollNo, MIN(rs.ExamType) AS ExamType, row_number() OVER (ORDER BY st.RollNo) AS n"
+                    + " FROM tblExamRegistrationSubjects rs JOIN tblExamRegistrations r ON r.DayReceiptNo = rs.DayReceiptNo JOIN tblStudents st ON st.StudentId = r.StudentId"
+                    + " WHERE rs.SubjectId = @p3 AND st.RollNo BETWEEN @p4 AND @p5"
+                    + " AND NOT EXISTS (SELECT 1 FROM tblSeatingPlan p WHERE p.ExamDate = @p0::date AND p.RollNo = st.RollNo AND p.SubjectId = rs.SubjectId)"
+                    + " GROUP BY st.RollNo";
                 object[] args = { date, room, time.ToString(), subjectId, fromRollNo, toRollNo, setId };
                 long freeBenches = (long)db.Scalar("SELECT COUNT(*) FROM (" + free + ") f", args);
                 long count = (long)db.Scalar("SELECT COUNT(*) FROM (" + students + ") s", args);
@@ -135,15 +136,15 @@ namespace NsCAPDAL
         // Roll numbers registered for the subject, of one section (0: all).
         public DataTable GetExamRegisteredStudents(int courseId, int branchId, int semesterId, int subjectId, int sectionId)
         {
-            return DataAccess.GetTable("SELECT DISTINCT st.RollNo FROM tblExamRegistrationSubjects rs JOIN tblExamRegistrations r ON r.RegistrationId = rs.RegistrationId"
-                + " JOIN tblStudents st ON st.StudentId = r.StudentId WHERE rs.SubjectId = @p0 AND (@p1 = 0 OR st.SectionId = @p1) ORDER BY st.RollNo",
+            return DataAccess.GetTable("SELECT DISTINCT st.RollNo FROM tblExamRegistrationSubjects rs"
+                + " JOIN tblExamRegistrations r ON r.DayReceiptNo = rs.DayReceiptNo JOIN tblStudents st ON st.StudentId = r.StudentId WHERE rs.SubjectId = @p0 AND (@p1 = 0 OR st.SectionId = @p1) ORDER BY st.RollNo",
                 subjectId, sectionId);
         }
 
         // Timetable slots with a subject of the branch (0: any).
         public DataTable GetExaminationScheduleData(int branchId, string fromDate, string toDate)
         {
-            return DataAccess.GetTable("SELECT DISTINCT e.SerialNo AS examscheduleid, n.ExamName || ' ' || to_char(e.EDate, 'DD/MM/YYYY') || ' ' || e.FromTime AS exam, e.EDate"
+            return DataAccess.GetTable("SELECT DISTINCT e.SerialNo AS examscheduleid, n.ExamName || ' ' || to_char(e.EDate, 'DD/MM/YYYY') || ' ' || to_char(e.FromTime, 'HH:MI AM') AS exam, e.EDate"
                 + " FROM tblExamSchedule e JOIN tblExamNames n ON n.SerialNo = e.ExamId JOIN tblExamScheduleSubjects es ON es.SerialNo = e.SerialNo"
                 + " JOIN tblSubjects s ON s.SubjectId = es.SubjectId WHERE @p0 = 0 OR s.BranchId = @p0 ORDER BY e.EDate, 1", branchId);
         }
@@ -169,10 +170,10 @@ namespace NsCAPDAL
             string subjectCode, string fromDate, string toDate, char examType, bool absentOnly)
         {
             return DataAccess.GetTable("SELECT sm.SemesterName AS semester, st.RollNo AS rollno, st.StudentName AS studentname, 1 AS noofsubjects,"
-                + " s.SubjectName AS subjects, rs.ExamType AS examtype FROM tblExamRegistrations r JOIN tblExamRegistrationSubjects rs ON rs.RegistrationId = r.RegistrationId"
-                + " JOIN tblStudents st ON st.StudentId = r.StudentId JOIN tblSubjects s ON s.SubjectId = rs.SubjectId JOIN tblSemesters sm ON sm.SemesterId = r.SemesterId"
-                + " WHERE (@p0 = 0 OR r.BranchId = @p0) AND (@p1 = -1 OR r.SemesterId = @p1) AND (@p2 = '' OR s.SubjectCode = @p2)"
-                + " AND r.DOR BETWEEN @p3::date AND @p4::date AND (@p5 = 'A' OR rs.ExamType = @p5) ORDER BY s.SubjectCode, st.RollNo",
+                + " s.SubjectName AS subjects, rs.ExamType AS examtype FROM tblExamRegistrationSubjects rs JOIN tblExamRegistrations r ON r.DayReceiptNo = rs.DayReceiptNo JOIN tblStudents st ON st.StudentId = r.StudentId"
+                + " JOIN tblSubjects s ON s.SubjectId = rs.SubjectId JOIN tblSemesters sm ON sm.SemesterId = rs.SemesterId"
+                + " WHERE (@p0 = 0 OR r.BranchId = @p0) AND (@p1 <= 0 OR rs.SemesterId = @p1) AND (@p2 = '' OR s.SubjectCode = @p2)"
+                + " AND r.RegDate BETWEEN @p3::date AND @p4::date AND (@p5 = 'A' OR rs.ExamType = @p5) ORDER BY s.SubjectCode, st.RollNo",
                 branchId, regSemester, subjectCode ?? "", fromDate, toDate, examType);
         }
     }
