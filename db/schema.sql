@@ -334,6 +334,20 @@ CREATE TABLE tblInvigilationDuties (
 
 
 -- ---- issue 8: seating ----
+-- A seating plan: one student per bench (row, column) of a room at an exam date and time.
+CREATE TABLE tblSeatingPlan (
+    SeatId serial PRIMARY KEY,
+    ExamDate date NOT NULL,
+    ExamTime time NOT NULL,
+    RoomNo varchar(20) NOT NULL,
+    RowIndex int NOT NULL,
+    ColIndex int NOT NULL,
+    RollNo varchar(20) NOT NULL,
+    SetId int NOT NULL DEFAULT 0,
+    SubjectId int NOT NULL REFERENCES tblSubjects,
+    ExamType char(1) NOT NULL DEFAULT 'R',
+    UNIQUE (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex)
+);
 
 
 -- ---- issue 9: internal exams ----

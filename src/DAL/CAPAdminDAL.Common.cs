@@ -27,6 +27,13 @@ namespace NsCAPDAL
             return DataAccess.GetTable("SELECT DepartmentId, DepartmentName FROM tblDepartments WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY DepartmentName", departmentId);
         }
 
+        // Table 0: the course's branches (the name both as Branch and BranchName); table 1: its semesters.
+        public DataSet GetBranches(int courseId)
+        {
+            return DataAccess.GetDataSet("SELECT BranchId, BranchName AS Branch, BranchName, BranchCode FROM tblBranches WHERE CourseId = @p0 ORDER BY BranchId;"
+                + " SELECT SemesterId, SemesterName FROM tblSemesters WHERE CourseId = @p0 ORDER BY SemesterNo", courseId);
+        }
+
         public DataTable GetSubjects(int courseId, int branchId, int semesterId)
         {
             return GetSubjects(courseId, branchId, semesterId, "");

@@ -3,16 +3,9 @@ using System.Data;
 
 namespace NsCAPDAL
 {
-    // Internal exams: branches and semesters of a course, absentees, internal marks, class attendance and the progress report.
+    // Internal exams: absentees, internal marks, class attendance and the progress report.
     public partial class CAPAdminDAL
     {
-        // Table 0: the course's branches; table 1: its semesters.
-        public DataSet GetBranches(int courseId)
-        {
-            return DataAccess.GetDataSet("SELECT BranchId, BranchName AS Branch, BranchName, BranchCode FROM tblBranches WHERE CourseId = @p0 ORDER BY BranchId;"
-                + " SELECT SemesterId, SemesterName FROM tblSemesters WHERE CourseId = @p0 ORDER BY SemesterNo", courseId);
-        }
-
         const string InternalExam = " FROM tblInternalAttendance WHERE ExamId = @p4 AND SubjectId = @p3 AND SectionId = @p2";
 
         // Table 0: the exam held (SerialNo, DateOfExam dd/MM/yyyy), none yet; table 1: its absentees; table 2: the class.

@@ -14,7 +14,7 @@ namespace CAPBAL
     }
 }
 
-// The report's .2 file imports the business-layer namespace, of which it uses nothing.
+// Two .2 files import the business-layer namespace, of which they use nothing.
 namespace NsCAPBAL
 {
 }

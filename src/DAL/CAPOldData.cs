@@ -45,8 +45,3 @@ namespace NsCAPFunctionality
         }
     }
 }
-
-// The page's .2 file imports the business-layer namespace, of which it uses nothing.
-namespace NsCAPBAL
-{
-}
