@@ -118,14 +118,7 @@ INSERT INTO tblInvigilations (EmployeeId, IDate, Amount, Remarks) VALUES
 
 
 -- ---- issue 8: seating ----
--- Two more registrations for Mathematics II's slot (issue 5's 14/12/2026 10:00) and a seating plan begun in room 101.
-INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy)
-    SELECT 100 + row_number() OVER (ORDER BY RollNo), StudentId, CourseId, BranchId, '2026-11-20', 1 FROM tblStudents WHERE RollNo IN ('12A01', '12A04');
-INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
-    (101, 2, 'R', 1200, 100), (102, 2, 'R', 1200, 100), (102, 1, 'S', 400, 100);
-INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType)
-    SELECT r.n, 2, s.SubjectId, s.Regulation, 'R' FROM (VALUES (101), (102)) r (n), tblSubjects s WHERE s.BranchId = 1 AND s.SemesterId = 2
-    UNION ALL SELECT 102, 1, SubjectId, Regulation, 'S' FROM tblSubjects WHERE SubjectCode = 'CS101';
+-- A seating plan begun in room 101 for Mathematics II's slot (issue 5's 14/12/2026 10:00).
 INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
     SELECT '2026-12-14', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
     FROM tblSubjects s, (VALUES (1, '12A01'), (2, '12A02')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';

@@ -10,10 +10,10 @@ using Xunit;
 namespace CAP.Tests
 {
     // Sample: B.Tech CSE (course 1, branch 1, batch 1, section 1) in marks, 12A01-12A03 in section A, 12A03 absent
-    // in CS101; MBA (course 2, branch 3, batch 2) in grades, 12M01-12M04 (ids 7-10), 12M04 failed MB102, absent MB103.
+    // in CS101; MBA (course 2, branch 3, batch 3) in grades, 12M01-12M04 (ids 11-14), 12M04 failed MB102, absent MB103.
     public class ProgressLettersTests
     {
-        static readonly int[] Cse = { 1, 2, 3 }, Mba = { 7, 8, 9, 10 };
+        static readonly int[] Cse = { 1, 2, 3 }, Mba = { 11, 12, 13, 14 };
 
         public ProgressLettersTests()
         {
@@ -54,7 +54,7 @@ namespace CAP.Tests
             Assert.Contains("<select id='ddlMarksSem' name='I Year II Sem'>", list);
             Assert.DoesNotContain("hdnvalues", list);
 
-            Assert.Contains("id='hdnvalues' value='2~3~2~Master of Business Administration~MBA'", Page().ShowStudentsList(0, 0, 0, 0, "12M04"));
+            Assert.Contains("id='hdnvalues' value='2~3~3~Master of Business Administration~MBA'", Page().ShowStudentsList(0, 0, 0, 0, "12M04"));
             Assert.DoesNotContain("<td title=", Page().ShowStudentsList(0, 0, 0, 0, "99X99"));
         }
 
@@ -92,7 +92,7 @@ namespace CAP.Tests
         public void LetterOfAllSemestersGivesPercentageOrCgpa()
         {
             Assert.Contains("480/700, 68.57", AllSemesters(1, 1, 1, new[] { 1 }, new[] { 1, 2 }));
-            string letter = AllSemesters(2, 3, 2, new[] { 7, 10 }, new[] { 9, 10 });
+            string letter = AllSemesters(2, 3, 3, new[] { 11, 14 }, new[] { 9, 10 });
             Assert.Contains("CGPA:<b>9.28</b>", letter);
             Assert.Contains("CGPA:<b>3.22</b>", letter);
         }
@@ -124,7 +124,7 @@ namespace CAP.Tests
                     new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
                 HttpContext.Current = context;
                 Directory.CreateDirectory(Path.Combine(Web, "TempPhotos"));
-                string result = page.GenerateExternalProgressReport_PDF(2, 3, -1, 1, ids, new[] { 9, 10 }, new[] { "I", "II" }, 2, "MBA", "MBA", "MBA", -1);
+                string result = page.GenerateExternalProgressReport_PDF(2, 3, -1, 1, ids, new[] { 9, 10 }, new[] { "I", "II" }, 3, "MBA", "MBA", "MBA", -1);
                 fileName = (string)context.Session["filename"];
                 return result;
             }
@@ -158,7 +158,7 @@ namespace CAP.Tests
             Assert.EndsWith("@4", report);
             Assert.Contains("November 2012", report);
             Assert.Contains("has for 1 Subjects and failed in 0 Subjects", report);
-            Assert.Contains("has for 1 Subjects and failed in 1 Subjects", Page().ShowProgressReport(10, 1, "I Year I Sem", 9));
+            Assert.Contains("has for 1 Subjects and failed in 1 Subjects", Page().ShowProgressReport(14, 1, "I Year I Sem", 9));
             Assert.StartsWith("<span class='style24'>No data found", Page().ShowProgressReport(3, 2, "I Year I Sem", 1));
         }
     }

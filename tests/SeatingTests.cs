@@ -15,6 +15,14 @@ namespace CAP.Tests
         public SeatingTests()
         {
             TestSite.ResetDatabase();
+            // Two more registrations for Mathematics II's slot: 12A01 and 12A04 (also Mathematics I as supply).
+            DataAccess.Run(@"INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy)
+    SELECT 100 + row_number() OVER (ORDER BY RollNo), StudentId, CourseId, BranchId, '2026-11-20', 1 FROM tblStudents WHERE RollNo IN ('12A01', '12A04');
+INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount, FineAmount) VALUES
+    (101, 2, 'R', 1200, 100), (102, 2, 'R', 1200, 100), (102, 1, 'S', 400, 100);
+INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Regulation, ExamType)
+    SELECT r.n, 2, s.SubjectId, s.Regulation, 'R' FROM (VALUES (101), (102)) r (n), tblSubjects s WHERE s.BranchId = 1 AND s.SemesterId = 2
+    UNION ALL SELECT 102, 1, SubjectId, Regulation, 'S' FROM tblSubjects WHERE SubjectCode = 'CS101';");
         }
 
         static int SubjectId(string code)
