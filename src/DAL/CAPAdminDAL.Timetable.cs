@@ -9,7 +9,7 @@ namespace NsCAPDAL
         // Table 0: the course's branches with the sections of their students ("SectionId:Name,..."); table 1: its semesters.
         public DataSet GetBranchesAndSemestersByCourseId(int courseId)
         {
-            return DataAccess.GetDataSet("SELECT b.BranchId, b.BranchName AS Branch, b.BranchName, COALESCE((SELECT string_agg(DISTINCT s.SectionId || ':' || s.SectionName, ',')"
+            return DataAccess.GetDataSet("SELECT b.BranchId, b.BranchName AS Branch, COALESCE((SELECT string_agg(DISTINCT s.SectionId || ':' || s.SectionName, ',')"
                 + " FROM tblStudents st JOIN tblSections s ON s.SectionId = st.SectionId WHERE st.BranchId = b.BranchId), '') AS Sections"
                 + " FROM tblBranches b WHERE b.CourseId = @p0 ORDER BY b.BranchId;"
                 + " SELECT SemesterId, SemesterName FROM tblSemesters WHERE CourseId = @p0 ORDER BY SemesterNo", courseId);
