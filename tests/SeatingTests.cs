@@ -52,7 +52,10 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
             Assert.Equal("12A01 12A02 12A03 12A04", RollNos(hall));
             Assert.Contains("<tr><td style='background-color:Bisque'>12A01</td><td style='background-color:Bisque'>12A02</td><td>&nbsp;&nbsp;&nbsp;</td><td >12A03</td>", hall);
             Assert.Contains("id='btnPrint'", hall);
-            Assert.DoesNotContain("btnPrint", page.ArrangeStudents(1, 1, 1, 2, 1, 1, false));
+            // I Sem: only the two registered for it (as supply), not the class of 25A01-25A03.
+            string supply = page.ArrangeStudents(1, 1, 1, 1, 1, 1, false);
+            Assert.Equal("12A02 12A04", RollNos(supply));
+            Assert.DoesNotContain("btnPrint", supply);
         }
 
         [Fact]

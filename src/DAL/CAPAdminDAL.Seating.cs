@@ -18,7 +18,7 @@ namespace NsCAPDAL
             return DataAccess.GetTable("SELECT DISTINCT Regulation FROM tblRegulations ORDER BY Regulation");
         }
 
-        // The class's roll numbers for the exam hall, with the room's grid.
+        // The roll numbers registered for the course, branch and semester (regular or supplementary), with the room's grid.
         public DataSet ExamSittingArrangement(int roomId, int courseId, int branchId, int semesterId, int studentsPerBench, int examId,
             ref int totalBenches, ref int totalRows, ref int totalColumns)
         {
@@ -29,7 +29,8 @@ namespace NsCAPDAL
                 totalColumns = (int)room.Rows[0]["NoOfColumns"];
                 totalBenches = totalRows * totalColumns;
             }
-            return DataAccess.GetDataSet("SELECT RollNo FROM tblStudents WHERE CourseId = @p0 AND BranchId = @p1 AND SemesterId = @p2 ORDER BY RollNo",
+            return DataAccess.GetDataSet("SELECT DISTINCT st.RollNo FROM tblExamRegistrations r JOIN tblExamRegistrationSemesters rs ON rs.DayReceiptNo = r.DayReceiptNo"
+                + " JOIN tblStudents st ON st.StudentId = r.StudentId WHERE r.CourseId = @p0 AND r.BranchId = @p1 AND rs.SemesterId = @p2 ORDER BY st.RollNo",
                 courseId, branchId, semesterId);
         }
 
