@@ -121,7 +121,7 @@ INSERT INTO tblInvigilations (EmployeeId, IDate, Amount, Remarks) VALUES
 -- A seating plan begun in room 101 for Mathematics II's slot (issue 5's 14/12/2026 10:00).
 INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
     SELECT '2026-12-14', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
-    FROM tblSubjects s, (VALUES (1, '12A01'), (2, '12A02')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';
+    FROM tblSubjects s, (VALUES (1, '12A02'), (2, '12A03')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';
 
 
 -- ---- issue 9: internal exams ----

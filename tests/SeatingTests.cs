@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CAP.Tests
 {
-    // The sample seats 12A01 and 12A02 (Mathematics II, set 1) in room 101 (3 rows x 2 columns) on 14/12/2026 at 10:00 AM;
+    // The sample seats 12A02 and 12A03 (Mathematics II, set 1) in room 101 (3 rows x 2 columns) on 14/12/2026 at 10:00 AM;
     // 12A01-12A04 of CSE II Sem are registered for its subjects, 12A02 and 12A04 also for Mathematics I (supply).
     public class SeatingTests
     {
@@ -70,9 +70,9 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
             Assert.Equal("4", page.getBenches(Date, "10", "00", "AM", "101"));
             string students = page.showRegistrations(1, 1, 2, "0", maths, Date);
             Assert.Equal(2, Regex.Matches(students, "name = 'Rdb1'").Count);
-            Assert.Contains("title = '12A03' onclick = '_fromrollno(1,this)'", students);
+            Assert.Contains("title = '12A01' onclick = '_fromrollno(1,this)'", students);
 
-            Assert.Equal("2 students seated in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "0", maths, 2, "12A03", "12A04"));
+            Assert.Equal("2 students seated in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "0", maths, 2, "12A01", "12A04"));
             Assert.Equal("2", page.getBenches(Date, "10", "00", "am", "101"));
             Assert.Contains("No Registrations", page.showRegistrations(1, 1, 2, "0", maths, Date));
             Assert.Equal("4", page.checkSeatPlan(Date, "101", "R09", maths));
@@ -88,13 +88,13 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
             Examinations_SeatingPlan1 page = TestSite.Page<Examinations_SeatingPlan1>("admin");
             int maths = SubjectId("CS201");
             DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 1 WHERE RoomNo = '101'");
-            Assert.Equal("Only 1 benches are free in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A03", "12A04"));
+            Assert.Equal("Only 1 benches are free in room 101", page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A01", "12A04"));
             Assert.Equal("2", page.checkSeatPlan(Date, "101", "0", maths));
 
             DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 3 WHERE RoomNo = '101'");
-            page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A03", "12A04");
+            page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A01", "12A04");
             string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
-            Assert.Equal("12A01 12A04 12A02 12A03", RollNos(plan));
+            Assert.Equal("12A02 12A04 12A03 12A01", RollNos(plan));
             Assert.Contains("<tr><td class='cellBorder'>12A04</td></tr><tr><td align='center' class='cellBorder' >3</td>", plan);
         }
 
@@ -102,11 +102,11 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
         public void SeatingPlanPrint()
         {
             string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
-            Assert.Equal("12A01 12A02", RollNos(plan));
+            Assert.Equal("12A02 12A03", RollNos(plan));
             Assert.Contains("Mathematics II", plan);
             Assert.Contains("No. Registered:&nbsp;2", plan);
             Assert.Contains("10:00 AM-01:00 PM", plan);
-            Assert.Equal("12A01 12A02", RollNos(Bare<Examinations_SeatingPlan1>().showSeatingPlan(Date, "10:00 AM", "101")));
+            Assert.Equal("12A02 12A03", RollNos(Bare<Examinations_SeatingPlan1>().showSeatingPlan(Date, "10:00 AM", "101")));
             Assert.Contains("could not be generated", Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "02:00 PM", "101"));
         }
 
