@@ -34,7 +34,7 @@ namespace NsCAPDAL
                 + " CASE WHEN m.Result = 'P' THEN su.Credits ELSE 0 END AS Credits, m.Result, m.Grade, COALESCE(g.GradePoints, 0) AS GradePoints,"
                 + " su.Credits AS SubjectCredits, COALESCE(g.GradePoints, 0) * su.Credits AS FinalGradePoints, su.SubjectCode, su.SubjectName,"
                 + " g.GradeDescription, g.FromPercent, g.ToPercent" + MarksOfClass + " ORDER BY st.RollNo, DisplayOrder;"
-                + " SELECT su.SubjectId, su.SubjectCode AS ShortForm, su.SubjectName, su.IntMaxMarks AS TotalIntMaxMarks, su.ExtMaxMarks, su.Regulation FROM tblSubjects su"
+                + " SELECT su.SubjectId, su.SubjectCode AS ShortForm, su.IntMaxMarks AS TotalIntMaxMarks, su.ExtMaxMarks, su.Regulation FROM tblSubjects su"
                 + " WHERE su.SubjectId IN (SELECT m.SubjectId" + MarksOfClass + ") ORDER BY su.SemesterId, su.SubjectType DESC, su.SubjectCode;"
                 + " SELECT DISTINCT st.Regulation FROM tblStudents st WHERE" + ClassFilter + ";";
             if (marksSemester == -1)
