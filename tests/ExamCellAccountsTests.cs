@@ -14,13 +14,9 @@ namespace CAP.Tests
             TestSite.ResetDatabase();
         }
 
-        // Mono's web configuration fails without a host while a request is current (General.CollegeName reads
-        // appSettings), and these pages read no session, so the request is dropped once the page is made.
         static T Page<T>() where T : new()
         {
-            T page = TestSite.Page<T>("admin");
-            HttpContext.Current = null;
-            return page;
+            return TestSite.Page<T>("admin");
         }
 
         [Fact]

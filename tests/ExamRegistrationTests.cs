@@ -10,14 +10,6 @@ namespace CAP.Tests
 {
     public class ExamRegistrationTests
     {
-        // The site's folder, as a host gives it: Mono's web configuration (General.CollegeName) needs it while a request
-        // is current.
-        static ExamRegistrationTests()
-        {
-            System.AppDomain.CurrentDomain.SetData(".appPath", Path.Combine(TestSite.Root, "web") + "/");
-            System.AppDomain.CurrentDomain.SetData(".appVPath", "/");
-        }
-
         public ExamRegistrationTests()
         {
             TestSite.ResetDatabase();
@@ -121,24 +113,10 @@ namespace CAP.Tests
             Assert.Equal(0, Receipt(102).Rows.Count);
         }
 
-        class AjaxWorkerRequest : SimpleWorkerRequest
-        {
-            public AjaxWorkerRequest() : base("/", Path.Combine(TestSite.Root, "web"), "page.ashx", "", new StringWriter()) { }
-
-            public override string GetFilePath() { return "/ajax/page.ashx"; }
-
-            public override string MapPath(string path) { return Path.Combine(TestSite.Root, "web", path.TrimStart('/')); }
-        }
-
         static string Import(string sheetName, string userCode = "E002")
         {
             Examinations_offlineexamregistration page = TestSite.Page<Examinations_offlineexamregistration>(userCode);
-            // A request to the Ajax handler whose paths map into web/ (TestSite's has no worker to map them), same session.
-            HttpContext context = new HttpContext(new AjaxWorkerRequest());
-            SessionStateUtility.AddHttpSessionStateToContext(context, SessionStateUtility.GetHttpSessionStateFromContext(HttpContext.Current));
-            HttpContext.Current = context;
-            string file = context.Server.MapPath("..//TempPhotos//registrations.xls");
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            string file = HttpContext.Current.Server.MapPath("..//TempPhotos//registrations.xls");
             File.Copy(Path.Combine(TestSite.Root, "tests", "data", "registrations.xls"), file, true);
             try
             {

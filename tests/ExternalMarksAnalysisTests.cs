@@ -13,12 +13,9 @@ namespace CAP.Tests
             TestSite.ResetDatabase();
         }
 
-        // The page reads no session; without a current request, General.ReportHead's AppSettings read works under Mono.
         static Examinations_externalmarks_analysis Page()
         {
-            Examinations_externalmarks_analysis page = TestSite.Page<Examinations_externalmarks_analysis>("admin");
-            System.Web.HttpContext.Current = null;
-            return page;
+            return TestSite.Page<Examinations_externalmarks_analysis>("admin");
         }
 
         static int Id(string sql, params object[] args)

@@ -19,13 +19,9 @@ namespace CAP.Tests
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
         }
 
-        // Mono's web configuration fails without a host while a request is current (General.CollegeName reads
-        // appSettings), and the reports read no session, so the request is dropped once the page is made.
         static T Report<T>() where T : new()
         {
-            T page = TestSite.Page<T>("admin");
-            System.Web.HttpContext.Current = null;
-            return page;
+            return TestSite.Page<T>("admin");
         }
 
         [Fact]

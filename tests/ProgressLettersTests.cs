@@ -20,14 +20,9 @@ namespace CAP.Tests
             TestSite.ResetDatabase();
         }
 
-        // Under Mono, General's AppSettings reads fail while a request is current: the page keeps the request's
-        // session (read once) and the request is let go.
         static Examinations_extprogressreport Page()
         {
-            Examinations_extprogressreport page = TestSite.Page<Examinations_extprogressreport>("admin");
-            Assert.NotNull(page.Session);
-            HttpContext.Current = null;
-            return page;
+            return TestSite.Page<Examinations_extprogressreport>("admin");
         }
 
         static string Letter(int course, int branch, int marksSemester, int[] ids, bool old = false)
@@ -97,43 +92,13 @@ namespace CAP.Tests
             Assert.Contains("CGPA:<b>3.22</b>", letter);
         }
 
-        // Server.MapPath needs what only a host gives under Mono: a worker request and the application's paths.
-        sealed class SiteRequest : SimpleWorkerRequest
-        {
-            public SiteRequest() : base("/", Web, "Examinations/extprogressreport.aspx", "", new StringWriter()) { }
-
-            public override string MapPath(string path)
-            {
-                return Path.Combine(Web, path.TrimStart('/'));
-            }
-        }
-
-        static readonly string Web = Path.Combine(TestSite.Root, "web");
-
         // The PDF of the students' semesters I and II of MBA, and the file named in the session.
         static string Pdf(int[] ids, out string fileName)
         {
-            AppDomain.CurrentDomain.SetData(".appPath", Web + "/");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            try
-            {
-                HttpContext.Current = null;
-                Examinations_extprogressreport page = new Examinations_extprogressreport();
-                HttpContext context = new HttpContext(new SiteRequest());
-                SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("pdf", new SessionStateItemCollection(),
-                    new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-                HttpContext.Current = context;
-                Directory.CreateDirectory(Path.Combine(Web, "TempPhotos"));
-                string result = page.GenerateExternalProgressReport_PDF(2, 3, -1, 1, ids, new[] { 9, 10 }, new[] { "I", "II" }, 3, "MBA", "MBA", "MBA", -1);
-                fileName = (string)context.Session["filename"];
-                return result;
-            }
-            finally
-            {
-                HttpContext.Current = null;
-                AppDomain.CurrentDomain.SetData(".appPath", null);
-                AppDomain.CurrentDomain.SetData(".appVPath", null);
-            }
+            Examinations_extprogressreport page = Page();
+            string result = page.GenerateExternalProgressReport_PDF(2, 3, -1, 1, ids, new[] { 9, 10 }, new[] { "I", "II" }, 3, "MBA", "MBA", "MBA", -1);
+            fileName = (string)page.Session["filename"];
+            return result;
         }
 
         [Fact]
@@ -153,8 +118,9 @@ namespace CAP.Tests
         [Fact]
         public void ProgressReportOfAnExamYearChartCountsAbsentAndFailed()
         {
+            Examinations_extprogressreport page = Page();
             ConfigurationManager.AppSettings["ClientName"] = "SCE"; // Mono's System.Web gives the tests no appSettings.
-            string report = Page().ShowProgressReport(3, 1, "I Year I Sem", 1);
+            string report = page.ShowProgressReport(3, 1, "I Year I Sem", 1);
             Assert.EndsWith("@4", report);
             Assert.Contains("November 2012", report);
             Assert.Contains("has for 1 Subjects and failed in 0 Subjects", report);

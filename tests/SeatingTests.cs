@@ -30,14 +30,6 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
             return (int)DataAccess.GetScalar("SELECT SubjectId FROM tblSubjects WHERE SubjectCode = @p0", code);
         }
 
-        // A page for the methods that need no session: the college name of the report heads is read from the
-        // configuration, which Mono reads only when no request is current.
-        static T Bare<T>() where T : new()
-        {
-            System.Web.HttpContext.Current = null;
-            return new T();
-        }
-
         // The roll numbers of a page's HTML in the order they stand.
         static string RollNos(string html)
         {
@@ -93,7 +85,7 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
 
             DataAccess.Run("UPDATE tblClassRooms SET NoOfRows = 3 WHERE RoomNo = '101'");
             page.saveSeatingPlan(Date, "101", 1, 1, 2, "R09", maths, 3, "12A01", "12A04");
-            string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
+            string plan = TestSite.Page<Examinations_SeatingPlanReport>("admin").showSeatingPlan(Date, "10:00 AM", "101");
             Assert.Equal("12A02 12A04 12A03 12A01", RollNos(plan));
             Assert.Contains("<tr><td class='cellBorder'>12A04</td></tr><tr><td align='center' class='cellBorder' >3</td>", plan);
         }
@@ -101,13 +93,13 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
         [Fact]
         public void SeatingPlanPrint()
         {
-            string plan = Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "10:00 AM", "101");
+            string plan = TestSite.Page<Examinations_SeatingPlanReport>("admin").showSeatingPlan(Date, "10:00 AM", "101");
             Assert.Equal("12A02 12A03", RollNos(plan));
             Assert.Contains("Mathematics II", plan);
             Assert.Contains("No. Registered:&nbsp;2", plan);
             Assert.Contains("10:00 AM-01:00 PM", plan);
-            Assert.Equal("12A02 12A03", RollNos(Bare<Examinations_SeatingPlan1>().showSeatingPlan(Date, "10:00 AM", "101")));
-            Assert.Contains("could not be generated", Bare<Examinations_SeatingPlanReport>().showSeatingPlan(Date, "02:00 PM", "101"));
+            Assert.Equal("12A02 12A03", RollNos(TestSite.Page<Examinations_SeatingPlan1>("admin").showSeatingPlan(Date, "10:00 AM", "101")));
+            Assert.Contains("could not be generated", TestSite.Page<Examinations_SeatingPlanReport>("admin").showSeatingPlan(Date, "02:00 PM", "101"));
         }
 
         [Fact]
@@ -130,7 +122,7 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
         [Fact]
         public void SittingPlanReports()
         {
-            Examinations_sittingplan page = Bare<Examinations_sittingplan>();
+            Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
             string room = page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-", false, "2");
             Assert.EndsWith("@6", room);
             Assert.Equal(3, Regex.Matches(room, "Hall Section:B").Count);
@@ -152,7 +144,7 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
                 + " INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount) SELECT DayReceiptNo, 2, 'R', 0 FROM tblExamRegistrations WHERE DayReceiptNo > 200;"
                 + " INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, ExamType) SELECT DayReceiptNo, 2, @p0, 'R' FROM tblExamRegistrations WHERE DayReceiptNo > 200",
                 SubjectId("CS202"));
-            Examinations_sittingplan page = Bare<Examinations_sittingplan>();
+            Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
             Task<string> plan = Task.Run(() => page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "-All-", true, "1"));
             Assert.True(plan.Wait(20000), "the room plan never ends");
             Assert.Equal(5, Regex.Matches(plan.Result, "Hall Section:[A-Z0-9]{6}<").Count);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.SessionState;
 using NsCAPDAL;
 using Xunit;
@@ -13,6 +14,18 @@ namespace CAP.Tests
     public static class TestSite
     {
         public static readonly string Root = FindRoot();
+
+        static readonly string Web = Path.Combine(Root, "web");
+
+        // The site's folder, as a host gives it: Mono's web configuration (General.CollegeName) needs it while a
+        // request is current. The upload folders are made at run time, as the start command does.
+        static TestSite()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", Web + "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            Directory.CreateDirectory(Path.Combine(Web, "TempPhotos"));
+            Directory.CreateDirectory(Path.Combine(Web, "EP"));
+        }
 
         static string FindRoot()
         {
@@ -44,10 +57,20 @@ namespace CAP.Tests
             return page;
         }
 
-        // A request to `page` under ~/Examinations/, signed in as the tblUsers row `userCode` (null: signed out).
-        public static HttpContext Request(string userCode, string page = "Examinations/page.aspx")
+        // A request to the Ajax handler (~/ajax/), whose paths Server.MapPath maps into web/.
+        sealed class AjaxRequest : SimpleWorkerRequest
         {
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/" + page, ""), new HttpResponse(new StringWriter()));
+            public AjaxRequest() : base("/", Web, "ajax/page.ashx", "", new StringWriter()) { }
+
+            public override string GetFilePath() { return "/ajax/page.ashx"; }
+
+            public override string MapPath(string path) { return Path.Combine(Web, path.TrimStart('/')); }
+        }
+
+        // A request to the Ajax handler, signed in as the tblUsers row `userCode` (null: signed out).
+        public static HttpContext Request(string userCode)
+        {
+            HttpContext context = new HttpContext(new AjaxRequest());
             HttpSessionStateContainer session = new HttpSessionStateContainer("test", new SessionStateItemCollection(),
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
             SessionStateUtility.AddHttpSessionStateToContext(context, session);

@@ -39,7 +39,7 @@ namespace CAP.Tests
         static string Import(string sheetName)
         {
             Examinations_examscheduleoffline page = TestSite.Page<Examinations_examscheduleoffline>("admin");
-            // Where the page's upload puts the file (outside a web host, MapPath gives no folder).
+            // Where the page's upload puts the file.
             string file = HttpContext.Current.Server.MapPath("..\\TempPhotos") + "\\ES_" + HttpContext.Current.Session.SessionID + ".xls";
             File.Copy(Path.Combine(TestSite.Root, "tests", "data", "timetable.xls"), file, true);
             try
