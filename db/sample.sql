@@ -202,6 +202,10 @@ JOIN tblSubjects su ON su.SubjectCode = m.code AND su.BranchId = st.BranchId;
 INSERT INTO tblFacultyAnalysis (BatchId, SemesterId, SectionId, SubjectId, SubjectName, Faculty, FacultyId, NoOfReg, NoOfAttend, NoOfPass, HighMark, MinMarks, AvgMarks)
 SELECT (SELECT BatchId FROM tblBatches WHERE BatchName = '2012-2016'), su.SemesterId, 1, su.SubjectId, su.SubjectName, e.EmployeeName, e.EmployeeId, 3, 2, 2, 60, 40, 50
 FROM tblSubjects su, tblEmployees e WHERE su.SubjectCode = 'CS101' AND e.EmployeeCode = 'E004';
+-- MBA's exam fees (every branch): regular 1500, supplementary 400 for one or two subjects, 700 for more.
+INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, FromNo, ToNo)
+    SELECT s.CourseId, 0, s.SemesterId, f.t, f.amount, f.fromno, f.tono FROM tblSemesters s JOIN tblCourses c ON c.CourseId = s.CourseId,
+    (VALUES ('R', 1500, 0, 0), ('S', 400, 1, 2), ('S', 700, 3, 10)) f (t, amount, fromno, tono) WHERE c.ShortForm = 'MBA' ORDER BY s.SemesterNo, f.fromno;
 
 
 -- ---- issue 11: progress letters ----
