@@ -9,7 +9,7 @@ public partial class General
     public string FillRegulations(int courseId, string defaultValue, string defaultText)
     {
         StringBuilder sb = new StringBuilder("<select id='ddlRegulation'><option value='" + HttpUtility.HtmlAttributeEncode(defaultValue) + "'>" + HttpUtility.HtmlEncode(defaultText) + "</option>");
-        foreach (DataRow dr in DataAccess.GetTable("SELECT Regulation FROM tblRegulations WHERE CourseId = @p0 ORDER BY Regulation", courseId).Rows)
+        foreach (DataRow dr in new CAPAdminDAL().GetRegulations(courseId).Rows)
             sb.Append("<option value='" + HttpUtility.HtmlAttributeEncode(dr["Regulation"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["Regulation"].ToString()) + "</option>");
         return sb.Append("</select>").ToString();
     }
