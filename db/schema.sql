@@ -186,7 +186,7 @@ CREATE TABLE tblSemesterInternals (
 );
 
 -- How the internal marks of a semester's subjects of one type are reckoned: CalculationType A average of all,
--- B best NoOfBestOfs, P percent (MaxPercent, MinPercent).
+-- B best NoOfBestOfs, V average of the best NoOfBestOfs, P percent (MaxPercent, MinPercent).
 CREATE TABLE tblBestOfInternals (
     SemesterId int NOT NULL REFERENCES tblSemesters,
     SubjectType char(1) NOT NULL,

@@ -59,9 +59,7 @@ public partial class Examinations_setbestofinternals : System.Web.UI.Page
             strTable.Append("<td nowrap='nowrap' align='center'>");
             strTable.Append("<input type='radio' value='A' id='rad_" + subjectType + "1' name='" + subjectType + "' onclick=\"onBestRBClick('" + subjectType + "','A',this)\"/>Average&nbsp;");
             strTable.Append("<input type='radio' value='B' id='rad_" + subjectType + "2' name='" + subjectType + "' onclick=\"onBestRBClick('" + subjectType + "','B',this)\"/>Best&nbsp;");
-            // "Avg Of Best" posts value 'B' the same as "Best"; only the onclick argument 'AB'
-            // tells the two apart.
-            strTable.Append("<input type='radio' value='B' id='rad_" + subjectType + "3'  name='" + subjectType + "' onclick=\"onBestRBClick('" + subjectType + "','AB',this)\"/>Avg Of Best");
+            strTable.Append("<input type='radio' value='V' id='rad_" + subjectType + "3'  name='" + subjectType + "' onclick=\"onBestRBClick('" + subjectType + "','AB',this)\"/>Avg Of Best");
             strTable.Append("<input type='radio' value='P' id='rad_" + subjectType + "4'  name='" + subjectType + "' onclick=\"onBestRBClick('" + subjectType + "','P',this)\"/>Percent");
             strTable.Append("</td>");
             // The best-of count box uses the subject-type character as its name, so the script can

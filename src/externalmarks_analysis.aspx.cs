@@ -244,6 +244,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                                 emarks = Convert.ToDouble(drmarks[0]["EMarks"]);
                             }
                             submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
+                            emarks = Math.Max(emarks, 0); // an absent paper counts as 0 in the total
                             if (drmarks[0]["IMarks"] != DBNull.Value)
                             {
                                 emarks += Convert.ToDouble(drmarks[0]["IMarks"]);
@@ -585,6 +586,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                                     emarks = Convert.ToDouble(drmarks[0]["EMarks"]);
                                 }
                                 submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
+                                emarks = Math.Max(emarks, 0); // an absent paper counts as 0 in the total
                                 if (drmarks[0]["IMarks"] != DBNull.Value)
                                 {
                                     emarks += (Convert.ToDouble(drmarks[0]["IMarks"]) > 0) ? Convert.ToDouble(drmarks[0]["IMarks"]) : 0;

@@ -149,6 +149,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 string[] arrTextField = new string[colCount - 2];
                 DataColumnCollection dcc = dtMarks.Columns;
                 int k = 0;
+                double collegeMaxMarks = 0; // the maximum marks of the subjects printed
                 for (int i = 2; i < colCount; i++)
                 {
                     string name = dtMarks.Columns[i].ColumnName;
@@ -172,6 +173,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                             if (drs.Length > 0)
                             {
                                 subjectName = drs[0]["SubjectName"].ToString();
+                                collegeMaxMarks += Convert.ToDouble(drs[0]["TotalMaxMarks"]);
                             }
                             else {
                                 subjectName = arrName[0];
@@ -188,7 +190,6 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 // count.
                 colCount=colCount-2;
                 General gen = new General();
-                double collegeMaxMarks = 0;
                 output.Append("<center><div id='tblReport' style='background-color:white'>");
                 for (int i = 0; i < arrStudentId.Length; i++)
                 {
@@ -260,7 +261,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 output.Append("<td>" + external + "</td>");
                                 grandTotal += internals + external;
                             }
-                            output.Append("<td>" + (internals + external) + "</td>");
+                            output.Append("<td>" + (internals + Math.Max(external, 0)) + "</td>");
                             // The string "0" in the result table means a failed subject. One
                             // failed subject makes the whole letter read "Fail".
                             if (drResults[0][arrValuesField[j]].ToString() == "0")
@@ -950,6 +951,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
 
                                 cell = new PdfPCell(new Phrase("To,", NormalAssignment));
                                 cell.Border = 0;
+                                cell.MinimumHeight = 55f; // with the next row as tall as the photo beside them
                                 cell.HorizontalAlignment = Element.ALIGN_LEFT;
                                 studenttable.AddCell(cell);
 

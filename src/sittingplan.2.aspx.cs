@@ -199,24 +199,11 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     //------------data---------------------------
 
                     int sno = 1;
-                    int studcount = Convert.ToInt32(dt.Rows.Count / no);
+                    int studcount = dt.Rows.Count;
                     int seatno = 1;
 
-                    double random = 0;
-
-                    double randsectiones = 0;
+                    double randsectiones = Math.Ceiling((double)studcount / no);
                     string rand = string.Empty;
-
-                    if (isRandom)
-                    {
-                        random = 5;
-                    }
-                    else
-                    {
-                        random = 1;
-                    }
-
-                    randsectiones = studcount / random;
 
 
 
@@ -237,7 +224,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                         sb.Append("<tr>");
                         sb.Append("<td align='left' colspan='9'>Hall Section:" + rand + "</td>");
                         sb.Append("</tr>");
-                        int seccount = no * j;
+                        int seccount = Math.Min(no * j, studcount);
 
                         for (int r = sno; r <= seccount; r++)
                         {
@@ -368,11 +355,11 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = studcount / no;
+                    double randsectiones = Math.Ceiling((double)studcount / no);
 
                     for (int j = 1; j <= randsectiones; j++)
                     {
-                        int seccount = no * j;
+                        int seccount = Math.Min(no * j, studcount);
                         for (int r = sno; r <= seccount; r++)
                         {
                             int value = r - 1;
@@ -493,7 +480,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = studcount / 6;
+                    double randsectiones = Math.Ceiling((double)studcount / 6);
 
                     string rand = string.Empty;
 
@@ -511,7 +498,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
 
 
-                        int seccount = 6 * j;
+                        int seccount = Math.Min(6 * j, studcount);
                         sb.Append("<tr>");
                         sb.Append("<td align='left' colspan='9'>Hall Section:" + rand + "</td>");
                         sb.Append("</tr>");
@@ -640,7 +627,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = studcount / 6;
+                    double randsectiones = Math.Ceiling((double)studcount / 6);
 
                     string rand = string.Empty;
 
@@ -655,7 +642,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             rand = Convert.ToChar(Convert.ToInt16(set) + 64).ToString();
                         }
 
-                        int seccount = 6 * j;
+                        int seccount = Math.Min(6 * j, studcount);
                         sb.Append("<tr>");
                         sb.Append("<td align='left' colspan='9'>Hall Section:" + rand + "</td>");
                         sb.Append("</tr>");
@@ -782,11 +769,11 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = studcount / no;
+                    double randsectiones = Math.Ceiling((double)studcount / no);
 
                     for (int j = 1; j <= randsectiones; j++)
                     {
-                        int seccount = no * j;
+                        int seccount = Math.Min(no * j, studcount);
                         for (int r = sno; r <= seccount; r++)
                         {
                             int value = r - 1;

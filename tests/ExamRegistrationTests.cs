@@ -147,6 +147,16 @@ namespace CAP.Tests
             Assert.Equal(0, Receipt(3).Rows.Count);
         }
 
+        // A fee of every branch (branch 0) stands for a branch without its own: 25A01 (CSE) regular I Sem.
+        [Fact]
+        public void ImportTakesTheFeeOfEveryBranchWhereTheBranchHasNone()
+        {
+            DataAccess.Run("DELETE FROM tblExamFee WHERE SemesterId = 1 AND BranchId = 1 AND ExamType = 'R';"
+                + " UPDATE tblExamFee SET BranchId = 0, TotalAmount = 900 WHERE SemesterId = 1 AND BranchId = 2 AND ExamType = 'R'");
+            Assert.Equal("1 registration(s) imported successfully", Import("NoFee"));
+            Assert.Equal("R:900.00", Receipt(3).Rows[0]["ExamType"] + ":" + Receipt(3).Rows[0]["Amount"]);
+        }
+
         [Fact]
         public void ReceiptsAreListedReprintedAndDeleted()
         {

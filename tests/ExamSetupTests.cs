@@ -139,6 +139,7 @@ namespace CAP.Tests
             Assert.Contains("onBestOfEditClick(1)", page.ShowSemesters(1).Split('~')[0]);
             Assert.Contains("<input type='checkbox' name='1' disabled='disabled'/>", page.ShowSemesters(1));
             Assert.Contains("id='rad_L4'", page.ShowSubjectTypes());
+            Assert.Contains("value='V' id='rad_L3'", page.ShowSubjectTypes()); // Avg Of Best, not Best's B
 
             string saved = page.SaveUpdateBestofs(new[] { 1, 2 }, new[] { "T", "L" }, new[] { "B", "P" }, new[] { 2, 0 }, "U", new[] { "0", "90" }, new[] { "0", "40" });
             Assert.Equal("Best of internals saved successfully", saved);

@@ -54,7 +54,7 @@ namespace CAP.Tests
             Assert.Contains("_showDetails(4,1)", report);
             Assert.Contains(Row("12A02", "Bhavana Rao", "Pass"), report);
             Assert.Contains(Row("12A03", "Chaitanya Reddy", "Fail"), report);
-            Assert.Contains("<td>14<br/>( A + 15 )</td>", report);
+            Assert.Contains("<td>15<br/>( A + 15 )</td>", report); // the absent paper counts as 0
             Assert.DoesNotContain("Divya Sharma", report);
         }
 
@@ -89,6 +89,7 @@ namespace CAP.Tests
             foreach (string band in new[] { "(2,2)", "(3,1)", "(4,1)", "(5,1)", "(6,1)" })
                 Assert.Contains("_showDetails" + band, report);
             Assert.Contains(Row("12A03", "Chaitanya Reddy", "Fail"), report);
+            Assert.Contains("<td>15<br/>( A + 15 )</td>", report);
 
             report = page.ShowSemesterAnalysis(Course("MBA"), 0, Semester("MBA", 2), Semester("MBA", 1), 0, "I Sem", "II Sem", Batch("MBA"), new[] { Branch("MBA") }, "G");
             foreach (string band in new[] { "(1,1)", "(2,0)", "(3,1)", "(4,2)" })

@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.IO.Compression;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
@@ -77,7 +79,9 @@ namespace CAP.Tests
         public void LetterInTheOldMarksLayout()
         {
             string letter = Letter(1, 1, 1, Cse, true);
-            Assert.Contains("<td align='left'>Mathematics I</td><td>15</td><td>Absent</td>", letter);
+            Assert.Contains("Max.Marks :400", letter);
+            Assert.Contains("<td colspan='2'>260</td><td>65.00</td>", letter);
+            Assert.Contains("<td align='left'>Mathematics I</td><td>15</td><td>Absent</td><td>15</td>", letter);
             Assert.Equal(3, Regex.Matches(letter, "PROGRESS REPORT").Count);
         }
 
@@ -101,6 +105,23 @@ namespace CAP.Tests
             return result;
         }
 
+        // The text drawn on the pages: every stream of the file inflated (zlib: two header bytes, then deflate).
+        static string PageText(byte[] pdf)
+        {
+            string raw = Encoding.GetEncoding(28591).GetString(pdf), text = "";
+            foreach (Match m in Regex.Matches(raw, @"(?<!end)stream\r?\n"))
+            {
+                int start = m.Index + m.Length + 2;
+                try
+                {
+                    using (DeflateStream z = new DeflateStream(new MemoryStream(pdf, start, raw.IndexOf("endstream", start) - start), CompressionMode.Decompress))
+                        text += new StreamReader(z, Encoding.GetEncoding(28591)).ReadToEnd();
+                }
+                catch (InvalidDataException) { }
+            }
+            return text;
+        }
+
         [Fact]
         public void ResultSummaryPdfHasOnePagePerStudent()
         {
@@ -109,6 +130,8 @@ namespace CAP.Tests
             string pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file));
             Assert.StartsWith("%PDF", pdf);
             Assert.Equal(4, Regex.Matches(pdf, @"/Type\s*/Page[^s]").Count);
+            // Every page starts with its title row.
+            Assert.Equal(4, Regex.Matches(PageText(File.ReadAllBytes(file)), @"\(EXAM RESULTS SUMMARY SHEET\)").Count);
 
             Assert.Equal("The document has no pages.", Pdf(new[] { 99 }, out file));
             Assert.Null(file);

@@ -135,19 +135,28 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
             Assert.EndsWith("No data found</span>@0", page.ShowRoomPlan(2, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "ECE", "-All-", false, "1"));
         }
 
+        // Random sections differ only in their labels: one student each lists all six rows of the sample.
         [Fact]
-        public void RandomHallSectionsEndWithFiveOrMoreSections()
+        public void RandomHallSectionsListEveryRegisteredStudent()
         {
-            // 20 more registrations of II Sem make 26 rows: five sections of one student.
-            DataAccess.Run("INSERT INTO tblExamRegistrations (DayReceiptNo, StudentId, CourseId, BranchId, RegDate, PostedBy)"
-                + " SELECT 200 + row_number() OVER (), StudentId, CourseId, BranchId, '2026-11-22', 1 FROM tblStudents, generate_series(1, 5) WHERE RollNo LIKE '12A%';"
-                + " INSERT INTO tblExamRegistrationSemesters (DayReceiptNo, SemesterId, ExamType, Amount) SELECT DayReceiptNo, 2, 'R', 0 FROM tblExamRegistrations WHERE DayReceiptNo > 200;"
-                + " INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, ExamType) SELECT DayReceiptNo, 2, @p0, 'R' FROM tblExamRegistrations WHERE DayReceiptNo > 200",
-                SubjectId("CS202"));
             Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
             Task<string> plan = Task.Run(() => page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 1, "B.Tech", "CSE", "-All-", true, "1"));
             Assert.True(plan.Wait(20000), "the room plan never ends");
-            Assert.Equal(5, Regex.Matches(plan.Result, "Hall Section:[A-Z0-9]{6}<").Count);
+            Assert.Equal(6, Regex.Matches(plan.Result, "Hall Section:[A-Z0-9]{6}<").Count);
+            Assert.Equal("12A01 12A02 12A02 12A03 12A04 12A04", string.Join(" ", RollNos(plan.Result).Split(' ').OrderBy(r => r)));
+        }
+
+        // Five rows (without 12A01's receipt): the last section is part-filled, every student is listed once.
+        [Fact]
+        public void PartFilledLastSectionIsListed()
+        {
+            DataAccess.Run("DELETE FROM tblExamRegistrationSemesters WHERE DayReceiptNo = 101");
+            Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
+            string room = page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-", false, "1");
+            Assert.Equal(3, Regex.Matches(room, "Hall Section:A<").Count);
+            string custom = page.ShowCustomPlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", false, "1");
+            foreach (string plan in new[] { room, custom })
+                Assert.Equal("12A02 12A02 12A03 12A04 12A04", string.Join(" ", RollNos(plan).Split(' ').OrderBy(r => r)));
         }
 
         [Fact]

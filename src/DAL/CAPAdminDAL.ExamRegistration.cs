@@ -129,7 +129,10 @@ namespace NsCAPDAL
                 + " SELECT CourseId, (SemesterNo + 1) / 2 AS YearId, 2 - SemesterNo % 2 AS YearSemId, SemesterId FROM tblSemesters;"
                 + " SELECT DISTINCT SemesterId FROM tblExamsMonths;"
                 + " SELECT SubjectCode, SemesterId, SubjectId, Regulation FROM tblSubjects;"
-                + " SELECT CourseId, BranchId, SemesterId, ExamType, FromNo, ToNo, TotalAmount FROM tblExamFee;");
+                // A fee of branch 0 is every branch's that has none of its own for the semester and exam type.
+                + " SELECT f.CourseId, b.BranchId, f.SemesterId, f.ExamType, f.FromNo, f.ToNo, f.TotalAmount FROM tblExamFee f"
+                + " JOIN tblBranches b ON b.CourseId = f.CourseId AND f.BranchId IN (b.BranchId, 0) WHERE f.BranchId = b.BranchId OR NOT EXISTS"
+                + " (SELECT 1 FROM tblExamFee o WHERE o.BranchId = b.BranchId AND o.SemesterId = f.SemesterId AND o.ExamType = f.ExamType);");
         }
 
         // One receipt, dated today, per row of details, with the subjects of that student and semester.

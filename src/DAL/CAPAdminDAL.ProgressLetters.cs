@@ -26,7 +26,7 @@ namespace NsCAPDAL
 
         public DataTable GetSubjectsForMarks(int courseId, int branchId, int marksSemester)
         {
-            return DataAccess.GetTable("SELECT SubjectId, SubjectName FROM tblSubjects WHERE CourseId = @p0 AND BranchId = @p1"
+            return DataAccess.GetTable("SELECT SubjectId, SubjectName, IntMaxMarks + ExtMaxMarks AS TotalMaxMarks FROM tblSubjects WHERE CourseId = @p0 AND BranchId = @p1"
                 + " AND SemesterId = @p2 ORDER BY SubjectType DESC, SubjectCode", courseId, branchId, marksSemester);
         }
 

@@ -3,6 +3,7 @@
 <script type="text/javascript">
     function ExamGrantsOnLoad() {
         document.getElementById("txtAmount").focus();
+        $("#ctl00_CapPlaceHolder_txtDate").datepicker({ dateFormat: "dd/mm/yy" });
     }
     function _onSaveClick() {
         var payment = ExamCellPayment("ctl00_CapPlaceHolder_txtDate", "ctl00_CapPlaceHolder_drpBank");
@@ -36,7 +37,7 @@
     <tr><td></td><td><input type="button" value="Save" onclick="_onSaveClick()" /> <input type="button" id="btnPrint" value="Print Receipt" style="display:none" onclick="PrintReport()" /></td></tr>
 </table>
 <div id="divReport"></div>
-<asp:GridView ID="gvResults" runat="server" DataSourceID="sds" ShowFooter="true" CellPadding="4" GridLines="None"></asp:GridView>
+<asp:GridView ID="gvResults" runat="server" DataSourceID="sds" EnableViewState="false" ShowFooter="true" CellPadding="4" GridLines="None"></asp:GridView>
 <asp:SqlDataSource ID="sds" runat="server" ConnectionString="<%$ ConnectionStrings:CAPCon %>" ProviderName="Npgsql"
     SelectCommand="uspGetExamGrants" SelectCommandType="StoredProcedure">
     <SelectParameters>

@@ -15,7 +15,8 @@
     }
     function _onDeleteClick(serialNo) {
         if (confirm("Do you want to delete this exam name?")) {
-            setMessage(GetResponse(Examinations_examnames.DeleteExamName(serialNo).response));
+            var res = Examinations_examnames.DeleteExamName(serialNo);
+            setMessage(res.error || GetResponse(res.response));
             _onCancelClick();
             _fillExamNames();
         }

@@ -33,8 +33,9 @@
         upload.send(new FormData(document.forms[0]));
         var name = file.value, extension = name.substring(name.lastIndexOf("."));
         var regulation = $("#ddlRegulation").val() == "-1" ? "" : $("#ddlRegulation").val();
-        var result = GetResponse(Examinations_examscheduleoffline.ImportExamSchedule(_courseId(), $("#ddlBranch").val(), $("#ddlSemester").val(), $("#ddlExam").val(),
-            regulation, $("#txtFromTime").val(), $("#txtToTime").val(), $("#txtSheet").val(), extension).response);
+        var res = Examinations_examscheduleoffline.ImportExamSchedule(_courseId(), $("#ddlBranch").val(), $("#ddlSemester").val(), $("#ddlExam").val(),
+            regulation, $("#txtFromTime").val(), $("#txtToTime").val(), $("#txtSheet").val(), extension);
+        var result = res.error || GetResponse(res.response);
         setMessage(result == "" ? "Exam schedule imported successfully" : result);
     }
 </script>

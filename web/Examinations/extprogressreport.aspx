@@ -18,7 +18,9 @@
             return;
         }
         setMessage("");
-        var res = Examinations_extprogressreport.ShowStudentsList(_id(cbs + "ctl02"), _id(cbs + "ctl03"), _id("ddlBatch"), _id(cbs + "ctl05"), rollNo);
+        // A roll number finds the student's own class (course 0).
+        var res = rollNo != "" ? Examinations_extprogressreport.ShowStudentsList(0, 0, 0, 0, rollNo)
+            : Examinations_extprogressreport.ShowStudentsList(_id(cbs + "ctl02"), _id(cbs + "ctl03"), _id("ddlBatch"), _id(cbs + "ctl05"), rollNo);
         document.getElementById("divStudents").innerHTML = res.error ? res.error : GetResponse(res.response);
     }
     // The class as picked above, or, for one roll number, as the list tells it (hdnvalues).

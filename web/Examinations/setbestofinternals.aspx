@@ -22,7 +22,7 @@
         editSemId = semId;
         var rows = Examinations_setbestofinternals.ShowSemesterBestOfs(semId).response.Rows;
         for (var i = 0; i < rows.length; i++) {
-            var type = rows[i].subjecttype, radio = $("#rad_" + type + { A: 1, B: 2, P: 4 }[rows[i].calculationtype]);
+            var type = rows[i].subjecttype, radio = $("#rad_" + type + { A: 1, B: 2, V: 3, P: 4 }[rows[i].calculationtype]);
             radio.prop("checked", true).click();
             var row = $("#tblSubjectTypes tr[name='" + type + "']");
             row.find("input[type=text][name='" + type + "']").val(rows[i].noofbestofs || "");
