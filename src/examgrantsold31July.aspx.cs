@@ -48,6 +48,11 @@ public class ExamGrantsOld31July : System.Web.UI.Page
              HtmlGenericControl bodytag = (HtmlGenericControl)Master.FindControl("MasterBody");
             bodytag.Attributes.Add("onload", "ExamGrantsOnLoad()");
         }
+        else
+        {
+            // "Show Grants" reads the grants again, so a grant saved since the page was shown is listed.
+            gvResults.DataBind();
+        }
 
     }
 

@@ -37,7 +37,7 @@
     <tr><td></td><td><input type="button" value="Save" onclick="_onSaveClick()" /> <input type="button" id="btnPrint" value="Print Receipt" style="display:none" onclick="PrintReport()" /></td></tr>
 </table>
 <div id="divReport"></div>
-<asp:GridView ID="gvResults" runat="server" DataSourceID="sds" EnableViewState="false" ShowFooter="true" CellPadding="4" GridLines="None"></asp:GridView>
+<asp:GridView ID="gvResults" runat="server" DataSourceID="sds" ShowFooter="true" CellPadding="4" GridLines="None"></asp:GridView>
 <asp:SqlDataSource ID="sds" runat="server" ConnectionString="<%$ ConnectionStrings:CAPCon %>" ProviderName="Npgsql"
     SelectCommand="uspGetExamGrants" SelectCommandType="StoredProcedure">
     <SelectParameters>
