@@ -30,9 +30,11 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
         }
     }
 
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string ShowProgressReport(long stuid, int examyearchartid, string sem, int semval)
     {
+        if (Session["Exam_AcademicYearID"] == null)
+            return "SE";
         //Table data fetching
         CAPAdminDAL objAD = new CAPAdminDAL();
 
@@ -82,7 +84,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
                     string branch = dt.Rows[0]["Branch"].ToString();
 
 
-                    string[] subHeadingvalues = { course, regulation, branch, sem, dt.Rows[0]["ExamMonth"].ToString() };
+                    string[] subHeadingvalues = { course, regulation, branch, HttpUtility.HtmlEncode(sem), dt.Rows[0]["ExamMonth"].ToString() };
 
                     sb.Append("<table width='850px' align='center' cellpadding='0' cellspacing='0'>");
 
@@ -278,7 +280,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
                 else
                 {
                     sb = new StringBuilder();
-                    sb.Append("<span class='style24'>No data found for year:" + sem + "</span>");
+                    sb.Append("<span class='style24'>No data found for year:" + HttpUtility.HtmlEncode(sem) + "</span>");
 
                     string output = sb.ToString() + "@" + dt.Rows.Count.ToString();
                     return output;

@@ -150,5 +150,15 @@ namespace CAP.Tests
             Assert.Contains("has for 1 Subjects and failed in 1 Subjects", Page().ShowProgressReport(14, 1, "I Year I Sem", 9));
             Assert.StartsWith("<span class='style24'>No data found", Page().ShowProgressReport(3, 2, "I Year I Sem", 1));
         }
+
+        // The semester's name is shown as text; a signed-out user is asked to sign in again.
+        [Fact]
+        public void ProgressReportShowsTheSemesterAsTextAndNeedsASignedInUser()
+        {
+            ConfigurationManager.AppSettings["ClientName"] = "SCE";
+            Assert.Contains("<td align='left'>I Year &lt;b&gt;I&lt;/b&gt; Sem</td>", Page().ShowProgressReport(3, 1, "I Year <b>I</b> Sem", 1));
+            Assert.StartsWith("<span class='style24'>No data found for year:I Year &lt;b&gt;", Page().ShowProgressReport(3, 2, "I Year <b>I</b> Sem", 1));
+            Assert.Equal("SE", TestSite.Page<Examinations_extprogressreport>(null).ShowProgressReport(3, 1, "I Year I Sem", 1));
+        }
     }
 }
