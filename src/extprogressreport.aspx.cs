@@ -897,9 +897,9 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 Font headFontNormal = FontFactory.GetFont("Times-Roman", 10, Font.BOLD, BaseColor.Black);
 
                 string bindPath = Server.MapPath("~/TempPhotos/");
-                // Every call writes the same file name under TempPhotos, so each run replaces the
-                // file from the previous one.
-                fileName = bindPath + "\\" + "extprogressreport" + ".pdf";
+                // Every call writes a file of its own under TempPhotos, so that users running it at
+                // the same time or one after another each download their own students' sheets.
+                fileName = bindPath + "\\" + "extprogressreport_" + Guid.NewGuid().ToString("N") + ".pdf";
                 // doc.Close() is inside this using block, so the PDF is finished before the stream
                 // is disposed. Closing the document after disposal would lose the end of the file.
                 using (FileStream fs = new FileStream(fileName, FileMode.Create))

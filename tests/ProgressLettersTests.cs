@@ -122,11 +122,14 @@ namespace CAP.Tests
             return text;
         }
 
+        // A second user's sheet, made after the first, is a file of its own and leaves the first user's file as it was.
         [Fact]
         public void ResultSummaryPdfHasOnePagePerStudent()
         {
-            string file;
+            string file, other;
             Assert.Equal("success", Pdf(Mba, out file));
+            Assert.Equal("success", Pdf(new[] { 11 }, out other));
+            Assert.NotEqual(file, other);
             string pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file));
             Assert.StartsWith("%PDF", pdf);
             Assert.Equal(4, Regex.Matches(pdf, @"/Type\s*/Page[^s]").Count);
