@@ -101,7 +101,7 @@ public class Academics_progressreport : System.Web.UI.Page
                     }
                 }
 
-                AnyData = true;
+                AnyData = dtmain.Rows.Count > 0;
                 strbReport.Append("<div id='tblReport' style='background-color:white;'>");
                 foreach (DataRow dr in dtmain.Rows)
                 {
@@ -254,6 +254,10 @@ public class Academics_progressreport : System.Web.UI.Page
                     strbReport.Append("<br/><input type='button' value='Print' class='buttonStyle'"
                         + " onclick='PrintReport()' " + (AllowPrint ? "" : "disabled='disabled'") + "/>&nbsp;<input type='button' value='Cancel' class='buttonStyle' "
                         + "onclick='_onCancelClick()' />");
+                }
+                else
+                {
+                    strbReport.Append("<span class='style24'>No data found</span>");
                 }
             }
         }
