@@ -247,8 +247,8 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             emarks = Math.Max(emarks, 0); // an absent paper counts as 0 in the total
                             if (drmarks[0]["IMarks"] != DBNull.Value)
                             {
-                                emarks += Convert.ToDouble(drmarks[0]["IMarks"]);
-                                submarks += " + " + drmarks[0]["IMarks"].ToString() + " )";
+                                emarks += (Convert.ToDouble(drmarks[0]["IMarks"]) > 0) ? Convert.ToDouble(drmarks[0]["IMarks"]) : 0;
+                                submarks += " + " + (drmarks[0]["IMarks"].ToString() == "-1" ? "A" : drmarks[0]["IMarks"].ToString()) + " )";
                             }
                             else
                             {
@@ -829,11 +829,10 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                 strrange3.Append("</table></div>");
                 strrange4.Append("</table></div>");
                 strrecords.Append("<div id='tblReport'><table width='100%' cellpadding='0' cellspacing='1'>");
-                strrecords.Append("<tr class=='gvHeaderStyle'><td style='width:14%'>0 - 39%</td><td style='width:14%'>40 - 49%</td><td style='width:14%'>50 - 59%</td>");
-                strrecords.Append("<td style='width:14%'>60 - 69%</td><td style='width:14%'>70 - 79%</td><td style='width:14%'>80 - 89%</td>");
-                strrecords.Append("<td style='width:14%'>90 - 100%</td></tr><tr><td colspan='7'>&nbsp;</td></tr>");
+                strrecords.Append("<tr class=='gvHeaderStyle'><td style='width:14%'>Failed</td><td style='width:14%'>1-6 SGPA</td><td style='width:14%'>6-8 SGPA</td>");
+                strrecords.Append("<td style='width:14%'>8-10 SGPA</td></tr><tr><td colspan='4'>&nbsp;</td></tr>");
                 strrecords.Append("<tr><td><span class='spanLink' onclick='_showDetails(1," + range1 + ")'>" + range1 + "</span></td><td><span class='spanLink' onclick='_showDetails(2," + range2 + ")'>" + range2 + "</span></td>");
-                strrecords.Append("<td><span class='spanLink' onclick='_showDetails(3," + range3 + ")'>" + range3 + "</span></td><td><span class='spanLink' onclick='_showDetails(4," + range4 + ")'>" + range4 + "</span></td>");
+                strrecords.Append("<td><span class='spanLink' onclick='_showDetails(3," + range3 + ")'>" + range3 + "</span></td><td><span class='spanLink' onclick='_showDetails(4," + range4 + ")'>" + range4 + "</span></td></tr>");
                 strrecords.Append("</table></div>~");
                 strrecords.Append(strrange1.ToString());
                 strrecords.Append(strrange2.ToString());
@@ -904,7 +903,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                 strrecords.Append("<td class='cellBorder' align='center'>" + dr1["NoOfReg"].ToString() + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + r1 + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + r2 + "</td>");
-                double r3 = Math.Round((r2 / r1) * 100);
+                double r3 = (r1 > 0) ? Math.Round((r2 / r1) * 100) : 0;
                 strrecords.Append("<td class='cellBorder' align='center'>" + r3 + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + dr1["HighMark"].ToString() + "</td>");
                 if(examsystem == "G")
@@ -1035,7 +1034,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                 strrecords.Append("<td class='cellBorder' align='center'>" + r0 + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + r1 + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + r2 + "</td>");
-                double r3 = Math.Round((r2 / r1) * 100);
+                double r3 = (r1 > 0) ? Math.Round((r2 / r1) * 100) : 0;
                 strrecords.Append("<td class='cellBorder' align='center'>" + r3 + "</td>");
                 strrecords.Append("</tr>");
                 sno++;
@@ -1481,7 +1480,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                         strrecords.Append("</ul>");
                         foreach (DataRow dr in dr1)
                         {
-                            DataRow[] dr2 = dt.Select("semesterid=" + dr["semesterid"].ToString());
+                            DataRow[] dr2 = dt.Select("courseid=" + dr["courseid"].ToString() + " and semesterid=" + dr["semesterid"].ToString() + " and batch='" + dr["batch"].ToString().Replace("'", "''") + "'");
                             strrecords.Append("<div id='semester_" + dr["semesterid"].ToString() + "'>");
                             strrecords.Append("<table width='100%' cellpadding='2' cellspacing='0' id='tblanalysis_" + dr["semesterid"].ToString() + "'>");
                             StringBuilder totalstudents = new StringBuilder();

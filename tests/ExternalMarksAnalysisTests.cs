@@ -66,6 +66,9 @@ namespace CAP.Tests
             Assert.Contains("_showDetails(4,1)", report);
             Assert.Contains("Gita Menon</td><td>Pass</td><td>9.09</td>", report);
             Assert.Contains("Harish Goud</td><td>Pass</td><td>6.00</td>", report);
+            Assert.Contains("<td style='width:14%'>Failed</td><td style='width:14%'>1-6 SGPA</td>", report); // four SGPA headings over the four counts
+            Assert.DoesNotContain("0 - 39%", report);
+            Assert.Contains("_showDetails(4,1)'>1</span></td></tr></table>", report);
         }
 
         [Fact]
@@ -165,6 +168,16 @@ namespace CAP.Tests
             Assert.Contains("Fail</td><td align='right' class='cellBorder'>1</td><td align='right' class='cellBorder'>0</td><td align='right' class='cellBorder'>0</td><td align='right' class='cellBorder'>1</td>", cse);
             Assert.Contains("Pass %</td><td align='right' class='cellBorder'>66.67</td>", cse);
             Assert.Contains("No data found", Page().ShowCollegeAnalysis(0, 5, 2012, new[] { btech }, new[] { "B.Tech" }));
+        }
+
+        [Fact]
+        public void CollegeAnalysisTableHoldsOnlyItsOwnBatch()
+        {
+            DataAccess.Run("INSERT INTO tblExternalMarks (StudentId, SubjectId, IMarks, EMarks, Result, HeldMonth, HeldYear)"
+                + " SELECT StudentId, @p0, 20, 50, 'P', 11, 2012 FROM tblStudents WHERE RollNo = '25A01'", Subject("CS101"));
+            string report = Page().ShowCollegeAnalysis(0, 11, 2012, new[] { Course("B.Tech") }, new[] { "B.Tech" });
+            Assert.Contains("Total<br/>Students</td><td align='right' class='cellBorder'>3</td><td align='right' class='cellBorder'>1</td><td align='right' class='cellBorder'>2</td><td align='right' class='cellBorder'>6</td>", report);
+            Assert.Contains("Branch</td><td align='center' class='headcellBorder'>CSE- A</td><td align='right' class='cellBorder'>Total</td>", report);
         }
     }
 }
