@@ -28,8 +28,10 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
         
         if (HttpContext.Current.Session["UserId"] != null)
         {
-            fileName = HttpContext.Current.Server.MapPath("..//TempPhotos//" + fileName);
-            if (File.Exists(fileName))
+            // Only the name of a file of the upload folder; a ';' would end the connection string's data source.
+            string name = Path.GetFileName((fileName ?? string.Empty).Replace('\\', '/'));
+            fileName = HttpContext.Current.Server.MapPath("..//TempPhotos//" + name);
+            if (File.Exists(fileName) && name.IndexOf(';') < 0)
             {
                 OleDbConnection OleDbCon = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'");
                 try
@@ -219,6 +221,14 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
                 {
                     strResult = exc.Message;
                 }
+                finally
+                {
+                    OleDbCon.Close();
+                }
+            }
+            else
+            {
+                strResult = "File not found";
             }
         }
         else

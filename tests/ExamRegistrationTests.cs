@@ -113,14 +113,14 @@ namespace CAP.Tests
             Assert.Equal(0, Receipt(102).Rows.Count);
         }
 
-        static string Import(string sheetName, string userCode = "E002")
+        static string Import(string sheetName, string userCode = "E002", string fileName = "registrations.xls")
         {
             Examinations_offlineexamregistration page = TestSite.Page<Examinations_offlineexamregistration>(userCode);
             string file = HttpContext.Current.Server.MapPath("..//TempPhotos//registrations.xls");
             File.Copy(Path.Combine(TestSite.Root, "tests", "data", "registrations.xls"), file, true);
             try
             {
-                return page.ImportExamRegistrations("registrations.xls", sheetName);
+                return page.ImportExamRegistrations(fileName, sheetName);
             }
             finally
             {
@@ -135,6 +135,13 @@ namespace CAP.Tests
             DataTable supply = Receipt(3), regular = Receipt(4);
             Assert.Equal("1:S:300.00:9:2", supply.Rows[0]["SemesterId"] + ":" + supply.Rows[0]["ExamType"] + ":" + supply.Rows[0]["Amount"] + ":" + supply.Rows[0]["Subjects"] + ":" + supply.Rows[0]["PostedBy"]);
             Assert.Equal("2:R:1000.00:5,6", regular.Rows[0]["SemesterId"] + ":" + regular.Rows[0]["ExamType"] + ":" + regular.Rows[0]["Amount"] + ":" + regular.Rows[0]["Subjects"]);
+        }
+
+        // A browser may give the chosen file with a folder (C:\fakepath\...): the file is the one uploaded into the folder.
+        [Fact]
+        public void ImportReadsTheUploadedFileWhateverFolderTheNameCarries()
+        {
+            Assert.Equal("2 registration(s) imported successfully", Import("Sheet1", "E002", "C:\\fakepath\\registrations.xls"));
         }
 
         [Fact]
