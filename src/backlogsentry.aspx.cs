@@ -41,11 +41,11 @@ public class Examinations_backlogsentry : System.Web.UI.Page
             DataRow drStudent = dtStudent.Rows[0];
             sbPopUp.Append("<center><table width='95%' class='popupTable' cellspacing='0' cellpadding='2'>");
             sbPopUp.Append("<tr class='gvHeaderStyle'><td colspan='3'>Student Details</td></tr>");
-            sbPopUp.Append("<tr><td style='width:40%' align='right'>Student Name</td><td style='width:1%'>:</td><td align='left'>" + drStudent["StudentName"].ToString() + "</td></tr>");
-            sbPopUp.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + drStudent["Semester"].ToString() + "</td></tr>");
+            sbPopUp.Append("<tr><td style='width:40%' align='right'>Student Name</td><td style='width:1%'>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["StudentName"].ToString()) + "</td></tr>");
+            sbPopUp.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["Semester"].ToString()) + "</td></tr>");
             if (drStudent["Branch"] != DBNull.Value && drStudent["Branch"].ToString() != "")
             {
-                sbPopUp.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + drStudent["Branch"].ToString() + "</td></tr>");
+                sbPopUp.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["Branch"].ToString()) + "</td></tr>");
             }
             sbPopUp.Append("<tr><td colspan='3'>");
             sbPopUp.Append("<table width='100%' cellspacing='0' border='1' id='tblSubjects' title='" + drStudent["StudentId"].ToString() + "'>");
@@ -53,7 +53,7 @@ public class Examinations_backlogsentry : System.Web.UI.Page
             string checkedVal;
             foreach (DataRow drSem in dtSemester.Rows)
             {
-                sbPopUp.Append("<tr align='left'><td valign='top'  >" + drSem["SemesterName"].ToString() + "</td>");
+                sbPopUp.Append("<tr align='left'><td valign='top'  >" + HttpUtility.HtmlEncode(drSem["SemesterName"].ToString()) + "</td>");
                 DataRow[] drSelectedSubs = dtSelectedSubjects.Select("SemesterId=" + drSem["SemesterId"].ToString());
                 sbPopUp.Append("<td valign='top' title='" + drSem["SemesterId"].ToString() + "'>");
                 foreach (DataRow drSubject in drSelectedSubs)
@@ -61,7 +61,7 @@ public class Examinations_backlogsentry : System.Web.UI.Page
                     DataRow[] drSubjects = dtSubjects.Select("SubjectId=" + drSubject["SubjectId"].ToString());
                     checkedVal = drSubjects.Length > 0 ? "checked='checked'" : "";
                     sbPopUp.Append("<input type='checkbox' title='" + drSubject["SubjectId"].ToString() + "' name='" + drSubject["Regulation"].ToString() + "' " +
-                                        checkedVal + "/>" + drSubject["SubjectName"].ToString() + "<br/>");
+                                        checkedVal + "/>" + HttpUtility.HtmlEncode(drSubject["SubjectName"].ToString()) + "<br/>");
                 }
                 sbPopUp.Append("</td></tr>");
             }

@@ -54,10 +54,10 @@ public class Examinations_examoldreceipt : System.Web.UI.Page
                     strB.Append("<td align='center'>" + sno + "</td>");
                     strB.Append("<td align='center'>" + dr["dayreceiptno"].ToString() + "</td>");
                     strB.Append("<td align='center'>" + dr["dor"].ToString() + "</td>");
-                    strB.Append("<td align='left'>" + dr["rollno"].ToString() + "</td>");
-                    strB.Append("<td align='left'>" + dr["studentname"].ToString() + "</td>");
+                    strB.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + "</td>");
+                    strB.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["studentname"].ToString()) + "</td>");
                     strB.Append("<td align='right'>" + dr["receiptamount"].ToString() + "</td>");
-                    strB.Append("<td align='right'>" + dr["employeename"].ToString() + "</td>");
+                    strB.Append("<td align='right'>" + HttpUtility.HtmlEncode(dr["employeename"].ToString()) + "</td>");
                     strB.Append("<td align='center'>");
                     if (allowprint)
                         strB.Append("<div class='printimage' onclick='onReceiptPrintClick(" + dr["dayreceiptno"].ToString() + ")'></div>");

@@ -113,7 +113,7 @@ using NsCAPDAL;
                         {
                             if (dtSupplySubjects.Select("Semester=" + drSemester["semesterid"].ToString()).Length > 0)
                             {
-                                sbTable.Append("<li><a href='#asem" + drSemester["semesterid"].ToString() + "'>" + drSemester["semestername"].ToString() + "</a></li>");
+                                sbTable.Append("<li><a href='#asem" + drSemester["semesterid"].ToString() + "'>" + HttpUtility.HtmlEncode(drSemester["semestername"].ToString()) + "</a></li>");
                             }
                         }
                     }
@@ -166,8 +166,8 @@ using NsCAPDAL;
                                 sbTable.Append("<tr align='left'>");
                                 sbTable.Append("<td>" + slno + "</td>");
                                 sbTable.Append("<td title='" + drRegular["Regulation"].ToString() + "'><input type='checkbox' disabled='disabled' checked='checked' title='" + drRegular["SubjectId"].ToString() + "'/></td>");
-                                sbTable.Append("<td>" + drRegular["ShortForm"].ToString() + "</td>");
-                                sbTable.Append("<td>" + drRegular["SubjectName"].ToString() + "</td>");
+                                sbTable.Append("<td>" + HttpUtility.HtmlEncode(drRegular["ShortForm"].ToString()) + "</td>");
+                                sbTable.Append("<td>" + HttpUtility.HtmlEncode(drRegular["SubjectName"].ToString()) + "</td>");
                                 sbTable.Append("</tr>");
                                 slno++;
                             }
@@ -234,7 +234,7 @@ using NsCAPDAL;
                                     }
                                 }
 
-                                sbTable.Append("<tr class='gvHeaderStyle' style='display:none'><td colspan='5' align='left' id='td" + semesterId + "'>" + SemesterName + "</td></tr>");
+                                sbTable.Append("<tr class='gvHeaderStyle' style='display:none'><td colspan='5' align='left' id='td" + semesterId + "'>" + HttpUtility.HtmlEncode(SemesterName) + "</td></tr>");
                                 foreach (DataRow drSupply in drSubjects)
                                 {
                                     sbTable.Append("<tr align='left'>");
@@ -242,8 +242,8 @@ using NsCAPDAL;
                                     sbTable.Append("<td title='" + drSupply["Regulation"].ToString() + "'>");
                                     sbTable.Append("<input type='checkbox' title='" + drSupply["SubjectId"].ToString() + "' name='S" + semesterId + "' checked='checked' onclick=\"_onSupplyCheckBoxClick('" + sIndex + "','" + sAmount + "'," + semesterId + ")\"/>");
                                     sbTable.Append("</td>");
-                                    sbTable.Append("<td>" + drSupply["ShortForm"].ToString() + "</td>");
-                                    sbTable.Append("<td>" + drSupply["SubjectName"].ToString() + "</td>");
+                                    sbTable.Append("<td>" + HttpUtility.HtmlEncode(drSupply["ShortForm"].ToString()) + "</td>");
+                                    sbTable.Append("<td>" + HttpUtility.HtmlEncode(drSupply["SubjectName"].ToString()) + "</td>");
                                     sbTable.Append("</tr>");
                                     slno++;
                                 }
@@ -499,8 +499,8 @@ using NsCAPDAL;
                         sbTable.Append("<tr align='left'>");
                         sbTable.Append("<td>" + slno + "</td>");
                         sbTable.Append("<td><input type='checkbox' title='" + dr["StudentId"].ToString() + "' onclick=\"OnClickRowCheckBox('tblStudents',1)\" id='chk_" + slno.ToString() + "'/></td>");
-                        sbTable.Append("<td>" + dr["RollNo"].ToString() + "</td>");
-                        sbTable.Append("<td>" + dr["StudentName"].ToString() + "</td>");
+                        sbTable.Append("<td>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                        sbTable.Append("<td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
                         sbTable.Append("<td><input type='text' id='txt_" + slno.ToString() + "'/></td>");
                         sbTable.Append("</tr>");
                         slno++;
@@ -509,7 +509,7 @@ using NsCAPDAL;
                     sbTable.Append("<select id='ddlreg_subjects' style='display:none'>");
                     foreach (DataRow dr in dtElective.Rows)
                     {
-                        sbTable.Append("<option value='" + dr["subjectid"].ToString() + "' title='" + dr["shortform"].ToString() + "'>" + dr["subjectname"].ToString() + "</option>");
+                        sbTable.Append("<option value='" + dr["subjectid"].ToString() + "' title='" + HttpUtility.HtmlAttributeEncode(dr["shortform"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["subjectname"].ToString()) + "</option>");
                     }
                     sbTable.Append("</select>");
 

@@ -178,6 +178,22 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void StoredNamesAreShownAsText()
+        {
+            DataAccess.Run("UPDATE tblStudents SET StudentName = StudentName || ' <b>'; UPDATE tblUsers SET CAPFullName = CAPFullName || ' <b>';"
+                + " UPDATE tblSubjects SET SubjectName = SubjectName || ' <b>', SubjectCode = SubjectCode || '<b>'");
+            Assert.Contains("<td align='left'>Bhavana Rao &lt;b&gt;</td><td align='right'>1500.00</td><td align='right'>Lakshmi Devi &lt;b&gt;</td>",
+                TestSite.Page<Examinations_examoldreceipt>("admin").GetDayRegistrations("01/11/2026", "30/11/2026", true, true));
+            examregistration page = TestSite.Page<examregistration>("admin");
+            Assert.Contains("<td>CS201&lt;b&gt;</td><td>Mathematics II &lt;b&gt;</td>", page.GetSubjects("12A01", false, "15/11/2026", true));
+            Assert.Contains("<td>CS102&lt;b&gt;</td><td>Programming in C &lt;b&gt;</td>", page.GetSubjects("12A01", false, "15/11/2026", true));
+            string students = page.ShowStudents(1, 1, 2, 0, "25/11/2026");
+            Assert.Contains("<td>Divya Sharma &lt;b&gt;</td>", students);
+            Assert.Contains("title='CS201&lt;b>'>Mathematics II &lt;b&gt;</option>", students);
+            Assert.Contains("/>Programming in C &lt;b&gt;<br/>", TestSite.Page<Examinations_backlogsentry>("admin").ShowStudentDetails("12A01"));
+        }
+
+        [Fact]
         public void CollectionIsReportedByFiltersAndByEmployee()
         {
             Examinations_rptregistrationsbyreceiptno page = TestSite.Page<Examinations_rptregistrationsbyreceiptno>("admin");
