@@ -113,14 +113,14 @@ namespace CAP.Tests
             Assert.Equal(0, Receipt(102).Rows.Count);
         }
 
-        static string Import(string sheetName, string userCode = "E002")
+        static string Import(string sheetName, string userCode = "E002", string fileName = "registrations.xls")
         {
             Examinations_offlineexamregistration page = TestSite.Page<Examinations_offlineexamregistration>(userCode);
             string file = HttpContext.Current.Server.MapPath("..//TempPhotos//registrations.xls");
             File.Copy(Path.Combine(TestSite.Root, "tests", "data", "registrations.xls"), file, true);
             try
             {
-                return page.ImportExamRegistrations("registrations.xls", sheetName);
+                return page.ImportExamRegistrations(fileName, sheetName);
             }
             finally
             {
@@ -135,6 +135,13 @@ namespace CAP.Tests
             DataTable supply = Receipt(3), regular = Receipt(4);
             Assert.Equal("1:S:300.00:9:2", supply.Rows[0]["SemesterId"] + ":" + supply.Rows[0]["ExamType"] + ":" + supply.Rows[0]["Amount"] + ":" + supply.Rows[0]["Subjects"] + ":" + supply.Rows[0]["PostedBy"]);
             Assert.Equal("2:R:1000.00:5,6", regular.Rows[0]["SemesterId"] + ":" + regular.Rows[0]["ExamType"] + ":" + regular.Rows[0]["Amount"] + ":" + regular.Rows[0]["Subjects"]);
+        }
+
+        // A browser may give the chosen file with a folder (C:\fakepath\...): the file is the one uploaded into the folder.
+        [Fact]
+        public void ImportReadsTheUploadedFileWhateverFolderTheNameCarries()
+        {
+            Assert.Equal("2 registration(s) imported successfully", Import("Sheet1", "E002", "C:\\fakepath\\registrations.xls"));
         }
 
         [Fact]
@@ -168,6 +175,22 @@ namespace CAP.Tests
             Assert.Equal("Receipt deleted successfully", page.DeleteReceipt(2));
             Assert.DoesNotContain("Bhavana Rao", page.GetDayRegistrations("01/11/2026", "30/11/2026", true, true));
             Assert.Equal(0, DataAccess.GetTable("SELECT 1 FROM tblExamRegistrationSubjects WHERE DayReceiptNo = 2").Rows.Count);
+        }
+
+        [Fact]
+        public void StoredNamesAreShownAsText()
+        {
+            DataAccess.Run("UPDATE tblStudents SET StudentName = StudentName || ' <b>'; UPDATE tblUsers SET CAPFullName = CAPFullName || ' <b>';"
+                + " UPDATE tblSubjects SET SubjectName = SubjectName || ' <b>', SubjectCode = SubjectCode || '<b>'");
+            Assert.Contains("<td align='left'>Bhavana Rao &lt;b&gt;</td><td align='right'>1500.00</td><td align='right'>Lakshmi Devi &lt;b&gt;</td>",
+                TestSite.Page<Examinations_examoldreceipt>("admin").GetDayRegistrations("01/11/2026", "30/11/2026", true, true));
+            examregistration page = TestSite.Page<examregistration>("admin");
+            Assert.Contains("<td>CS201&lt;b&gt;</td><td>Mathematics II &lt;b&gt;</td>", page.GetSubjects("12A01", false, "15/11/2026", true));
+            Assert.Contains("<td>CS102&lt;b&gt;</td><td>Programming in C &lt;b&gt;</td>", page.GetSubjects("12A01", false, "15/11/2026", true));
+            string students = page.ShowStudents(1, 1, 2, 0, "25/11/2026");
+            Assert.Contains("<td>Divya Sharma &lt;b&gt;</td>", students);
+            Assert.Contains("title='CS201&lt;b>'>Mathematics II &lt;b&gt;</option>", students);
+            Assert.Contains("/>Programming in C &lt;b&gt;<br/>", TestSite.Page<Examinations_backlogsentry>("admin").ShowStudentDetails("12A01"));
         }
 
         [Fact]
