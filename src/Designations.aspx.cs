@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using Ajax;
 using NsCAPDAL;
 
@@ -62,7 +63,7 @@ public class Examinations_Designations : System.Web.UI.Page, System.Web.SessionS
                     foreach (DataRow row in dt.Rows)
                     {
                         sb.Append("<tr>");
-                        sb.Append("<td align='left'>" + row["Designation"].ToString() + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row["Designation"].ToString()) + "</td>");
                         sb.Append("<td align='left'>" + (Convert.ToBoolean(row["remunerated"]) ? "Yes" : "No") + "</td>");
                         sb.Append("<td align='left'>" + row["calculationtypedescription"].ToString() + "</td>");
                         sb.Append("<td align='left'>" + row["minimumamount"].ToString() + "</td>");
@@ -72,7 +73,7 @@ public class Examinations_Designations : System.Web.UI.Page, System.Web.SessionS
                         sb.Append("<td>");
                         if (allowEdit)
                         {
-                            sb.Append("<div class='editimage' onclick=\"OnDesignationEditClick(" + row["DesigId"].ToString() + ",'" + row["Designation"].ToString() + "','" + row["Compensation"].ToString() + "','" + row["DType"].ToString() + "')\"></div>");
+                            sb.Append("<div class='editimage' onclick=\"OnDesignationEditClick(" + row["DesigId"].ToString() + ",'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(row["Designation"].ToString())) + "','" + row["Compensation"].ToString() + "','" + row["DType"].ToString() + "')\"></div>");
                         }
                         sb.Append("</td>");
                         sb.Append("<td>");

@@ -80,7 +80,7 @@ public class Examinations_examscheduleoffline : System.Web.UI.Page
         {
             strBHtml.Append("<select id='ddlExam'><option value='0'>-Select Exam-</option>");
             foreach (DataRow dr in dtInternalExams.Rows)
-                strBHtml.Append("<option value='" + dr["ExamId"].ToString() + "'>" + dr["ExamName"].ToString() + "</option>");
+                strBHtml.Append("<option value='" + dr["ExamId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["ExamName"].ToString()) + "</option>");
             strBHtml.Append("</select>");
         }
         return strBHtml.ToString();
@@ -90,6 +90,9 @@ public class Examinations_examscheduleoffline : System.Web.UI.Page
     public string ImportExamSchedule(int courseId, int branchId, int semesterId, int examId, string regulation, string fromTime, string toTime, string sheetName, string fileExtension)
     {
         string strError = "";
+        // Only the Excel extensions of the uploaded sheet are taken, so the client's text stays out of the path and the connection string.
+        if (!string.Equals(fileExtension, ".xls", StringComparison.OrdinalIgnoreCase) && !string.Equals(fileExtension, ".xlsx", StringComparison.OrdinalIgnoreCase))
+            return "Please choose an .xls or .xlsx file";
         string filePath = HttpContext.Current.Server.MapPath("..\\TempPhotos") + "\\ES_" + Session.SessionID + fileExtension;
         string excelConnString = "Provider=Microsoft.Jet.OlEDB.4.0;data source=" + filePath + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'";
         DataTable dtImportResults = new DataTable();

@@ -61,7 +61,7 @@ public partial class examfee : System.Web.UI.Page
                     }
                 }
                 sb.Append("</td>");
-                sb.Append("</table>");
+                sb.Append("</tr>");
                 sb.Append("</table>");
             }
             else

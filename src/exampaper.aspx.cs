@@ -45,7 +45,7 @@ public partial class Examinations_exampaper : System.Web.UI.Page
             {
                 foreach (DataRow row in dt.Rows)
                 {
-                    sb.Append("<option value='" + row["ExamId"].ToString() + "'>" + row["ExamName"].ToString() + "</option>");
+                    sb.Append("<option value='" + row["ExamId"].ToString() + "'>" + System.Web.HttpUtility.HtmlEncode(row["ExamName"].ToString()) + "</option>");
                 }
             }
         }
@@ -126,7 +126,7 @@ public partial class Examinations_exampaper : System.Web.UI.Page
             errorString = ex.Message;
         }
 
-        if (isDeleted == false)
+        if (isDeleted == false && errorString == string.Empty)
         {
             errorString = "File doesn't exist";
         }

@@ -11,8 +11,9 @@ public partial class Examinations_externalgradepoints : System.Web.UI.Page
     /// </summary>
     protected override void InitializeCulture()
     {
-        // Throws NullReferenceException when the session holds no "theme" value.
-        Page.Theme = Session["theme"].ToString();
+        // A session holding no "theme" value (new or expired) shows the page without a theme.
+        if (Session["theme"] != null)
+            Page.Theme = Session["theme"].ToString();
         base.InitializeCulture();
     }
 }

@@ -129,9 +129,9 @@ public partial class Examinations_setexammonth : System.Web.UI.Page
                 sbrSemId.Append(arrSemId[i] + ",");
             }
         }
-        // Appending 100 closes the list after the trailing comma and keeps "in()" valid when no
-        // ids are given. Semester 100 is therefore always included in the delete.
-        sbrSemId.Append("100)");//to avoid ','
+        // Appending -1 closes the list after the trailing comma and keeps "in()" valid when no
+        // ids are given; no semester has a negative id, so only the chosen semesters are deleted.
+        sbrSemId.Append("-1)");//to avoid ','
         return objAdmin.SaveExamMonth(sbrSemId.ToString(), dtExamMonth);
     }
     //Delete Exam Month

@@ -39,6 +39,17 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void DesignationNamesAreShownAsText()
+        {
+            var page = Page<Examinations_Designations>();
+            page.SaveDesignation(0, "Dean's Squad", true, "S", "0", "10", false, false);
+            page.SaveDesignation(0, "<b>Hall</b>", true, "S", "0", "10", false, false);
+            string list = page.FillDesignations(true, true);
+            Assert.Contains("OnDesignationEditClick(5,'Dean\\u0027s Squad','10.00','S')", list);
+            Assert.Contains("<td align='left'>&lt;B&gt;Hall&lt;/B&gt;</td>", list);
+        }
+
+        [Fact]
         public void DesignationsAnswerSEWhenSignedOut()
         {
             var page = TestSite.Page<Examinations_Designations>(null);
@@ -97,6 +108,15 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void ExamMonthSaveKeepsSemester100()
+        {
+            DataAccess.Run("INSERT INTO tblSemesters (SemesterId, CourseId, SemesterName, SemesterNo) VALUES (100, 1, 'Other', 9);"
+                + " INSERT INTO tblExamsMonths VALUES (100, 'R', 4, 2013)");
+            Page<Examinations_setexammonth>().SaveExamsMonth(new[] { 3 }, "S", 5, 2013);
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblExamsMonths WHERE SemesterId = 100"));
+        }
+
+        [Fact]
         public void ExternalGrades()
         {
             var page = Page<Examinations_externalgradepoints>();
@@ -112,6 +132,14 @@ namespace CAP.Tests
             page.RemoveGrade(1, 0, "R09");   // Delete All
             Assert.DoesNotContain("gvHeaderStyle", page.FillExternalGrades(1, "R09"));
             Assert.Contains("Pass mark", page.FillExternalGrades(1, "R13"));
+        }
+
+        [Fact]
+        public void ExternalGradesPageOpensWithoutATheme()
+        {
+            var page = TestSite.Page<Examinations_externalgradepoints>(null);
+            typeof(System.Web.UI.Page).GetMethod("InitializeCulture", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(page, null);
+            Assert.Null(page.Theme);
         }
 
         [Fact]

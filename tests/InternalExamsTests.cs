@@ -100,5 +100,12 @@ namespace CAP.Tests
             Assert.Contains("File has not uploaded", page.GetPaper(6, 1));
             Assert.Equal("File doesn't exist", page.DeleteFile(6, 1));
         }
+
+        [Fact]
+        public void QuestionPaperListsExamNamesAsText()
+        {
+            NsCAPDAL.DataAccess.Run("UPDATE tblExamNames SET ExamName = 'Mid <b>I</b>' WHERE SerialNo = 1");
+            Assert.Contains("<option value='1'>Mid &lt;b&gt;I&lt;/b&gt;</option>", TestSite.Page<Examinations_exampaper>("admin").FillExams(1, 2));
+        }
     }
 }

@@ -68,7 +68,15 @@ namespace CAP.Tests
         {
             Assert.Equal("No subject in database to code : CS999", Import("Unknown"));
             Assert.Equal("No data in excel file", Import("Empty"));
+            Assert.Equal("Please choose an .xls or .xlsx file", TestSite.Page<Examinations_examscheduleoffline>("admin").ImportExamSchedule(1, 1, 2, 2, "R09", "10:00", "12:00", "Sheet1", ".txt"));
             Assert.Contains("value='Save'", TestSite.Page<Examinations_examschedule>("admin").ShowExamSchedule(2, "09/02/2027", "10:00", "12:00", "R09"));
+        }
+
+        [Fact]
+        public void ImportListsExamNamesAsText()
+        {
+            NsCAPDAL.DataAccess.Run("UPDATE tblExamNames SET ExamName = 'Mid <b>I</b>' WHERE SerialNo = 1");
+            Assert.Contains("<option value='1'>Mid &lt;b&gt;I&lt;/b&gt;</option>", TestSite.Page<Examinations_examscheduleoffline>("admin").LoadExams(1, 2));
         }
 
         [Fact]
