@@ -133,10 +133,16 @@ public partial class invigilationfee : System.Web.UI.Page
             // SerialNo left unset.
             if (strSlNos[i] == "0")
             {
+                float amount;
+                // As for an update, a fee that fails to parse (an empty box among them) skips the row.
+                if (!float.TryParse(strFees[i], NumberStyles.Float, CultureInfo.InvariantCulture, out amount))
+                {
+                    continue;
+                }
                 DataRow dr = dt.NewRow();
                 dr["EmployeeId"] = strEmpIds[i];
                 dr["IDate"] = iDate;
-                dr["Amount"] = strFees[i];
+                dr["Amount"] = amount;
                 dr["Remarks"] = strRems[i];
 
                 dt.Rows.Add(dr);

@@ -47,6 +47,16 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void NewRowWithAnEmptyAmountIsSkippedAndTheOthersSaved()
+        {
+            invigilationfee page = Page<invigilationfee>();
+            Assert.Equal("Invigilation remuneration saved successfully", page.SaveInvigilations("15/12/2026", "1,2,", "0,0,", "|120|", "~Relief~"));
+            string list = page.ShowInvigilations(1, "15/12/2026");
+            Assert.Contains("id='chk_1' title='1'  onclick", list);
+            Assert.Contains("id='txtamount_2' value='120'", list);
+        }
+
+        [Fact]
         public void DutiesArePostedToAnExamAndShownAgain()
         {
             invigilationfee page = Page<invigilationfee>();
