@@ -32,9 +32,8 @@ public partial class ExamGrants : System.Web.UI.Page
             DataTable dt = sdal.GetBanks();
             drpBank.DataSource = dt;
             drpBank.DataBind();
-            // The "Select Bank" placeholder is added after DataBind, so it sits last in the list
-            // rather than first, with the value -1.
-            drpBank.Items.Add(new ListItem("Select Bank", "-1"));
+            // The "Select Bank" placeholder, with the value -1, is put first so that it is selected.
+            drpBank.Items.Insert(0, new ListItem("Select Bank", "-1"));
             HtmlGenericControl div = ((HtmlGenericControl)Master.FindControl("MasterBody"));
             div.Attributes.Add("onload", "ExamGrantsOnLoad()");
         }
@@ -72,7 +71,7 @@ public partial class ExamGrants : System.Web.UI.Page
         sb.Append("<table width='95%' cellpadding='2' cellspacing='0' class='popupTable'><tr class='gvHeaderStyle'><td>Receipt No</td><td>Date</td><td>Received From</td><td align='right'>Amount</td><td>Mode</td><td>Bank</td><td>D.D./Cheque No</td><td>Narration</td></tr>");
         foreach (DataRow dr in dt.Rows)
         {
-            sb.Append("<tr><td>" + dr["RecNo"] + "</td><td>" + dr["GDate"] + "</td><td>" + dr["ReceivedFrom"] + "</td><td align='right'>" + General.IndianCultureAmount(Convert.ToDouble(dr["Amount"]), false) + "</td>");
+            sb.Append("<tr><td>" + dr["RecNo"] + "</td><td>" + dr["GDate"] + "</td><td>" + HttpUtility.HtmlEncode(dr["ReceivedFrom"].ToString()) + "</td><td align='right'>" + General.IndianCultureAmount(Convert.ToDouble(dr["Amount"]), false) + "</td>");
             sb.Append("<td>" + (dr["PayMethod"].ToString() == "CA" ? "Cash" : dr["PayMethod"].ToString() == "DD" ? "D.D." : "Cheque") + "</td><td>" + HttpUtility.HtmlEncode(dr["BankName"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["DDNo"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["Narration"].ToString()) + "</td></tr>");
         }
         sb.Append("</table>");

@@ -53,7 +53,7 @@ public partial class ExamGrantsReport : System.Web.UI.Page
                     sb.Append("<td class='cellBorder' align='center'>" + Sno + "</td>");
                     if (receivedfrom == "B")
                     {
-                        sb.Append("<td class='cellBorder' align='center'>" + dr["ReceivedFrom"].ToString() + "</td>");
+                        sb.Append("<td class='cellBorder' align='center'>" + HttpUtility.HtmlEncode(dr["ReceivedFrom"].ToString()) + "</td>");
                     }
                     sb.Append("<td class='cellBorder' align='center'>" + dr["GDate"].ToString() + "</td>");
                     sb.Append("<td class='cellBorder' align='right'>" + General.IndianCultureAmount(Convert.ToDouble(dr["amount"]), false) + "</td>");
