@@ -24,7 +24,7 @@ public partial class ExamExpenditures : System.Web.UI.Page
             DataTable dtBanks = sdal.GetBanks();
             drpBank.DataSource = dtBanks;
             drpBank.DataBind();
-            drpBank.Items.Add(new ListItem("Select Bank", "-1"));
+            drpBank.Items.Insert(0, new ListItem("Select Bank", "-1"));
 
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             body.Attributes.Add("onload", "ExamExpendituresLoad()");

@@ -39,9 +39,8 @@ public class ExamGrantsOld31July : System.Web.UI.Page
             DataTable dt = sdal.GetBanks();
             drpBank.DataSource = dt;
             drpBank.DataBind();
-            // The "Select Bank" entry is appended after DataBind, so it sits last in the list with
-            // value -1.
-            drpBank.Items.Add(new ListItem("Select Bank", "-1"));
+            // The "Select Bank" entry, with value -1, is put first so that it is selected.
+            drpBank.Items.Insert(0, new ListItem("Select Bank", "-1"));
             txtDate.Value = General.ConvertUTCTimeToIndianTime().ToString("dd/MM/yyyy");
              // The cast assumes the master page has a control with ID "MasterBody"; unlike the
              // attendance page, a missing control would throw here.
@@ -110,7 +109,7 @@ public class ExamGrantsOld31July : System.Web.UI.Page
             sb.Append("</table>");
             sb.Append("</td>");
             sb.Append("<td style='border-right-color:Black;border-right-style:solid;border-right-width:1px'></td>");
-            sbF.Append("<div id='tblreport'><table style='size:landscape' width='100%' cellspacing='0' cellpadding'2'><tr>");
+            sbF.Append("<div id='tblreport'><table style='size:landscape' width='100%' cellspacing='0' cellpadding='2'><tr>");
             sbF.Append(sb.ToString());
             sbF.Append("</tr></table></div>");
         }

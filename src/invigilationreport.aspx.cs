@@ -72,7 +72,7 @@ public class Examinations_invigilationreport : System.Web.UI.Page
                         sb.Append("</tr>");
                     }
                     sb.Append("<tr class='reportHeading2WithBackground'><td colspan='6' align='right' class='cellBorder'> " +
-                        "TOTAL REMUNERATION PAYABLE: </td><td align='left' class='cellBorder'>" + total + "</td>");
+                        "TOTAL REMUNERATION PAYABLE: </td><td align='left' class='cellBorder'>" + total + "</td></tr></table></div>");
                 }
                 else
                 {
@@ -96,7 +96,7 @@ public class Examinations_invigilationreport : System.Web.UI.Page
                     }
 
                     sb.Append("<tr class='reportHeading2WithBackground'><td colspan='4' align='right' class='cellBorder'>" +
-                        " TOTAL REMUNERATION PAYABLE: </td><td align='left' class='cellBorder'>" + total + "</td>");
+                        " TOTAL REMUNERATION PAYABLE: </td><td align='left' class='cellBorder'>" + total + "</td></tr></table></div>");
                 }
             }
             else
