@@ -140,7 +140,7 @@ public partial class Examinations_SeatingPlanReport : System.Web.UI.Page
             // Only the registered count is filled in. The absent and present counts are left for
             // the invigilator to write by hand.
             sbr.Append("<td style='width:33%' align='left' class='headcellBorder'>No. Registered:&nbsp;" + cntStudents + "</td>");
-            sbr.Append("<td style='33%' align='left' class='headcellBorder'>No. Absent:</td><td style='33%' class='headcellBorder' align='left'>No. Present:</td></tr>");
+            sbr.Append("<td style='width:33%' align='left' class='headcellBorder'>No. Absent:</td><td style='width:33%' class='headcellBorder' align='left'>No. Present:</td></tr>");
             sbr.Append("</table>");
             sbr.Append("</td></tr>");
             sbr.Append("<tr><td align='left' class='reportData1' >Note: Cross the box containing the Hall Ticket number when the candidate is absent</td></tr>");

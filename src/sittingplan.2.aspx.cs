@@ -236,9 +236,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             sb.Append("<td align='center' class='cellBorder'>" + sno.ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["semester"].ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["rollno"].ToString() + "</td>");
-                            sb.Append("<td align='lefy' class='cellBorder'>" + row["studentname"].ToString() + "</td>");
+                            sb.Append("<td align='lefy' class='cellBorder'>" + HttpUtility.HtmlEncode(row["studentname"].ToString()) + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["noofsubjects"].ToString() + "</td>");
-                            sb.Append("<td align='left' class='cellBorder'>" + row["subjects"].ToString() + "</td>");
+                            sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(row["subjects"].ToString()) + "</td>");
 
                             sb.Append("<td align='center' class='cellBorder'>" + seatno.ToString() + "</td>");
                             if (examtype == "A")
@@ -368,9 +368,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             sb.Append("<td align='center' class='cellBorder'>" + seatno.ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["semester"].ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["rollno"].ToString() + "</td>");
-                            sb.Append("<td align='lefy' class='cellBorder'>" + row["studentname"].ToString() + "</td>");
+                            sb.Append("<td align='lefy' class='cellBorder'>" + HttpUtility.HtmlEncode(row["studentname"].ToString()) + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["noofsubjects"].ToString() + "</td>");
-                            sb.Append("<td align='left' class='cellBorder'>" + row["subjects"].ToString() + "</td>");
+                            sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(row["subjects"].ToString()) + "</td>");
 
                             sb.Append("<td align='center' class='cellBorder'>" + j.ToString() + "</td>");
                             if (examtype == "A")
@@ -515,9 +515,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             sb.Append("<td align='center' class='cellBorder'>" + sno.ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["semester"].ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["rollno"].ToString() + "</td>");
-                            sb.Append("<td align='lefy' class='cellBorder'>" + row["studentname"].ToString() + "</td>");
+                            sb.Append("<td align='lefy' class='cellBorder'>" + HttpUtility.HtmlEncode(row["studentname"].ToString()) + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["noofsubjects"].ToString() + "</td>");
-                            sb.Append("<td align='left' class='cellBorder'>" + row["subjects"].ToString() + "</td>");
+                            sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(row["subjects"].ToString()) + "</td>");
 
                             sb.Append("<td align='center' class='cellBorder'>" + seatno.ToString() + "</td>");
                             if (examtype == "A")
@@ -656,9 +656,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             sb.Append("<td align='center' class='cellBorder'>" + sno.ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["semester"].ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["rollno"].ToString() + "</td>");
-                            sb.Append("<td align='lefy' class='cellBorder'>" + row["studentname"].ToString() + "</td>");
+                            sb.Append("<td align='lefy' class='cellBorder'>" + HttpUtility.HtmlEncode(row["studentname"].ToString()) + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["noofsubjects"].ToString() + "</td>");
-                            sb.Append("<td align='left' class='cellBorder'>" + row["subjects"].ToString() + "</td>");
+                            sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(row["subjects"].ToString()) + "</td>");
 
                             sb.Append("<td align='center' class='cellBorder'>" + seatno.ToString() + "</td>");
                             if (examtype == "A")
@@ -784,9 +784,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                             sb.Append("<td align='center' class='cellBorder'>" + sno.ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["semester"].ToString() + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["rollno"].ToString() + "</td>");
-                            sb.Append("<td align='lefy' class='cellBorder'>" + row["studentname"].ToString() + "</td>");
+                            sb.Append("<td align='lefy' class='cellBorder'>" + HttpUtility.HtmlEncode(row["studentname"].ToString()) + "</td>");
                             sb.Append("<td align='center' class='cellBorder'>" + row["noofsubjects"].ToString() + "</td>");
-                            sb.Append("<td align='left' class='cellBorder'>" + row["subjects"].ToString() + "</td>");
+                            sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(row["subjects"].ToString()) + "</td>");
 
                             sb.Append("<td align='center' class='cellBorder'>" + seatno.ToString() + "</td>");
                             if (examtype == "A")
@@ -841,7 +841,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
         Random ran = new Random();
         for (int i = 0; i < no; i++)
         {
-            int a = ran.Next(1, route.Length);
+            int a = ran.Next(0, route.Length);
             finalresult = finalresult + route.Substring(a, 1);
         }
         System.Threading.Thread.Sleep(500);

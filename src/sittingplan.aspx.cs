@@ -94,7 +94,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     if (k < rowsLength)
                     {
                         DataRow row = rows[k];
-                        sb.Append("<td style='width:3%'><input type='radio' value='" + row["SubjectId"].ToString() + "' name='radSubject' id='radSubject_" + k.ToString() + "'/></td><td style='width:20%' id='tdSubject_" + k.ToString() + "'>" + row["SubjectName"].ToString() + "</td>");
+                        sb.Append("<td style='width:3%'><input type='radio' value='" + row["SubjectId"].ToString() + "' name='radSubject' id='radSubject_" + k.ToString() + "'/></td><td style='width:20%' id='tdSubject_" + k.ToString() + "'>" + HttpUtility.HtmlEncode(row["SubjectName"].ToString()) + "</td>");
                         k++;
                     }
                 }
@@ -159,7 +159,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
                 //SITTING PLAN HEADING
                 sb.Append("<table width='100%' border='0'><tr><td style='font-family:Arial;font-size:16px;font-weight:bold' align='center'>SITTING PLAN</td></tr>");
-                sb.Append("<tr><td ><table width='100%' border='1' style='border-collapse:collapse;border-color:Gray;font-family:Arial;font-size:12px'");
+                sb.Append("<tr><td ><table width='100%' border='1' style='border-collapse:collapse;border-color:Gray;font-family:Arial;font-size:12px'>");
                 sb.Append("<tr><td style='width:15%' align='left'><b>Name of Exam :</b></td><td style='width:35%' align='left'>" + HttpUtility.HtmlEncode(Course) + ", " + HttpUtility.HtmlEncode(Semester) + "</td>");
                 sb.Append("<td style='width:10%' align='left'><b>Date :</b></td><td align='left'>" + General.ConvertUTCTimeToIndianTime().ToString("dd-MM-yyyy") + "</td></tr>");
                 sb.Append("<tr><td align='left'><b>Subject :</b></td><td align='left'>" + HttpUtility.HtmlEncode(Subject) + "</td>");
@@ -192,8 +192,8 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     sb.Append("</tr>");
                 }
                 sb.Append("</table><br/>");
-                sb.Append("<table width='100%' style='font-family:Arial;font-size:12px;font-weight:bold' border='1' style='border-collapse:collapse;border-color:Gray;border-style:Solid'>");
-                sb.Append("<tr><td style='width:33%' align='left'>No. Registered:&nbsp;" + RCount.ToString() + "</td><td style='33%' align='left'>No. Absent:</td><td style='33%' align='left'>No. Present:</td></tr>");
+                sb.Append("<table width='100%' style='font-family:Arial;font-size:12px;font-weight:bold;border-collapse:collapse;border-color:Gray;border-style:Solid' border='1'>");
+                sb.Append("<tr><td style='width:33%' align='left'>No. Registered:&nbsp;" + RCount.ToString() + "</td><td style='width:33%' align='left'>No. Absent:</td><td style='width:33%' align='left'>No. Present:</td></tr>");
                 sb.Append("</table>");
                 sb.Append("<table width='100%' border='0' style='font-family:Arial;font-size:13px'><tr><td align='left' colspan='2' >Note: Cross the box containing the Hall Ticket number when the candidate is absent</td></tr>");
                 sb.Append("<tr><td colspan='2' style='height:75px'>&nbsp;</td></tr>");

@@ -159,6 +159,30 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
                 Assert.Equal("12A02 12A02 12A03 12A04 12A04", string.Join(" ", RollNos(plan).Split(' ').OrderBy(r => r)));
         }
 
+        // Names, subject names and codes are shown as text in every sitting plan and the subject list.
+        [Fact]
+        public void SittingPlansShowStoredNamesAsText()
+        {
+            DataAccess.Run("UPDATE tblStudents SET StudentName = 'Anil <b>Kumar</b>' WHERE RollNo = '12A01';"
+                + " UPDATE tblSubjects SET SubjectName = 'Mathematics <i>II</i>', SubjectCode = 'CS<u>201' WHERE SubjectCode = 'CS201'");
+            Examinations_sittingplan page = TestSite.Page<Examinations_sittingplan>("admin");
+            string[] plans = { page.ShowRoomPlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-", false, "1"),
+                page.ShowBenchPlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-"),
+                page.ShowCustomPlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", false, "1"),
+                page.ShowSubjectWisePlan(1, -1, "A", "01/11/2026", "30/11/2026", "B.Tech", "CSE", "-All-", "", "", false, "1"),
+                page.ShowElectivePlan(1, -1, "A", "01/11/2026", "30/11/2026", 2, "B.Tech", "CSE", "-All-", "", "") };
+            foreach (string plan in plans)
+            {
+                Assert.Contains("Anil &lt;b&gt;Kumar&lt;/b&gt;", plan);
+                Assert.DoesNotContain("<b>Kumar", plan);
+                Assert.DoesNotContain("<i>II", plan);
+                Assert.DoesNotContain("CS<u>", plan);
+            }
+            Assert.Contains("Mathematics &lt;i&gt;II&lt;/i&gt;", plans[3]);
+            Assert.Contains("CS&lt;u&gt;201", plans[0]);
+            Assert.Contains(">Mathematics &lt;i&gt;II&lt;/i&gt;</td>", page.FillSubjects(1, 2, 1));
+        }
+
         [Fact]
         public void BranchAndSemesterOptionsFollowTheUser()
         {
