@@ -1,8 +1,10 @@
 using System;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
 using System.Data;
 using System.Text;
 using Ajax;

@@ -1,3 +1,0 @@
-public partial class ExamGrantsReport : System.Web.UI.Page
-{
-}
