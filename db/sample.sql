@@ -41,7 +41,7 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
     ('12A01', '12A01', 'STUDENT', 3, 'S', 3, 1, 'CSE', 1, 'Anil Kumar');
 INSERT INTO tblExamNames (ExamName, ExamType) VALUES ('Mid I', 'D'), ('Mid II', 'D'), ('Online Quiz', 'O');
 
--- ---- issue 3: user controls and exam setup ----
+-- ---- user controls and exam setup ----
 INSERT INTO tblInvDesignations (Designation, Remunerated, CalculationType, MinimumAmount, AmountPerUnit, ApplyTA, ApplyDA) VALUES
     ('Chief Superintendent', true, 'S', 500, 300, true, true),
     ('Invigilator', true, 'S', 0, 150, false, false),
@@ -64,7 +64,7 @@ INSERT INTO tblBestOfInternals (SemesterId, SubjectType, CalculationType, NoOfBe
     (1, 'T', 'B', 1, NULL, NULL), (1, 'L', 'A', NULL, NULL, NULL);
 
 
--- ---- issue 4: exam cell accounts ----
+-- ---- exam cell accounts ----
 INSERT INTO tblExamExpenditures (Amount, PaidDate, PayMethod, BankId, DDNo, Branch, DDDate, Narration, PaidTo, PaidFrom) VALUES
     (4500, '2014-03-10', 'CA', -1, '', '', '2014-03-10', 'Answer booklets', 'Sri Sai Printers', 'U'),
     (12000, '2014-03-18', 'CH', 1, '204518', 'Ameerpet', '2014-03-18', 'Question paper printing', 'Vijaya Press', 'C'),
@@ -75,7 +75,7 @@ INSERT INTO tblExamGrants (Amount, GrantDate, PayMethod, BankId, DDNo, Branch, D
     (125000, '2014-04-03', 'CH', 2, '300417', 'Koti', '2014-04-02', 'Second instalment', 'U');
 
 
--- ---- issue 5: exam timetable ----
+-- ---- exam timetable ----
 INSERT INTO tblExamSchedule (ExamId, EDate, FromTime, ToTime, Scheme) VALUES
     (1, '2026-12-14', '10:00', '12:00', 'R09'), (1, '2026-12-15', '10:00', '12:00', 'R09'),
     (1, '2026-12-15', '14:00', '16:00', 'R09'), (2, '2027-02-08', '10:00', '12:00', 'R09');
@@ -86,7 +86,7 @@ INSERT INTO tblUsers (UserCode, UserName, Role, RoleID, RoleType, LevelId, Branc
     ('12A02', '12A02', 'STUDENT', 3, 'S', 3, 1, 'CSE', 1, 'Bhavana Rao');
 
 
--- ---- issue 6: exam registration ----
+-- ---- exam registration ----
 INSERT INTO tblExamLateFines (SemesterId, FromDate, ToDate, Amount) VALUES
     (1, '2026-11-11', '2026-11-20', 100), (1, '2026-11-21', '2026-12-31', 250),
     (2, '2026-11-11', '2026-11-20', 100), (2, '2026-11-21', '2026-12-31', 250);
@@ -108,7 +108,7 @@ INSERT INTO tblExamRegistrationSubjects (DayReceiptNo, SemesterId, SubjectId, Re
     (2, 2, 5, 'R09', 'R'), (2, 2, 6, 'R09', 'R'), (2, 2, 7, 'R09', 'R'), (2, 1, 1, 'R09', 'S');
 
 
--- ---- issue 7: invigilation ----
+-- ---- invigilation ----
 -- Mathematics II on 14/12/2026: Suresh Babu chief superintendent, Lakshmi Devi invigilator; Mathematics I (CSE)
 -- on 15/12/2026 afternoon: Rajesh Varma invigilator, so he is not free for the ECE paper of that slot.
 INSERT INTO tblInvigilationDuties (EDate, SubjectId, EmployeeId, DesigId) VALUES
@@ -117,14 +117,14 @@ INSERT INTO tblInvigilations (EmployeeId, IDate, Amount, Remarks) VALUES
     (1, '2026-12-14', 500, 'Chief superintendent'), (2, '2026-12-14', 150, '');
 
 
--- ---- issue 8: seating ----
--- A seating plan begun in room 101 for Mathematics II's slot (issue 5's 14/12/2026 10:00).
+-- ---- seating ----
+-- A seating plan begun in room 101 for Mathematics II's slot in the timetable above (14/12/2026 10:00).
 INSERT INTO tblSeatingPlan (ExamDate, ExamTime, RoomNo, RowIndex, ColIndex, RollNo, SetId, SubjectId, ExamType)
     SELECT '2026-12-14', '10:00', '101', v.rw, 1, v.rollno, 1, s.SubjectId, 'R'
     FROM tblSubjects s, (VALUES (1, '12A02'), (2, '12A03')) v (rw, rollno) WHERE s.SubjectCode = 'CS201';
 
 
--- ---- issue 9: internal exams ----
+-- ---- internal exams ----
 -- Mid I of CS201 in section A: 12A03 absent.
 INSERT INTO tblInternalAttendance (ExamId, SubjectId, SectionId, DateOfExam) VALUES (1, 5, 1, '2026-12-01');
 INSERT INTO tblInternalAbsentees (SerialNo, StudentId) VALUES (1, 3);
@@ -144,7 +144,7 @@ INSERT INTO tblStudentAttendance (StudentId, SubjectId, MonthNYear, ClassesAtten
     (3, 5, '12/2026', 15), (3, 6, '12/2026', 13), (3, 7, '12/2026', 10), (4, 5, '12/2026', 12), (4, 6, '12/2026', 10), (4, 7, '12/2026', 8);
 
 
--- ---- issue 10: external results analysis ----
+-- ---- external results analysis ----
 
 -- A grades course (exam system G) beside the marks course, with one branch, batch, subjects and students.
 INSERT INTO tblCourses (CourseName, ShortForm, NoOfSemesters, ExamSystem) VALUES ('Master of Business Administration', 'MBA', 4, 'G');
@@ -159,7 +159,7 @@ JOIN tblSemesters m ON m.CourseId = b.CourseId,
     (VALUES (1, 'MB101', 'Management Principles', 4), (1, 'MB102', 'Financial Accounting', 4), (1, 'MB103', 'Managerial Economics', 3),
             (2, 'MB201', 'Marketing Management', 4), (2, 'MB202', 'Human Resource Management', 3)) AS s (sem, code, name, cr)
 WHERE b.BranchCode = 'MBA' AND m.SemesterNo = s.sem;
--- Its grade bands (the table is issue 3's).
+-- Its grade bands.
 INSERT INTO tblExternalGrades (CourseId, Regulation, FromPercent, ToPercent, GradePoints, GradeLetter, GradeDescription)
 SELECT c.CourseId, 'R12', g.f, g.t, g.p, g.l, g.d FROM tblCourses c,
     (VALUES (90, 100, 10, 'O', 'Outstanding'), (80, 90, 9, 'A+', 'Excellent'), (70, 80, 8, 'A', 'Very Good'),
@@ -208,6 +208,6 @@ INSERT INTO tblExamFee (CourseId, BranchId, SemesterId, ExamType, TotalAmount, F
     (VALUES ('R', 1500, 0, 0), ('S', 400, 1, 2), ('S', 700, 3, 10)) f (t, amount, fromno, tono) WHERE c.ShortForm = 'MBA' ORDER BY s.SemesterNo, f.fromno;
 
 
--- ---- issue 11: progress letters ----
+-- ---- progress letters ----
 UPDATE tblStudents SET Gender = 'F' WHERE RollNo IN ('12A02', '12A04', '12E02');
 INSERT INTO tblExamYearCharts (Description, HeldMonth, HeldYear) VALUES ('November 2012', 11, 2012), ('April 2013', 4, 2013);

@@ -121,7 +121,7 @@ CREATE TABLE tblExamNames (
     ExamType char(1) NOT NULL -- D: descriptive, O: objective
 );
 
--- ---- issue 3: user controls and exam setup ----
+-- ---- user controls and exam setup ----
 -- Invigilation designations and how their remuneration is worked out: calculation type S per session,
 -- T per student, C per course; at least MinimumAmount, AmountPerUnit per unit; TA and DA on top or not.
 CREATE TABLE tblInvDesignations (
@@ -197,7 +197,7 @@ CREATE TABLE tblBestOfInternals (
 );
 
 
--- ---- issue 4: exam cell accounts ----
+-- ---- exam cell accounts ----
 -- PayMethod: CA cash, DD demand draft, CH cheque; BankId is -1 when no bank was chosen (cash).
 -- PaidFrom / ReceivedFrom: U university, C college.
 CREATE TABLE tblExamExpenditures (
@@ -240,7 +240,7 @@ RETURNS TABLE ("Receipt No" int, "Date" text, "Amount" numeric, "Mode" text, "Na
 $$ LANGUAGE sql;
 
 
--- ---- issue 5: exam timetable ----
+-- ---- exam timetable ----
 -- A slot of an exam's timetable: date, time and scheme (the regulation); its subjects (and sections, null: all).
 CREATE TABLE tblExamSchedule (
     SerialNo serial PRIMARY KEY,
@@ -258,7 +258,7 @@ CREATE TABLE tblExamScheduleSubjects (
 );
 
 
--- ---- issue 6: exam registration ----
+-- ---- exam registration ----
 -- R: a regular student; any other type (D: detained) writes even its current semester as supplementary.
 ALTER TABLE tblStudents ADD COLUMN StudentType char(1) NOT NULL DEFAULT 'R';
 
@@ -312,7 +312,7 @@ CREATE TABLE tblExamRegistrationSubjects (
 );
 
 
--- ---- issue 7: invigilation ----
+-- ---- invigilation ----
 -- Remuneration paid to a member of staff for invigilation on a date.
 CREATE TABLE tblInvigilations (
     SerialNo serial PRIMARY KEY,
@@ -333,7 +333,7 @@ CREATE TABLE tblInvigilationDuties (
 );
 
 
--- ---- issue 8: seating ----
+-- ---- seating ----
 -- A seating plan: one student per bench (row, column) of a room at an exam date and time.
 CREATE TABLE tblSeatingPlan (
     SeatId serial PRIMARY KEY,
@@ -350,7 +350,7 @@ CREATE TABLE tblSeatingPlan (
 );
 
 
--- ---- issue 9: internal exams ----
+-- ---- internal exams ----
 -- An internal exam held for a subject and section on a date, and the students absent from it.
 CREATE TABLE tblInternalAttendance (
     SerialNo serial PRIMARY KEY,
@@ -391,7 +391,7 @@ CREATE TABLE tblStudentAttendance (
     PRIMARY KEY (StudentId, SubjectId, MonthNYear)
 );
 
--- ---- issue 10: external results analysis ----
+-- ---- external results analysis ----
 
 ALTER TABLE tblStudents ADD COLUMN IF NOT EXISTS Gender char(1) NOT NULL DEFAULT 'M';
 
@@ -430,7 +430,7 @@ CREATE TABLE tblFacultyAnalysis (
 );
 
 
--- ---- issue 11: progress letters ----
+-- ---- progress letters ----
 
 -- Exam-year charts: the university exam sessions, by the month and year the exams were held.
 CREATE TABLE tblExamYearCharts (

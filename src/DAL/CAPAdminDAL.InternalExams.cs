@@ -2,7 +2,7 @@ using System.Data;
 
 namespace NsCAPDAL
 {
-    // Internal exams per semester belong to the exam setup area (issue 3); this is the one member the timetable import calls.
+    // Internal exams per semester belong to the exam setup area; this is the one member the timetable import calls.
     public partial class CAPAdminDAL
     {
         // Table 0: the exams mapped to the semester (ExamId is the exam name's SerialNo).

@@ -87,7 +87,7 @@ function CourseBranchSemester_OnCourseChange(courseId, branchId, semesterId) {
     FillSelect(document.getElementById(semesterId), CourseBranchSemester.GetSemesters(course).response);
 }
 
-// ---- issue 3: user controls and exam setup ----
+// ---- user controls and exam setup ----
 // Puts into div `divId` a select `ddlId` of the regulations of the course chosen in `ddlCourse` (AjaxGeneral.GetRegulations).
 // With `async` false the select is there when the function returns, so the caller may bind to it at once.
 function loadRegulations(ddlCourse, divId, ddlId, async) {
@@ -106,7 +106,7 @@ function loadRegulations(ddlCourse, divId, ddlId, async) {
 }
 
 
-// ---- issue 4: exam cell accounts ----
+// ---- exam cell accounts ----
 // The payment fields of the exam cell entry pages (txtAmount, the date box `dateId`, ddlPayMethod, the bank select
 // `bankId`, txtDDNo, txtBranch, txtDDDate, txtNarration) as the save methods take them; null, with a message, when one is missing.
 function ExamCellPayment(dateId, bankId) {
@@ -124,23 +124,23 @@ function ExamCellPayment(dateId, bankId) {
 }
 
 
-// ---- issue 5: exam timetable ----
+// ---- exam timetable ----
 
 
-// ---- issue 6: exam registration ----
+// ---- exam registration ----
 // The file chooser of an Excel import: it offers .xls sheets.
 function setJqueryBrowseControl(id) {
     $("#" + id).attr("accept", ".xls");
 }
 
 
-// ---- issue 7: invigilation ----
+// ---- invigilation ----
 
 
-// ---- issue 8: seating ----
+// ---- seating ----
 
 
-// ---- issue 9: internal exams ----
+// ---- internal exams ----
 // The attendance shortage report's timer (none runs) and its semester picker: #divSemesters shown as a dialog
 // under defaultHeaderString; oPopupDIV is the dialog, which the page places.
 var Timer = null;
@@ -156,8 +156,8 @@ var PopSemesters = {
 };
 
 
-// ---- issue 10: external results analysis ----
+// ---- external results analysis ----
 
 
-// ---- issue 11: progress letters ----
+// ---- progress letters ----
 
