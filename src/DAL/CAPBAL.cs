@@ -14,7 +14,7 @@ namespace CAPBAL
     }
 }
 
-// Two .2 files import the business-layer namespace, of which they use nothing.
+// Two pages import the business-layer namespace, of which they use nothing.
 namespace NsCAPBAL
 {
 }

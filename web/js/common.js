@@ -124,20 +124,11 @@ function ExamCellPayment(dateId, bankId) {
 }
 
 
-// ---- exam timetable ----
-
-
 // ---- exam registration ----
 // The file chooser of an Excel import: it offers .xls sheets.
 function setJqueryBrowseControl(id) {
     $("#" + id).attr("accept", ".xls");
 }
-
-
-// ---- invigilation ----
-
-
-// ---- seating ----
 
 
 // ---- internal exams ----
@@ -154,10 +145,3 @@ var PopSemesters = {
         this.oPopupDIV = div.dialog("widget").get(0);
     }
 };
-
-
-// ---- external results analysis ----
-
-
-// ---- progress letters ----
-
