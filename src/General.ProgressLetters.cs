@@ -15,7 +15,7 @@ public partial class General
     }
 
     // The student's photo (~/StudentPhotos/<roll no>.jpg) as a file path, or a blank one when there is none.
-    public string RetunStudentPhotoPathPDF(string rollNo, string studentId)
+    public string ReturnStudentPhotoPathPDF(string rollNo, string studentId)
     {
         string photo = HttpContext.Current.Server.MapPath("~/StudentPhotos/" + rollNo + ".jpg");
         return File.Exists(photo) ? photo : HttpContext.Current.Server.MapPath("~/collegeimages/nophoto.png");

@@ -38,7 +38,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
         //Table data fetching
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         string studentname = string.Empty;
 
@@ -64,8 +64,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
                 StringBuilder sb = new StringBuilder();
                 if (dt.Rows.Count > 0)
                 {
-                    string logopath1 = string.Empty;
-                    logopath1 = "<img src='../CAPFiles/" + System.Configuration.ConfigurationManager.AppSettings["ClientName"].ToString() + "/thumbnails/logo.png' width='50' height='50'  style='margin:3;float:right' />";
+                    string logoImage = "<img src='../CAPFiles/" + System.Configuration.ConfigurationManager.AppSettings["ClientName"].ToString() + "/thumbnails/logo.png' width='50' height='50'  style='margin:3;float:right' />";
 
                     string[] subheadings = { "Course", "RegulationCode", "Branch", "Sem", "Month" };
 
@@ -88,7 +87,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
 
                     sb.Append("<table width='850px' align='center' cellpadding='0' cellspacing='0'>");
 
-                    sb.Append("<tr ><td align='center' width='49%'>" + logopath1 + "</td>");
+                    sb.Append("<tr ><td align='center' width='49%'>" + logoImage + "</td>");
                     sb.Append("<td align='center' class='reportTitle'>" + "RIVERSIDE TECHNICAL INSTITUTE" + "<br />" + "(Autonomous)" + "<br />" + "(Main Road, Springfield - 000 000)" + "<br />" + "W.E.F from 2008 Admitted Batch" + "</td>");
                     sb.Append("<td align='left'><img src='../CAPFiles/jntuk-logo.jpg' width='50' height='50' style='margin:3;float:left' /></td>");
                     sb.Append("</tr>");
@@ -274,16 +273,14 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
 
                     }
 
-                    string output = sb.ToString() + "@" + dt.Rows.Count.ToString();
-                    return output;
+                    return sb.ToString() + "@" + dt.Rows.Count.ToString();
                 }
                 else
                 {
                     sb = new StringBuilder();
                     sb.Append("<span class='style24'>No data found for year:" + HttpUtility.HtmlEncode(sem) + "</span>");
 
-                    string output = sb.ToString() + "@" + dt.Rows.Count.ToString();
-                    return output;
+                    return sb.ToString() + "@" + dt.Rows.Count.ToString();
                 }
             }
             else
@@ -291,8 +288,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<span class='style24'>Error while getting data</span>");
 
-                string output = sb.ToString() + "@" + "0";
-                return output;
+                return sb.ToString() + "@" + "0";
             }
 
     }

@@ -136,8 +136,8 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
         DataTable dtSubjects = dalObj.GetSubjectsForMarks(courseId, branchId, marksSemester);
         if (dtSubjects != null)
         {
-            CAPOldData oldDataOjb = new CAPOldData();
-            DataSet dsMarks = oldDataOjb.GetExternalMarks(courseId, branchId, marksSemester, semesterId, sectionId);
+            CAPOldData oldDataObj = new CAPOldData();
+            DataSet dsMarks = oldDataObj.GetExternalMarks(courseId, branchId, marksSemester, semesterId, sectionId);
             if (dsMarks != null)
             {
                 DataTable dtMarks = dsMarks.Tables[1];
@@ -281,7 +281,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                         // The percentage is left at 0 unless the student has some marks.
                         if (grandTotal > 0)
                         {
-                            percentage = ((double)grandTotal / collegeMaxMarks) * 100;
+                            percentage = (grandTotal / collegeMaxMarks) * 100;
                         }
                         output.Append("<td colspan='2'>" + grandTotal + "</td>");
                         // With the "#.00" format a zero prints as ".00", with no leading digit.
@@ -336,7 +336,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 // external marks of 0 or more, every letter uses the marks layout ('M'). Otherwise
                 // every letter uses the grade layout ('G').
                 DataRow[] drsGrade = dtMarks.Select("emarks>=0");
-                char isGradeComputed = drsGrade.Length > 0 ? 'M' : 'G';
+                char layout = drsGrade.Length > 0 ? 'M' : 'G';
                 DataView dv = dtMarks.DefaultView;
                 // Distinct subject ids, in the order they first appear in the marks table. This
                 // fixes the subject order on every letter.
@@ -386,7 +386,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                         output.Append("Dear parent your " + (arrGender[i] == "F" ? "daughter" : "son") + " " + HttpUtility.HtmlEncode(arrStudentName[i]) + "(" + HttpUtility.HtmlEncode(arrRollNo[i]) + ") scored the university marks in " + HttpUtility.HtmlEncode(marksSemName));
                         output.Append("</p></td></tr>");
                         // The maximum-marks line appears only in the marks layout.
-                        if (isGradeComputed == 'M')
+                        if (layout == 'M')
                         {
                             output.Append("<tr class='reportHeading2'><td >" + "Max.Marks :" + collegeMaxMarks + "</td></tr>");
                         }
@@ -395,7 +395,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                         output.Append("<tr class='reportHeading2'>");
                         output.Append("<td>Sl.No</td>");
                         output.Append("<td align='left'>Subject</td>");
-                        if (isGradeComputed == 'M')
+                        if (layout == 'M')
                         {
                             output.Append("<td colspan='2' align='center'>Marks</td><td align='center'>Total</td>");
                         }
@@ -405,7 +405,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                         }
                         output.Append("<td>Result</td>");
                         output.Append("</tr>");
-                        if (isGradeComputed == 'M')
+                        if (layout == 'M')
                         {
                             // This second header row labels the two columns under "Marks". It is
                             // only needed in the marks layout, which splits "Marks" over two
@@ -429,17 +429,14 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 output.Append("<tr class='reportData2'>");
                                 output.Append("<td>" + l + "</td>");
                                 output.Append("<td align='left'>" + HttpUtility.HtmlEncode(arrsubjectCode[j]) + "</td>");
-                                if (isGradeComputed == 'M')
+                                if (layout == 'M')
                                 {
-                                    int external = 0;
-                                    int internals = 0;
                                     // EMarks, IMarks and Credits are read with Convert.ToInt16, so
                                     // every row reaching the marks layout needs non-null values
                                     // within Int16 range.
-                                    external = Convert.ToInt16(drStudent[0]["EMarks"]);
-                                    internals = Convert.ToInt16(drStudent[0]["IMarks"]);
-                                    int credits = 0;
-                                    credits = Convert.ToInt16(drStudent[0]["Credits"]);
+                                    int external = Convert.ToInt16(drStudent[0]["EMarks"]);
+                                    int internals = Convert.ToInt16(drStudent[0]["IMarks"]);
+                                    int credits = Convert.ToInt16(drStudent[0]["Credits"]);
                                     output.Append("<td>" + internals + "</td>");
                                     // External -1 means absent and -2 means not applicable.
                                     // Neither value adds to grandTotal.
@@ -506,14 +503,14 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                         // percentage holds the percentage in the marks layout and the SGPA in the
                         // grade layout.
                         double percentage = 0.0;
-                        if (isGradeComputed == 'M')
+                        if (layout == 'M')
                         {
                             output.Append("<tr class='reportData2'><td colspan='2'>&nbsp;</td>");
                             if (collegeMaxMarks > 0)
                             {
                                 // For example, 450 secured out of 600 gives 75.00. It stays 0 when
                                 // no maximum was found.
-                                percentage = ((double)grandTotal / collegeMaxMarks) * 100;
+                                percentage = (grandTotal / collegeMaxMarks) * 100;
                             }
                             output.Append("<td colspan='2'>" + grandTotal + "</td>");
                             output.Append("<td>" + percentage.ToString("#.00") + "</td>");
@@ -591,7 +588,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                 DataRow[] drsGrade = dtMarks.Select("emarks>=0");
                 // As in the single-semester letter, one marks-or-grades choice is made for every
                 // student and every semester.
-                char isGradeComputed = drsGrade.Length > 0 ? 'M' : 'G';
+                char layout = drsGrade.Length > 0 ? 'M' : 'G';
                 // The report box is sized in millimetres, 210 by 280, close to an A4 page.
                 output.Append("<center><div id='tblReport' style='background-color:white;width:210mm;height:280mm'>");
                 for (int i = 0; i < arrStudentId.Length; i++)
@@ -642,7 +639,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 {
                                     collegeMaxMarks = Convert.ToDouble(objMaxMarks);
                                 }
-                                if (isGradeComputed == 'M')
+                                if (layout == 'M')
                                 {
                                     output.Append("<tr>");
                                     output.Append("<td class='prcellBorder'>&nbsp;</td>");
@@ -692,14 +689,12 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         // The subject's short form comes from table 2, which must
                                         // have a row for every subject shown.
                                         output.Append("<td align='left' class='prcellBorder'>" + HttpUtility.HtmlEncode(drrSubjects[0]["shortform"].ToString()) + "</td>");
-                                        if (isGradeComputed == 'M')
+                                        if (layout == 'M')
                                         {
-                                            int external = 0;
-                                            int internals = 0;
                                             // EMarks and IMarks must be non-null and fit in Int16
                                             // for the marks layout.
-                                            external = Convert.ToInt16(drStudent[0]["EMarks"]);
-                                            internals = Convert.ToInt16(drStudent[0]["IMarks"]);
+                                            int external = Convert.ToInt16(drStudent[0]["EMarks"]);
+                                            int internals = Convert.ToInt16(drStudent[0]["IMarks"]);
                                             output.Append("<td class='prcellBorder'>" + internals + "</td>");
                                             if (external == -1)
                                             {
@@ -767,7 +762,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                     }
                                 }
                                 double percentage = 0.0;
-                                if (isGradeComputed == 'M')
+                                if (layout == 'M')
                                 {
                                     output.Append("<tr>");
 
@@ -776,7 +771,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         // The semester percentage is rounded to a whole number
                                         // before formatting. For example, 436/600 gives 72.67,
                                         // which becomes 73 and prints "73.00".
-                                        percentage = Math.Round(((double)totalMarksSecured / (double)totalMaxMarks) * 100);
+                                        percentage = Math.Round((totalMarksSecured / totalMaxMarks) * 100);
                                     }
                                     output.Append("<td colspan='4' class='cellBorder'>&nbsp;</td>");
                                     // Printed as secured/maximum followed by the percentage.
@@ -791,7 +786,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                     // example, 48 points over 7 credits gives 6.86.
                                     if (totalMaxMarks > 0 && totalMarksSecured > 0)
                                     {
-                                        percentage = (double)totalMaxMarks / (double)totalMarksSecured;
+                                        percentage = totalMaxMarks / totalMarksSecured;
                                     }
                                     output.Append("<tr >");
                                     output.Append("<td colspan='2' class='cellBorder'><b>SGPA</b></td>");
@@ -818,7 +813,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                             }
                         }
                         double overallpercentage = 0.0;
-                        if (isGradeComputed == 'M')
+                        if (layout == 'M')
                         {
                             if (grandMaxMarks > 0)
                             {
@@ -834,7 +829,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                             {
                                 // The CGPA is weighted by credits across semesters. For example,
                                 // 48/7 plus 60/8 gives 108/15, which is 7.20.
-                                overallpercentage = (double)grandMaxMarks / (double)grandMarksSecured;
+                                overallpercentage = grandMaxMarks / grandMarksSecured;
                             }
                             output.Append("<tr><td align='center' class='reportData2'>CGPA:<b>" + overallpercentage.ToString("#.00") + "</b></td></tr>");
                         }
@@ -929,14 +924,13 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 studenttable.TotalWidth = 565;
                                 studenttable.LockedWidth = true;
                                 studenttable.DefaultCell.Border = 0;
-                                string imgHeader = string.Empty;
-                                imgHeader = Server.MapPath("~/collegeimages/") + "reporthead.png";
+                                string imgHeader = Server.MapPath("~/collegeimages/") + "reporthead.png";
 
-                                iTextSharp.text.Image jpg = iTextSharp.text.Image.GetInstance(imgHeader);
+                                iTextSharp.text.Image headerImage = iTextSharp.text.Image.GetInstance(imgHeader);
                                 // Scaled down to fit 562 × 64.5pt, keeping its proportions.
-                                jpg.ScaleToFit(562, 64.5f);
+                                headerImage.ScaleToFit(562, 64.5f);
 
-                                PdfPCell cell = new PdfPCell(jpg);
+                                PdfPCell cell = new PdfPCell(headerImage);
                                 cell.Border = 0;
                                 cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                 cell.Colspan = 3;
@@ -961,7 +955,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 studenttable.AddCell(cell);
 
                                 General generalobj = new General();
-                                string imagePath = generalobj.RetunStudentPhotoPathPDF(drsStudent[0]["rollno"].ToString(), arrStudentId[i].ToString());
+                                string imagePath = generalobj.ReturnStudentPhotoPathPDF(drsStudent[0]["rollno"].ToString(), arrStudentId[i].ToString());
 
                                 // Image.GetInstance throws when the photo file cannot be read. The
                                 // catch then stops the whole PDF, not just this student.
@@ -992,10 +986,8 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 cell.HorizontalAlignment = Element.ALIGN_LEFT;
                                 studentinfo.AddCell(cell);
 
-                                string address = string.Empty;
-                                string fatherName = string.Empty;
-                                address = drsStudent[0]["paddress"].ToString();
-                                fatherName = drsStudent[0]["fathername"].ToString();
+                                string address = drsStudent[0]["paddress"].ToString();
+                                string fatherName = drsStudent[0]["fathername"].ToString();
 
                                 // Gender is compared upper-cased, so "f" also gives "D/o".
                                 cell = new PdfPCell(new Phrase(((drsStudent[0]["gender"].ToString().ToUpper() == "F") ? "D/o" : "S/o") + " Mr. " + fatherName, NormalAssignment));
@@ -1088,7 +1080,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                 double[] totalsecuredmarks=new double[semcount];
                                 double[] totalcredits=new double[semcount];
 
-                                int overalltds=0;
+                                int overallBacklogs=0;
                                 bool hasmarks=false;
                                 bool hasgrades=false;
                                 double totalgradepoints = 0.0;
@@ -1100,20 +1092,20 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                     if (drStudent1.Length > 0)
                                     {
                                         iscorrectSemester[j] = true;
-                                        char isGrade = 'G';
+                                        char semesterLayout = 'G';
                                         // Unlike the HTML letters, the layout is chosen per
                                         // semester. A semester is mark-based when any of its rows
                                         // has an external mark that is neither null nor -2.
                                         DataRow[] drsStudentGrades = dtMarks.Select("studentid=" + arrStudentId[i] + " and semesterid=" + arrsemesterid[j] + " and (emarks is not null and emarks<>-2)");
                                         if (drsStudentGrades.Length > 0)
                                         {
-                                            isGrade = 'M';
+                                            semesterLayout = 'M';
                                         }
                                         int backlogCount = 0;
                                         PdfPTable resulttable = null;
                                         int f = 1;
-                                        gradeType[j] = isGrade;
-                                        if (isGrade == 'M')
+                                        gradeType[j] = semesterLayout;
+                                        if (semesterLayout == 'M')
                                         {
                                             hasmarks = true;
                                             // Seven columns, the same as the cells added per row
@@ -1158,7 +1150,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                             {
                                                 double emarks = 0;
                                                 double imarks = 0;
-                                                double subjectresult = 0;
+                                                double subjectCredits = 0;
                                                 // Null marks and credits are held as -2 and printed
                                                 // as "-". A stored -1 is printed as "A".
                                                 if (dr["imarks"] != DBNull.Value)
@@ -1179,11 +1171,11 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                                 }
                                                 if (dr["credits"] != DBNull.Value)
                                                 {
-                                                    subjectresult = Convert.ToDouble(dr["credits"]);
+                                                    subjectCredits = Convert.ToDouble(dr["credits"]);
                                                 }
                                                 else
                                                 {
-                                                    subjectresult = -2;
+                                                    subjectCredits = -2;
                                                 }
                                                 cell = new PdfPCell(new Phrase(f.ToString(), NormalAssignment));
                                                 cell.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -1250,14 +1242,14 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                                 // A subject is counted as a backlog only when its
                                                 // credits are present and its result is "F". Its
                                                 // credits are added whether it passed or not.
-                                                if (subjectresult != -2)
+                                                if (subjectCredits != -2)
                                                 {
-                                                    cell = new PdfPCell(new Phrase(subjectresult.ToString(), NormalAssignment));
+                                                    cell = new PdfPCell(new Phrase(subjectCredits.ToString(), NormalAssignment));
                                                     if (dr["result"].ToString().ToUpper() == "F")
                                                     {
                                                         backlogCount++;
                                                     }
-                                                    totalcredits[j] += subjectresult;
+                                                    totalcredits[j] += subjectCredits;
                                                 }
                                                 else
                                                 {
@@ -1498,7 +1490,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                             // for the overall result. The marks-layout summary
                                             // resets this count and recounts from its own
                                             // semesters.
-                                            overalltds += backlogCount;                                            
+                                            overallBacklogs += backlogCount;                                            
                                             backlog = new Chunk("SGPA: ", NormalAssignment);
                                             if (totalcredits[j] > 0)
                                             {
@@ -1602,7 +1594,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         table.AddCell(cell);
                                         // The count restarts so that it covers only the mark-based
                                         // semesters listed in this table.
-                                        overalltds = 0;
+                                        overallBacklogs = 0;
                                         double overalltm = 0.0;
                                         double overalltms = 0.0;
                                         double overalltc = 0.0;
@@ -1612,7 +1604,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                             {
                                                 if (gradeType[j] == 'M')
                                                 {
-                                                    overalltds += backlogs[j];
+                                                    overallBacklogs += backlogs[j];
                                                     overalltm += totalmarks[j]; overalltms += totalsecuredmarks[j]; overalltc += totalcredits[j];
                                                     // S.No is the semester's position in the requested
                                                     // list, so skipped semesters leave gaps in the
@@ -1675,7 +1667,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                         cell.VerticalAlignment = Element.ALIGN_MIDDLE;
                                         table.AddCell(cell);
-                                        cell = new PdfPCell(new Phrase(overalltds.ToString(), headFontNormal));
+                                        cell = new PdfPCell(new Phrase(overallBacklogs.ToString(), headFontNormal));
                                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                                         cell.VerticalAlignment = Element.ALIGN_MIDDLE;
                                         table.AddCell(cell);
@@ -1705,7 +1697,7 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         table.AddCell(cell);
                                         // The overall result is Pass only when no listed
                                         // mark-based semester has a backlog.
-                                        if (overalltds == 0)
+                                        if (overallBacklogs == 0)
                                         {
                                             cell = new PdfPCell(new Phrase("Pass", headFontNormal));
                                         }
@@ -1766,9 +1758,9 @@ public partial class Examinations_extprogressreport : System.Web.UI.Page, IRequi
                                         gpp.AddCell(cell);
                                         c = new Chunk("Overall Result: ", NormalAssignment);
                                         gp = new Chunk();
-                                        // Here overalltds still holds the grade-layout backlogs
+                                        // Here overallBacklogs still holds the grade-layout backlogs
                                         // summed across semesters.
-                                        if (overalltds == 0)
+                                        if (overallBacklogs == 0)
                                         {
                                             gp = new Chunk("Pass", headFontNormal);
                                         }

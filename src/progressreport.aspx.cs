@@ -76,7 +76,7 @@ public class Academics_progressreport : System.Web.UI.Page
                 DataRow[] drTheory = dtsubjects.Select("SubjectType='T'");
                 DataRow[] drLab = dtsubjects.Select("SubjectType='L'");
                 string strlastmonth = "";
-                double TotalMonthPercentage = 0;
+                double totalClassesHeld = 0;
                 int theorycols = dtconducteddate.Columns.Count;
                 string strCol = "";
                 if (dtconducteddate.Rows.Count > 0)
@@ -93,11 +93,11 @@ public class Academics_progressreport : System.Web.UI.Page
                         {
                             tot = Convert.ToInt16(obj);
                         }
-                        TotalMonthPercentage =TotalMonthPercentage+ tot;
+                        totalClassesHeld =totalClassesHeld+ tot;
                     }
                     if (dtclasshelddays.Rows.Count > 0)
                     {
-                        TotalMonthPercentage = TotalMonthPercentage + Convert.ToDouble(dtclasshelddays.Rows[0][0]);
+                        totalClassesHeld = totalClassesHeld + Convert.ToDouble(dtclasshelddays.Rows[0][0]);
                     }
                 }
 
