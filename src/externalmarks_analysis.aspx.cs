@@ -237,13 +237,12 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                         if (drmarks.Length > 0)
                         {
                             totalmaxmarks += Convert.ToDouble(dr1["maxmarks"]);
-                            string submarks = "";
                             double emarks = 0;
                             if (drmarks[0]["EMarks"] != DBNull.Value)
                             {
                                 emarks = Convert.ToDouble(drmarks[0]["EMarks"]);
                             }
-                            submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
+                            string submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
                             emarks = Math.Max(emarks, 0); // an absent paper counts as 0 in the total
                             if (drmarks[0]["IMarks"] != DBNull.Value)
                             {
@@ -412,7 +411,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                     string strresults = "";
                     StringBuilder strsubmarks = new StringBuilder();
                     strsubmarks.Append("<tr>");
-                    double obtfinalmarks1 = 0;
+                    double gradepoints = 0;
                     double credits = 0;
                     foreach (DataRow dr1 in dts.Rows)
                     {
@@ -424,16 +423,16 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             {
                                 strresults = "Fail";
                             }
-                            obtfinalmarks1 += (Convert.ToDouble(drmarks[0]["gradepoints"])) * Convert.ToDouble(drmarks[0]["subjectcredits"]);
+                            gradepoints += (Convert.ToDouble(drmarks[0]["gradepoints"])) * Convert.ToDouble(drmarks[0]["subjectcredits"]);
                             credits += Convert.ToDouble(drmarks[0]["subjectcredits"]);
                         }
                     }
                     strsubmarks.Append("</tr>");
                     string sclass = "style='color:Red'";
-                    double percent1 = 0;
-                    if (strresults != "Fail" && obtfinalmarks1 > 0)
+                    double sgpa = 0;
+                    if (strresults != "Fail" && gradepoints > 0)
                     {
-                        percent1 = obtfinalmarks1 / credits;
+                        sgpa = gradepoints / credits;
                     }
                     if (strresults == string.Empty)
                     {
@@ -451,31 +450,31 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                         strrange1.Append(strsubmarks.ToString());
                         strrange1.Append("</table></td></tr>");
                     }
-                    else if (percent1 >= 1 && percent1 < 6)
+                    else if (sgpa >= 1 && sgpa < 6)
                     {
                         range2++;
                         strrange2.Append("<tr><td><img src='../Images/plus.jpg' id='img1_" + range2 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range2 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                        strrange2.Append("<td " + sclass + ">" + strresults + "</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                        strrange2.Append("<td " + sclass + ">" + strresults + "</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                         strrange2.Append("<tr id='tr1_" + range2 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                         strrange2.Append(strsubheader.ToString());
                         strrange2.Append(strsubmarks.ToString());
                         strrange2.Append("</table></td></tr>");
                     }
-                    else if (percent1 >= 6 && percent1 < 8)
+                    else if (sgpa >= 6 && sgpa < 8)
                     {
                         range3++;
                         strrange3.Append("<tr><td><img src='../Images/plus.jpg' id='img2_" + range3 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range3 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                        strrange3.Append("<td " + sclass + ">" + strresults + "</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                        strrange3.Append("<td " + sclass + ">" + strresults + "</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                         strrange3.Append("<tr id='tr2_" + range3 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                         strrange3.Append(strsubheader.ToString());
                         strrange3.Append(strsubmarks.ToString());
                         strrange3.Append("</table></td></tr>");
                     }
-                    else if (percent1 >= 8)
+                    else if (sgpa >= 8)
                     {
                         range4++;
                         strrange4.Append("<tr><td><img src='../Images/plus.jpg' id='img3_" + range4 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range4 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                        strrange4.Append("<td " + sclass + ">" + strresults + "</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                        strrange4.Append("<td " + sclass + ">" + strresults + "</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                         strrange4.Append("<tr id='tr3_" + range4 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                         strrange4.Append(strsubheader.ToString());
                         strrange4.Append(strsubmarks.ToString());
@@ -579,13 +578,12 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             if (drmarks.Length > 0)
                             {
 
-                                string submarks = "";
                                 double emarks = 0;
                                 if (drmarks[0]["EMarks"] != DBNull.Value)
                                 {
                                     emarks = Convert.ToDouble(drmarks[0]["EMarks"]);
                                 }
-                                submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
+                                string submarks = "( " + ((emarks == -1) ? "A" : emarks.ToString());
                                 emarks = Math.Max(emarks, 0); // an absent paper counts as 0 in the total
                                 if (drmarks[0]["IMarks"] != DBNull.Value)
                                 {
@@ -750,7 +748,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                         string strresults = "";
                         StringBuilder strsubmarks = new StringBuilder();
                         strsubmarks.Append("<tr>");
-                        double obtfinalmarks1 = 0;
+                        double gradepoints = 0;
                         double credits = 0;
                         foreach (DataRow dr1 in dts.Rows)
                         {
@@ -764,17 +762,17 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    obtfinalmarks1 += Convert.ToDouble(drmarks[0]["gradepoints"]) * Convert.ToDouble(drmarks[0]["subjectcredits"]);
+                                    gradepoints += Convert.ToDouble(drmarks[0]["gradepoints"]) * Convert.ToDouble(drmarks[0]["subjectcredits"]);
                                     credits += Convert.ToDouble(drmarks[0]["subjectcredits"]);
                                 }
                             }
                         }
                         strsubmarks.Append("</tr>");
                         object objsum = dtmarks.Compute("sum(totalmaxmarks)", "studentid=" + dr["studentid"].ToString());
-                        double percent1 = 0;
+                        double sgpa = 0;
                         if (strresults != "Fail" && credits > 0)
                         {
-                            percent1 = obtfinalmarks1 / credits;
+                            sgpa = gradepoints / credits;
                         }
                         if (strresults == string.Empty)
                         {
@@ -792,31 +790,31 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             strrange1.Append(strsubmarks.ToString());
                             strrange1.Append("</table></td></tr>");
                         }
-                        else if (percent1 >= 1 && percent1 <= 6)
+                        else if (sgpa >= 1 && sgpa <= 6)
                         {
                             range2++;
                             strrange2.Append("<tr><td><img src='../Images/plus.jpg' id='img1_" + range2 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range2 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                            strrange2.Append("<td>Pass</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                            strrange2.Append("<td>Pass</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                             strrange2.Append("<tr id='tr1_" + range2 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                             strrange2.Append(strsubheader.ToString());
                             strrange2.Append(strsubmarks.ToString());
                             strrange2.Append("</table></td></tr>");
                         }
-                        else if (percent1 > 6 && percent1 <= 8)
+                        else if (sgpa > 6 && sgpa <= 8)
                         {
                             range3++;
                             strrange3.Append("<tr><td><img src='../Images/plus.jpg' id='img2_" + range3 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range3 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                            strrange3.Append("<td>Pass</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                            strrange3.Append("<td>Pass</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                             strrange3.Append("<tr id='tr2_" + range3 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                             strrange3.Append(strsubheader.ToString());
                             strrange3.Append(strsubmarks.ToString());
                             strrange3.Append("</table></td></tr>");
                         }
-                        else if (percent1 > 8)
+                        else if (sgpa > 8)
                         {
                             range4++;
                             strrange4.Append("<tr><td><img src='../Images/plus.jpg' id='img3_" + range4 + "' onclick='_onImageClick(this)' title='Expand to view marks'/></td><td>" + range4 + "</td><td align='left'>" + strRollno + "</td><td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                            strrange4.Append("<td>Pass</td><td>" + percent1.ToString("#.00") + "</td></tr>");
+                            strrange4.Append("<td>Pass</td><td>" + sgpa.ToString("#.00") + "</td></tr>");
                             strrange4.Append("<tr id='tr3_" + range4 + "' style='display:none'><td></td><td colspan='4'><table width='100%' class='popupTable' cellpadding='2'  cellspacing='0'>");
                             strrange4.Append(strsubheader.ToString());
                             strrange4.Append(strsubmarks.ToString());
@@ -895,16 +893,16 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
             DataRow[] dr = dt.Select("NoOfAttend>=0", "displayorder");
             foreach (DataRow dr1 in dr)
             {
-                double r1 = Convert.ToDouble(dr1["NoOfAttend"]);
-                double r2 = Convert.ToDouble(dr1["NoOfPass"]);
+                double attended = Convert.ToDouble(dr1["NoOfAttend"]);
+                double passed = Convert.ToDouble(dr1["NoOfPass"]);
                 strrecords.Append("<tr><td class='cellBorder'>" + sno + "</td>");
                 strrecords.Append("<td align='left' class='cellBorder' >" + dr1["SubjectName"].ToString() + "</td>");
                 strrecords.Append("<td align='left' class='cellBorder'>" + dr1["Faculty"].ToString() + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + dr1["NoOfReg"].ToString() + "</td>");
-                strrecords.Append("<td class='cellBorder' align='center'>" + r1 + "</td>");
-                strrecords.Append("<td class='cellBorder' align='center'>" + r2 + "</td>");
-                double r3 = (r1 > 0) ? Math.Round((r2 / r1) * 100) : 0;
-                strrecords.Append("<td class='cellBorder' align='center'>" + r3 + "</td>");
+                strrecords.Append("<td class='cellBorder' align='center'>" + attended + "</td>");
+                strrecords.Append("<td class='cellBorder' align='center'>" + passed + "</td>");
+                double passpercent = (attended > 0) ? Math.Round((passed / attended) * 100) : 0;
+                strrecords.Append("<td class='cellBorder' align='center'>" + passpercent + "</td>");
                 strrecords.Append("<td class='cellBorder' align='center'>" + dr1["HighMark"].ToString() + "</td>");
                 if(examsystem == "G")
                     strrecords.Append("<td class='cellBorder' align='center'>" + dr1["maxobtainedgrade"].ToString() + "</td>");
@@ -1012,30 +1010,30 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
             {
                 DataRow[] dr1 = dt.Select("subjectid=" + dr["subjectid"].ToString());
                 object result1 = dt.Compute("sum(NoOfReg)", "subjectid=" + dr["subjectid"].ToString());
-                double r0 = 0;
+                double registered = 0;
                 if (result1 != null && result1 != DBNull.Value)
                 {
-                    r0 = Convert.ToDouble(result1);
+                    registered = Convert.ToDouble(result1);
                 }
                 result1 = dt.Compute("sum(NoOfAttend)", "subjectid=" + dr["subjectid"].ToString());
-                double r1 = 0;
+                double attended = 0;
                 if (result1 != null && result1 != DBNull.Value)
                 {
-                    r1 = Convert.ToDouble(result1);
+                    attended = Convert.ToDouble(result1);
                 }
-                double r2 = 0;
+                double passed = 0;
                 result1 = dt.Compute("sum(NoOfPass)", "subjectid=" + dr["subjectid"].ToString());
                 if (result1 != null && result1 != DBNull.Value)
                 {
-                    r2 = Convert.ToDouble(result1);
+                    passed = Convert.ToDouble(result1);
                 }
                 strrecords.Append("<tr><td class='cellBorder'>" + sno + "</td>");
                 strrecords.Append("<td align='left' class='cellBorder' >" + dr1[0]["SubjectName"].ToString() + "</td>");
-                strrecords.Append("<td class='cellBorder' align='center'>" + r0 + "</td>");
-                strrecords.Append("<td class='cellBorder' align='center'>" + r1 + "</td>");
-                strrecords.Append("<td class='cellBorder' align='center'>" + r2 + "</td>");
-                double r3 = (r1 > 0) ? Math.Round((r2 / r1) * 100) : 0;
-                strrecords.Append("<td class='cellBorder' align='center'>" + r3 + "</td>");
+                strrecords.Append("<td class='cellBorder' align='center'>" + registered + "</td>");
+                strrecords.Append("<td class='cellBorder' align='center'>" + attended + "</td>");
+                strrecords.Append("<td class='cellBorder' align='center'>" + passed + "</td>");
+                double passpercent = (attended > 0) ? Math.Round((passed / attended) * 100) : 0;
+                strrecords.Append("<td class='cellBorder' align='center'>" + passpercent + "</td>");
                 strrecords.Append("</tr>");
                 sno++;
             }
@@ -1514,7 +1512,7 @@ public partial class Examinations_externalmarks_analysis : System.Web.UI.Page
                             passedstudents.Append("</tr>");
                             failedstudents.Append("<td align='right' class='cellBorder'>" + totalfail + "</td>");
                             failedstudents.Append("</tr>");
-                            passpercent.Append("<td align='right' class='cellBorder'>" + Math.Round((Convert.ToDouble(totalpass) / Convert.ToDouble(totalstudetns))*100 ,0)+ "</td>");
+                            passpercent.Append("<td align='right' class='cellBorder'>" + Math.Round((Convert.ToDouble(totalpass) / totalstudetns)*100 ,0)+ "</td>");
                             passpercent.Append("</tr>");
                             strrecords.Append(totalstudents.ToString());
                             strrecords.Append(passedstudents.ToString());
