@@ -41,7 +41,7 @@ public partial class Examinations_ExamHall : System.Web.UI.Page
     {
         System.Text.StringBuilder StrBuilder = new System.Text.StringBuilder();
         int TotalBenches = 0, TotalRows = 0, TotalColumns = 0;
-        DataSet dsExmHall = new DataSet();
+        DataSet dsExmHall;
         // TotalRows and TotalColumns come back by ref and set the grid size; the table is built
         // from the first DataTable's RollNo column.
         dsExmHall = admDal.ExamSittingArrangement(roomid, crseid, brid, semid, stdPerBench, examid, ref TotalBenches, ref TotalRows, ref TotalColumns);

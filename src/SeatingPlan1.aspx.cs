@@ -60,9 +60,9 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
         }
         sbPopUp.Append("<select id='ddlRegulation' onchange = '_fillSubjects()' style= 'width:125px'>");
         sbPopUp.Append("<option value='0'>Select</option>");
-        foreach (DataRow sbRow in dtRegulations.Rows)
+        foreach (DataRow drRegulation in dtRegulations.Rows)
         {
-            sbPopUp.Append("<option value='" + sbRow["Regulation"].ToString() + "'>" + sbRow["Regulation"].ToString() + "</option>");
+            sbPopUp.Append("<option value='" + drRegulation["Regulation"].ToString() + "'>" + drRegulation["Regulation"].ToString() + "</option>");
         }
         sbPopUp.Append("</select>");
         return sbPopUp.ToString();
@@ -178,8 +178,7 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
     public string saveSeatingPlan(string date, string room, int course, int branch, int semester, string regulation, int subject, int set, string frollno, string trollno)
     {
         objAdmin = new CAPAdminDAL();
-        string msg = objAdmin.insertSeatingPlan(date, room, course, branch, semester, regulation, subject, set, frollno, trollno);
-        return msg;
+        return objAdmin.insertSeatingPlan(date, room, course, branch, semester, regulation, subject, set, frollno, trollno);
     }
 
     [Ajax.AjaxMethod]
@@ -189,8 +188,7 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
 
         DataTable dt = objAdmin.checkSeatingPlan(date, room, regulation, subjectid);
 
-        string foundPlan = dt.Rows[0]["found"].ToString();
-        return foundPlan;
+        return dt.Rows[0]["found"].ToString();
     }
 
     [Ajax.AjaxMethod]
@@ -215,10 +213,10 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
 
             html.Append("<tr><td align='center'>");
             html.Append("<table width='100%' cellspacing='0' class='cellBorder' cellpadding='2' border='0' >");
-            DateTime exmdate = Convert.ToDateTime(time);
-            DateTime ttime1 = exmdate.AddHours(3);
-            string dt1 = ttime1.ToString("hh:mm tt");
-            string ttime = time + "-" + dt1;
+            DateTime startTime = Convert.ToDateTime(time);
+            DateTime endTime = startTime.AddHours(3);
+            string endTimeText = endTime.ToString("hh:mm tt");
+            string ttime = time + "-" + endTimeText;
             string cname="";
             DataView viewexam = dt.DefaultView;
             DataTable dtexam = viewexam.ToTable(true, "CourseName", "SemesterName", "ExamType");
@@ -257,7 +255,7 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
             
             string rollno = "";
             string setid = "";
-            int presentstudents = 0;
+            int registeredStudents = 0;
             for (int i = 1; i <= dtRows.Rows.Count; i++)
             {
                 html.Append("<tr style='background-color:White'>");
@@ -274,7 +272,7 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
                     {
                         rollno= drRooms[0]["rollno"].ToString();
                         if(!rollno.Equals("0"))
-                            presentstudents++;
+                            registeredStudents++;
                         setid= drRooms[0]["setid"].ToString();
                         html.Append("<td class='reportData1' style='width:15%'>");
                         html.Append("<table  class='cellBorder' cellspacing='0' width='75%'  cellpadding='5'>");
@@ -294,7 +292,7 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
             html.Append("<tr><td>");
             html.Append("<table width='100%' cellspacing='0' cellpadding='2' border='0' class='cellBorder'>");
             html.Append("<tr style='background-color:White'>");
-            html.Append("<td style='width:33%' align='left' class='headcellBorder'>No. Registered:&nbsp;"+ presentstudents +"</td>");
+            html.Append("<td style='width:33%' align='left' class='headcellBorder'>No. Registered:&nbsp;"+ registeredStudents +"</td>");
             html.Append("<td style='33%' align='left' class='headcellBorder'>No. Absent:</td>");
             html.Append("<td style='33%' class='headcellBorder' align='left'>No. Present:</td></tr>");
             html.Append("</table>");
@@ -326,7 +324,6 @@ public class Examinations_SeatingPlan1 : System.Web.UI.Page
     public string deleteSeatingPlan(string date, string room,int subjectid)
     {
         objAdmin = new CAPAdminDAL();
-        string msg = objAdmin.deleteSeatingPlanforSubject(date, room,subjectid);
-        return msg;
+        return objAdmin.deleteSeatingPlanforSubject(date, room,subjectid);
     }
 }

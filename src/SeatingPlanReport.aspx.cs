@@ -60,9 +60,9 @@ public partial class Examinations_SeatingPlanReport : System.Web.UI.Page
             // The end time is shown as the start time plus three hours, for example "10:00 AM"
             // gives "10:00 AM-01:00 PM". Convert.ToDateTime throws if time cannot be parsed.
             DateTime dt = Convert.ToDateTime(time);
-            string temptime;
-            temptime = dt.AddHours(3).ToString("hh:mm tt");
-            string toTime = time + "-" + temptime;
+            string endTime;
+            endTime = dt.AddHours(3).ToString("hh:mm tt");
+            string timeRange = time + "-" + endTime;
             string examName = "";
             // Distinct course, semester and type combinations are listed once each. The trailing
             // comma is removed afterwards.
@@ -81,7 +81,7 @@ public partial class Examinations_SeatingPlanReport : System.Web.UI.Page
             subject = subject.Remove(subject.Length - 1);
             sbr.Append("<tr align='left'><td  class='headcellBorder'>Name of Exam</td><td  class='datacellBorder'>" + HttpUtility.HtmlEncode(examName) + "</td>");
             sbr.Append("<td class='headcellBorder' align='left'>Date</td>");
-            sbr.Append("<td class='datacellBorder'>" + HttpUtility.HtmlEncode(date) + ", "+HttpUtility.HtmlEncode(toTime)+"</td></tr>");
+            sbr.Append("<td class='datacellBorder'>" + HttpUtility.HtmlEncode(date) + ", "+HttpUtility.HtmlEncode(timeRange)+"</td></tr>");
 
             sbr.Append("<tr  align='left'><td class='headcellBorder'>Subject</td><td class='datacellBorder'>" + HttpUtility.HtmlEncode(subject) + "</td>");
             sbr.Append("<td class='headcellBorder'>Hall No:</td><td class='datacellBorder'>" + HttpUtility.HtmlEncode(room) + "</td></tr>");

@@ -141,7 +141,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         fromdate = General.DateConversion(fromdate);
         todate = General.DateConversion(todate);
@@ -202,13 +202,13 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
 
-                    double randsectiones = Math.Ceiling((double)studcount / no);
+                    double sectionCount = Math.Ceiling((double)studcount / no);
                     string rand = string.Empty;
 
 
 
 
-                    for (int j = 1; j <= randsectiones; j++)
+                    for (int j = 1; j <= sectionCount; j++)
                     {
                         if (isRandom)
                         {
@@ -296,7 +296,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         fromdate = General.DateConversion(fromdate);
         todate = General.DateConversion(todate);
@@ -355,9 +355,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = Math.Ceiling((double)studcount / no);
+                    double sectionCount = Math.Ceiling((double)studcount / no);
 
-                    for (int j = 1; j <= randsectiones; j++)
+                    for (int j = 1; j <= sectionCount; j++)
                     {
                         int seccount = Math.Min(no * j, studcount);
                         for (int r = sno; r <= seccount; r++)
@@ -420,7 +420,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         fromdate = General.DateConversion(fromdate);
         todate = General.DateConversion(todate);
@@ -480,11 +480,11 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = Math.Ceiling((double)studcount / 6);
+                    double sectionCount = Math.Ceiling((double)studcount / 6);
 
                     string rand = string.Empty;
 
-                    for (int j = 1; j <= randsectiones; j++)
+                    for (int j = 1; j <= sectionCount; j++)
                     {
                         if (isRandom)
                         {
@@ -567,7 +567,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         fromdate = General.DateConversion(fromdate);
         todate = General.DateConversion(todate);
@@ -627,11 +627,11 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = Math.Ceiling((double)studcount / 6);
+                    double sectionCount = Math.Ceiling((double)studcount / 6);
 
                     string rand = string.Empty;
 
-                    for (int j = 1; j <= randsectiones; j++)
+                    for (int j = 1; j <= sectionCount; j++)
                     {
                         if (isRandom)
                         {
@@ -709,7 +709,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
     {
         CAPAdminDAL objAD = new CAPAdminDAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         fromdate = General.DateConversion(fromdate);
         todate = General.DateConversion(todate);
@@ -769,9 +769,9 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     int sno = 1;
                     int studcount = dt.Rows.Count;
                     int seatno = 1;
-                    double randsectiones = Math.Ceiling((double)studcount / no);
+                    double sectionCount = Math.Ceiling((double)studcount / no);
 
-                    for (int j = 1; j <= randsectiones; j++)
+                    for (int j = 1; j <= sectionCount; j++)
                     {
                         int seccount = Math.Min(no * j, studcount);
                         for (int r = sno; r <= seccount; r++)
@@ -836,13 +836,13 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
 
     public static string GenerateRandomString(int no)
     {
-        string route = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890";
+        string characters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890";
         string finalresult = "";
         Random ran = new Random();
         for (int i = 0; i < no; i++)
         {
-            int a = ran.Next(0, route.Length);
-            finalresult = finalresult + route.Substring(a, 1);
+            int a = ran.Next(0, characters.Length);
+            finalresult = finalresult + characters.Substring(a, 1);
         }
         System.Threading.Thread.Sleep(500);
         return finalresult;

@@ -119,7 +119,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
             {
                 bool isLoop = true;
                 int NoOfStudents = NoOfBenches * NoOfStudentsPerBench;
-                string[,] Bench1 = new string[NoOfRows, NoOfStudents];
+                string[,] BenchRollNos = new string[NoOfRows, NoOfStudents];
                 string[,] Setcode = new string[NoOfRows, NoOfStudents];
                 int i = 0, j;
                 int l = 0;
@@ -132,7 +132,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                         {
                             if (i < RCount)
                             {
-                                Bench1[j, l] = dt.Rows[i]["RollNo"].ToString();
+                                BenchRollNos[j, l] = dt.Rows[i]["RollNo"].ToString();
                                 Setcode[j, l] = SetNo.ToString();
                             }
                             else
@@ -175,7 +175,7 @@ public partial class Examinations_sittingplan : System.Web.UI.Page
                     sb.Append("<td align='left' style='width:10%'><table width='100%' border='1' style='border-collapse:collapse;border-color:gray'><tr><td>H.T.No :</td></tr><tr><td>Set No :</td></tr></table></td>");
                     for (l = 0; l < NoOfStudents; l++)
                     {
-                        string Val = Bench1[i, l] == null ? "" : Bench1[i, l];
+                        string Val = BenchRollNos[i, l] == null ? "" : BenchRollNos[i, l];
                         string SVal = Setcode[i, l] == null ? "" : Setcode[i, l];
                         sb.Append("<td style='width:10%'><table " + (Val == "" ? "" : "border='1' style='border-collapse:collapse;border-color:gray'") + "> " + "<tr><td>" + Val + "</td></tr><tr><td align='center'>" + SVal + "</td></tr></table></td>");
                         if (cntst == NoOfStudentsPerBench)
