@@ -88,19 +88,19 @@ public class Examinations_backlogsentry : System.Web.UI.Page
         dtBacklogs.Columns.Add("Semester", Type.GetType("System.Int16"));
         dtBacklogs.Columns.Add("Regulation", Type.GetType("System.String"));
 
-        StringBuilder sbEmpty = new StringBuilder();
+        StringBuilder sbDelete = new StringBuilder();
         if (!isDeleteAll)
         {
-            sbEmpty.Append("Delete From tblFailedStudents Where StudentId=" + studentId + " And Semester In(");
+            sbDelete.Append("Delete From tblFailedStudents Where StudentId=" + studentId + " And Semester In(");
             for (int i = 0; i < arrSemester.Length; i++)
             {
                 if (i == 0)
                 {
-                    sbEmpty.Append(arrSemester[i]);
+                    sbDelete.Append(arrSemester[i]);
                 }
                 else
                 {
-                    sbEmpty.Append("," + arrSemester[i]);
+                    sbDelete.Append("," + arrSemester[i]);
                 }
 
                 string[] arrSubs = arrSubjects[i].Split('|');
@@ -123,13 +123,13 @@ public class Examinations_backlogsentry : System.Web.UI.Page
                     }
                 }
             }
-            sbEmpty.Append(")");
+            sbDelete.Append(")");
         }
         else
         {
-            sbEmpty.Append("Delete From tblFailedStudents Where StudentId=" + studentId);
+            sbDelete.Append("Delete From tblFailedStudents Where StudentId=" + studentId);
         }
         objAdmin = new CAPAdminDAL();
-        return objAdmin.SaveStudentBacklogs(sbEmpty.ToString(),dtBacklogs);
+        return objAdmin.SaveStudentBacklogs(sbDelete.ToString(),dtBacklogs);
     }
 }

@@ -56,9 +56,9 @@ using NsCAPDAL;
 
             objAdmin = new CAPAdminDAL();
             regDate = General.DateConversion(regDate);
-            double Amount = 0;
+            double semesterFine = 0;
 
-            DataSet ds = objAdmin.GetSubjectsForExamRegistration(RollNo, regDate,includeRegular, ref Amount);
+            DataSet ds = objAdmin.GetSubjectsForExamRegistration(RollNo, regDate,includeRegular, ref semesterFine);
             int tablecount = ds.Tables.Count;
             if (tablecount > 2)
             {
@@ -98,7 +98,6 @@ using NsCAPDAL;
                     }
                     sbTable.Append("</table></br>");
 
-                    fineAmount = 0;
                     int slno = 1;
 
                     sbTable.Append("<div id='divtabs'>");
@@ -136,7 +135,7 @@ using NsCAPDAL;
                         DataRow[] drFine = dtFine.Select("SemesterId=" + semesterId);
                         if (drFine.Length > 0 && drFine[0]["Amount"] != DBNull.Value)
                         {
-                            Amount = Convert.ToDouble(drFine[0]["Amount"]);
+                            semesterFine = Convert.ToDouble(drFine[0]["Amount"]);
                         }
 
 
@@ -177,12 +176,12 @@ using NsCAPDAL;
                         sbTable.Append("<br/><table width='100%' cellpadding='2' cellspacing='0'>");
                         sbTable.Append("<tr>");
                         sbTable.Append("<td align='left'><label class='profileSubHead'>Amount :</label><span id='spnRegTotal' class='profileSubHead'>" + RegularAmount.ToString("#.00") + "</span></td>");
-                        sbTable.Append("<td align='right'><label class='profileSubHead'>Fine :</label><span id='spnRegFine' class='profileSubHead' title='" + Amount + "'>" + Amount.ToString("#.00") + "</span></td>");
+                        sbTable.Append("<td align='right'><label class='profileSubHead'>Fine :</label><span id='spnRegFine' class='profileSubHead' title='" + semesterFine + "'>" + semesterFine.ToString("#.00") + "</span></td>");
                         sbTable.Append("</table>");
                         sbTable.Append("</div>");
 
                         grandTotal = RegularAmount;
-                        fineAmount = Amount;
+                        fineAmount = semesterFine;
                     }
                     if (hasSupply)
                     {
@@ -191,7 +190,7 @@ using NsCAPDAL;
 
                         foreach (DataRow drSemester in dtSupply.Rows)
                         {
-                            Amount = 0;
+                            semesterFine = 0;
 
                             semesterId = Convert.ToInt16(drSemester["SemesterId"]);
                             string SemesterName = drSemester["SemesterName"].ToString();
@@ -213,7 +212,7 @@ using NsCAPDAL;
                                 DataRow[] drFine = dtFine.Select("SemesterId=" + semesterId);
                                 if (drFine.Length > 0 && drFine[0]["Amount"] != DBNull.Value)
                                 {
-                                    Amount = Convert.ToDouble(drFine[0]["Amount"]);
+                                    semesterFine = Convert.ToDouble(drFine[0]["Amount"]);
                                 }
 
                                 slno = 1;
@@ -248,10 +247,10 @@ using NsCAPDAL;
                                     slno++;
                                 }
                                 sbTable.Append("<tr class='profileSubHead'><td align='right' colspan='2'>Amount:</td><td colspan='3'><span id='S_"+semesterId+"'>"+supplyAmount.ToString("#.00")+"</span></td></tr>");
-                                sbTable.Append("<tr class='profileSubHead'><td colspan='2' align='right'>Fine:</td><td colspan='3'><span id='F_" + semesterId + "' title='" + Amount.ToString("#.00") + "'>" + Amount.ToString("#.00") + "</span></td></tr>");
+                                sbTable.Append("<tr class='profileSubHead'><td colspan='2' align='right'>Fine:</td><td colspan='3'><span id='F_" + semesterId + "' title='" + semesterFine.ToString("#.00") + "'>" + semesterFine.ToString("#.00") + "</span></td></tr>");
                                 slist = slist + semesterId + ":";
                                 grandTotal = grandTotal + supplyAmount;
-                                fineAmount = fineAmount + Amount;
+                                fineAmount = fineAmount + semesterFine;
                                 sbTable.Append("</table></div>");
                             }
                         }
@@ -353,11 +352,11 @@ using NsCAPDAL;
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<table width='100%' cellpadding='2' cellspacing='0'>");
-            string[] supply=new string[2];
-            supply[0] = "Original";
-            supply[1]="Duplicate";
+            string[] copies=new string[2];
+            copies[0] = "Original";
+            copies[1]="Duplicate";
             sb.Append("<tr>");
-            for (int acount = 0; acount < 2;acount++)
+            for (int copy = 0; copy < 2;copy++)
             {
                 sb.Append("<td valign='top'>");
                     sb.Append("<div style='width:145mm'>");
@@ -366,7 +365,7 @@ using NsCAPDAL;
                 sb.Append("<td class='reportHeading2' align='center'>" + General.CollegeName + "</td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td class='reportHeading2' align='center'>" + General.CollegeAddress + "</td></tr>");
-                sb.Append("<tr><td class='reportHeading2' align='center'>" + supply[acount] + "</td></tr>");
+                sb.Append("<tr><td class='reportHeading2' align='center'>" + copies[copy] + "</td></tr>");
                 sb.Append("<tr><td colspan='2'><hr class='hrdotted'/>&nbsp;</td></tr>");
                 sb.Append("<tr><td colspan='2' valign='top'>");
                 sb.Append("<table width='100%' cellspacing='0' cellpadding='2'>");
@@ -391,7 +390,7 @@ using NsCAPDAL;
                     sb.Append("<td align='right' style='width:10%'>Amount</td>");
                     sb.Append("</tr>");
                     sb.Append("<tr><td colspan='3'><hr class='hrdotted'/></td></tr>");
-                    double RegFine = 0;
+                    double total = 0;
                     for (int i = 0; i < arrSemName.Length; i++)
                     {
 
@@ -400,18 +399,18 @@ using NsCAPDAL;
                         sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(arrSemName[i]) + "("+HttpUtility.HtmlEncode(arrSubjects[i])+")</td>");
                         sb.Append("<td align='right'>" + HttpUtility.HtmlEncode(arrAmount[i]) + "</td>");
                         sb.Append("</tr>");
-                        RegFine += Convert.ToDouble(arrAmount[i]);
+                        total += Convert.ToDouble(arrAmount[i]);
                     }
                     sb.Append("<tr><td colspan='3'><hr class='hrdotted'/></td></tr>");
-                    sb.Append("<tr class='reportHeading2' ><td colspan='2' align='right'>Total</td><td align='right'>" + String.Format("{0:0.00}", RegFine) + "</td></tr>");
+                    sb.Append("<tr class='reportHeading2' ><td colspan='2' align='right'>Total</td><td align='right'>" + String.Format("{0:0.00}", total) + "</td></tr>");
                     if (fineAmount > 0)
                     {
-                        RegFine += fineAmount;
+                        total += fineAmount;
                         sb.Append("<tr class='reportData2'><td align='left' colspan='2'>Late Fee</td><td align='right'>" + String.Format("{0:0.00}", fineAmount) + "</td></tr>");
-                        sb.Append("<tr class='reportHeading2' ><td colspan='2' align='left'>Grand Total</td><td align='right'>" + String.Format("{0:0.00}", RegFine) + "</td></tr>");
+                        sb.Append("<tr class='reportHeading2' ><td colspan='2' align='left'>Grand Total</td><td align='right'>" + String.Format("{0:0.00}", total) + "</td></tr>");
                     }
                     AmountInWords.AmountInWords newAmount = new AmountInWords.AmountInWords();
-                    sb.Append("<tr class='reportHeading2'><td colspan='3' align='left'>In words (" + newAmount.ConvertIntoWords(Convert.ToDecimal(RegFine)) + ")</td></tr>");
+                    sb.Append("<tr class='reportHeading2'><td colspan='3' align='left'>In words (" + newAmount.ConvertIntoWords(Convert.ToDecimal(total)) + ")</td></tr>");
                     sb.Append("<tr><td colspan='3'><hr class='hrdotted'/></td></tr>");
                 }
                 else
@@ -420,7 +419,7 @@ using NsCAPDAL;
                     sb.Append("<td style='width:3%'>Sl.No</td>");
                     sb.Append("<td  align='left'>Particulars</td>");
                     sb.Append("</tr>");
-                    double RegFine = System.Convert.ToDouble(arrAmount[0]);
+                    double total = System.Convert.ToDouble(arrAmount[0]);
                     for (int i = 0; i < arrSubjects.Length; i++)
                     {
 
@@ -430,22 +429,22 @@ using NsCAPDAL;
                         sb.Append("</tr>");
                     }
                     sb.Append("<tr><td colspan='2'><hr class='hrdotted'/></td></tr>");
-                    sb.Append("<tr class='reportData2' ><td align='left'>Amount</td><td align='right'>" + String.Format("{0:0.00}", RegFine) + "</td></tr>");
+                    sb.Append("<tr class='reportData2' ><td align='left'>Amount</td><td align='right'>" + String.Format("{0:0.00}", total) + "</td></tr>");
                     if (fineAmount > 0)
                     {
-                        RegFine += fineAmount;
+                        total += fineAmount;
                         sb.Append("<tr class='reportData2'><td align='left'>Late Fee</td><td align='right'>" + String.Format("{0:0.00}", fineAmount) + "</td></tr>");
-                        sb.Append("<tr class='reportHeading2' ><td align='left'>Grand Total</td><td align='right'>" + String.Format("{0:0.00}", RegFine) + "</td></tr>");
+                        sb.Append("<tr class='reportHeading2' ><td align='left'>Grand Total</td><td align='right'>" + String.Format("{0:0.00}", total) + "</td></tr>");
                     }
                     AmountInWords.AmountInWords newAmount = new AmountInWords.AmountInWords();
-                    sb.Append("<tr class='reportHeading2'><td colspan='2' align='right'>" + newAmount.ConvertIntoWords(Convert.ToDecimal(RegFine)) + "</td></tr>");
+                    sb.Append("<tr class='reportHeading2'><td colspan='2' align='right'>" + newAmount.ConvertIntoWords(Convert.ToDecimal(total)) + "</td></tr>");
                     sb.Append("<tr><td colspan='2'><hr class='hrdotted'/></td></tr>");
                 }
                 sb.Append("</table></td></tr>");
                 sb.Append("</table>");
                     sb.Append("</div>");
                 sb.Append("</td>");
-                if (acount !=1)
+                if (copy !=1)
                 {
                     sb.Append("<td style='width:8mm'>&nbsp;</td>");
                 }
@@ -474,19 +473,19 @@ using NsCAPDAL;
 
                 if (dtStudent.Rows.Count > 0)
                 {
-                    double finAmount = 0;
+                    double fineAmount = 0;
                     if (dtFine.Rows.Count > 0 && dtFine.Rows[0]["FineAmount"]!=DBNull.Value)
                     {
-                        finAmount = Convert.ToDouble(dtFine.Rows[0]["FineAmount"]);
+                        fineAmount = Convert.ToDouble(dtFine.Rows[0]["FineAmount"]);
                     }
                     sbTable.Append("<table width='80%' cellspacing='0' cellpadding='2'>");
                     sbTable.Append("<tr><td style='width:50%' align='right'>Amount</td><td style='width:1%'>:</td>");
                     sbTable.Append("<td align='left'><span id='spnAmount' title='" + sMessage + "'>" + Amount.ToString("#.00") + "</span></td>");
                     sbTable.Append("</tr>");
-                    if (finAmount > 0)
+                    if (fineAmount > 0)
                     {
                         sbTable.Append("<tr><td align='right'>Fine Amount</td><td>:</td>");
-                        sbTable.Append("<td align='left'><span id='spnFine'>" + finAmount.ToString("#.00") + "</span></td>");
+                        sbTable.Append("<td align='left'><span id='spnFine'>" + fineAmount.ToString("#.00") + "</span></td>");
                         sbTable.Append("</tr>");
                     }
                     sbTable.Append("</table>");
@@ -539,7 +538,7 @@ using NsCAPDAL;
                 objAdmin = new CAPAdminDAL();
                 int rollCount = arrRollNo.Length;
                 string[] arrSucceedList = new string[rollCount];
-                string sResult = string.Empty;
+                string sResult;
                 string[] arrSemesterName = { semesterName };
                 string[] arrAmount = { amount };
                 sResult = objAdmin.InsertBulkRegistration(courseId, branchId, semesterId,section, General.DateConversion(regDate), examMonth, arrRollNo, arrReceiptNo, Convert.ToDouble(amount), ref arrSucceedList,double.Parse(fineAmount),userId);

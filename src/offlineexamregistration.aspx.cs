@@ -76,9 +76,9 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
 
                                         DataTable dtExcel = ds.Tables[0];
                                         DataView dtview = dtExcel.DefaultView;
-                                        DataTable dt1 = dtview.ToTable(true, "htno", "year", "semester");
+                                        DataTable dtStudentSemesters = dtview.ToTable(true, "htno", "year", "semester");
 
-                                        foreach (DataRow r in dt1.Rows)
+                                        foreach (DataRow r in dtStudentSemesters.Rows)
                                         {
                                             string htno = r["htno"].ToString().Trim();
                                             DataRow[] drs = dtStudents.Select("rollno='" + htno + "'");
@@ -93,11 +93,11 @@ public partial class Examinations_offlineexamregistration : System.Web.UI.Page
                                                 drs = dtSemesters.Select("courseid=" + courseId + " and yearid=" + r["year"].ToString() + " and yearsemid=" + r["semester"].ToString());
                                                 if(drs.Length > 0)
                                                 {
-                                                    char examtype = '-';int semesterId = Convert.ToInt32(drs[0]["semesterid"]);
+                                                    char examtype;int semesterId = Convert.ToInt32(drs[0]["semesterid"]);
                                                     DataRow[] semDrs = dtSem.Select("semesterid=" + drs[0]["semesterid"]);
                                                     if(semDrs.Length > 0)
                                                     {
-                                                        double Amount = 0;DataRow[] examFee = null;
+                                                        double Amount;DataRow[] examFee;
                                                         DataRow[] importSubs = dtExcel.Select("htno='" + htno + "' and year=" + r["year"].ToString() + " and semester=" + r["semester"].ToString());
                                                         if (studType == 'R' && currSemester == semesterId)
                                                         {

@@ -24,8 +24,8 @@ public partial class Examinations_rptadmissions : System.Web.UI.Page
             }
             // The report is built on the client side. The master page's body gets an onload
             // handler that calls ReportOnLoad, which in turn calls back for the HTML.
-            System.Web.UI.HtmlControls.HtmlGenericControl newControl = (System.Web.UI.HtmlControls.HtmlGenericControl)Master.FindControl("MasterBody");
-            newControl.Attributes.Add("onload", "ReportOnLoad()");
+            System.Web.UI.HtmlControls.HtmlGenericControl masterBody = (System.Web.UI.HtmlControls.HtmlGenericControl)Master.FindControl("MasterBody");
+            masterBody.Attributes.Add("onload", "ReportOnLoad()");
         }
     }
     [Ajax.AjaxMethod]

@@ -21,7 +21,7 @@ public partial class rptexamregisteredstudents : System.Web.UI.Page
         CAPAdminDAL objAD = new CAPAdminDAL();
         CAPBAL.CAPBAL objBAL = new CAPBAL.CAPBAL();
 
-        DataTable dt = new DataTable();
+        DataTable dt;
 
         sfromdate = General.DateConversion(sfromdate);
         stodate = General.DateConversion(stodate);

@@ -39,7 +39,7 @@ public class Examinations_rptregistrationsbyreceiptno : System.Web.UI.Page
             {
                 if (dt.Rows.Count > 0)
                 {
-                    string examDesc = string.Empty;
+                    string examDesc;
                     if (examtype == "A") { examDesc = "Regular & Supply"; }
                     else if (examtype == "R") { examDesc = "Regular"; }
                     else { examDesc = "Supply"; }
@@ -162,7 +162,7 @@ public class Examinations_rptregistrationsbyreceiptno : System.Web.UI.Page
                 {
                     DataTable dtEmployees = dt.DefaultView.ToTable(true, "postedby", "employeename");
 
-                    DataRow[] employees = null;
+                    DataRow[] employees;
                     if (employeeid > 0)
                     {
                         employees = dtEmployees.Select("postedby=" + employeeid);

@@ -13,8 +13,8 @@ namespace NsCAPDAL
 
         // No tables for an unknown roll number; the student, the semesters and subjects of the backlogs not yet
         // registered, the fees of the student's branch (its own first, then those of every branch), the late fine of each semester on regDate and, when asked,
-        // the regular subjects of the current semester not yet registered. amount: the late fine of the current semester.
-        public DataSet GetSubjectsForExamRegistration(string rollNo, string regDate, bool includeRegular, ref double amount)
+        // the regular subjects of the current semester not yet registered. fineAmount: the late fine of the current semester.
+        public DataSet GetSubjectsForExamRegistration(string rollNo, string regDate, bool includeRegular, ref double fineAmount)
         {
             const string student = " FROM tblStudents s JOIN tblSubjects sb ON sb.CourseId = s.CourseId AND sb.BranchId = s.BranchId";
             string sql = "SELECT s.StudentId, s.CourseId, s.BranchId, s.StudentName, b.BranchName AS Branch, m.SemesterName AS Semester, s.SemesterId"
@@ -36,7 +36,7 @@ namespace NsCAPDAL
             if (ds.Tables[0].Rows.Count == 0)
                 return new DataSet();
             foreach (DataRow fine in ds.Tables[4].Select("SemesterId = " + ds.Tables[0].Rows[0]["SemesterId"] + " AND Amount IS NOT NULL"))
-                amount = Convert.ToDouble(fine["Amount"]);
+                fineAmount = Convert.ToDouble(fine["Amount"]);
             return ds;
         }
 
