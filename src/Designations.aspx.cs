@@ -9,22 +9,6 @@ public class Examinations_Designations : System.Web.UI.Page, System.Web.SessionS
 {
     CAPAdminDAL objAdmin;
 
-    protected global::System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-
-    protected global::System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
-
     #region Events
 
     protected void Page_Load(object sender, EventArgs e)

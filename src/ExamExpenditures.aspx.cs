@@ -43,10 +43,9 @@ public partial class ExamExpenditures : System.Web.UI.Page
         DOP = General.DateConversion(DOP);
         DDDate = General.DateConversion(DDDate);
 
-        string res = string.Empty;
         StringBuilder sb = new StringBuilder();
         int ExpNo = 0;
-        res = sdal.InsertExamExpenditureDetails(Amount, DateTime.Parse(DOP), PayMethod, BankId, DDNo, Branch, DDDate == "" ? General.ConvertUTCTimeToIndianTime() : DateTime.Parse(DDDate), Narration, PaidTo, PaidFrom,ref ExpNo);
+        string res = sdal.InsertExamExpenditureDetails(Amount, DateTime.Parse(DOP), PayMethod, BankId, DDNo, Branch, DDDate == "" ? General.ConvertUTCTimeToIndianTime() : DateTime.Parse(DDDate), Narration, PaidTo, PaidFrom,ref ExpNo);
         if (res == "")
         {//Add Report to print
             sb.Append("<div id='tblReport' style='background-color:White;width:332px'>");

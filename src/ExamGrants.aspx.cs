@@ -34,8 +34,8 @@ public partial class ExamGrants : System.Web.UI.Page
             drpBank.DataBind();
             // The "Select Bank" placeholder, with the value -1, is put first so that it is selected.
             drpBank.Items.Insert(0, new ListItem("Select Bank", "-1"));
-            HtmlGenericControl div = ((HtmlGenericControl)Master.FindControl("MasterBody"));
-            div.Attributes.Add("onload", "ExamGrantsOnLoad()");
+            HtmlGenericControl body = ((HtmlGenericControl)Master.FindControl("MasterBody"));
+            body.Attributes.Add("onload", "ExamGrantsOnLoad()");
         }
     }
     [AjaxMethod]
@@ -44,13 +44,11 @@ public partial class ExamGrants : System.Web.UI.Page
         DOP = General.DateConversion(DOP);
         DDDate = General.DateConversion(DDDate);
       
-        string result = string.Empty;
-        StringBuilder strResult = new StringBuilder();
         StringBuilder sb = new StringBuilder();
         int id = 0;
         // An empty cheque/DD date falls back to the current Indian time, so DateTime.Parse is
         // never called on an empty string; an empty or malformed DOP still throws here.
-        result = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod,BankId, DDNo, Branch, (DDDate=="")?General.ConvertUTCTimeToIndianTime():DateTime.Parse(DDDate), Narration,ReceivedFrom, ref id);
+        string result = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod,BankId, DDNo, Branch, (DDDate=="")?General.ConvertUTCTimeToIndianTime():DateTime.Parse(DDDate), Narration,ReceivedFrom, ref id);
         // Any non-empty text from the insert is passed straight back to the browser; the new id
         // coming back through the ref parameter is not returned.
         if (result != "")
@@ -58,8 +56,7 @@ public partial class ExamGrants : System.Web.UI.Page
             sb.Append(result);
         }
 
-        strResult.Append(sb);
-        return strResult.ToString();
+        return sb.ToString();
     }
     
     [AjaxMethod]

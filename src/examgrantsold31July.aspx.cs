@@ -64,13 +64,12 @@ public class ExamGrantsOld31July : System.Web.UI.Page
     {
         DOP = General.DateConversion(DOP);        
         DDDate = General.DateConversion(DDDate);
-        string retStatus=string.Empty;
         StringBuilder sbF = new StringBuilder();
         StringBuilder sb = new StringBuilder();
         int iRecNo = 0;
         // An empty DD/cheque date, as for cash, is stored as the current Indian time. iRecNo is
         // filled by the DAL and printed as the receipt number.
-        retStatus = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod, BankId, DDNo, Branch, DDDate == "" ? General.ConvertUTCTimeToIndianTime() : DateTime.Parse(DDDate), Narration, ReceivedFrom,ref iRecNo);
+        string retStatus = sdal.InsertExamGrantsDetails(Amount, DateTime.Parse(DOP), PayMethod, BankId, DDNo, Branch, DDDate == "" ? General.ConvertUTCTimeToIndianTime() : DateTime.Parse(DDDate), Narration, ReceivedFrom,ref iRecNo);
         // Only an empty status string counts as success.
         if (retStatus == "")
         {
@@ -87,7 +86,7 @@ public class ExamGrantsOld31July : System.Web.UI.Page
             sb.Append("<tr ><td align='left' class='reportHeading2'>Received Amount </td><td>:</td><td class='reportData2' align='right'>Rs." + Amount.ToString("##,##,###.00") + "/- </td></tr>");
             // Any value other than "U" prints as College.
             sb.Append("<tr ><td align='left' class='reportHeading2'>Received From </td><td>:</td><td class='reportData2' align='left'>" + (ReceivedFrom == "U" ? "University" : "College") + " </td></tr>");          
-            sb.Append("<tr><td align='left' class='reportHeading2'>Amount in words </td><td>:</td><td class='reportData2' align='left'>Rupees "+new AmountInWords.AmountInWords().ConvertIntoWords((decimal)Amount)+"</td></tr>");
+            sb.Append("<tr><td align='left' class='reportHeading2'>Amount in words </td><td>:</td><td class='reportData2' align='left'>Rupees "+new AmountInWords.AmountInWords().ConvertIntoWords(Amount)+"</td></tr>");
           
             if (PayMethod == "CA")
             {

@@ -16,7 +16,6 @@ using NsCAPDAL;
 public partial class invigilationfee : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin = new CAPAdminDAL();
-    DataTable dt;
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(invigilationfee));
@@ -40,7 +39,7 @@ public partial class invigilationfee : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
         objAdmin = new CAPAdminDAL();
         invDate = General.DateConversion(invDate);
-        DataTable dt = objAdmin.GetInviligations(deptId,invDate);
+        DataTable dt = objAdmin.GetInvigilations(deptId,invDate);
         if (dt != null)
         {
             if (dt.Rows.Count > 0)
@@ -51,31 +50,31 @@ public partial class invigilationfee : System.Web.UI.Page
 
                 //---Selection	EmployeeId	EmployeeCode	EmployeeName	Amount	Remarks	SerialNo	
                 int j = 1;
-                String S1, S2;
+                String strChecked, strDisabled;
                 int intSlNo;
                 String strFee;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    S1 = "";
-                    S2 = "";
+                    strChecked = "";
+                    strDisabled = "";
                     intSlNo = Convert.ToInt32(dr["SerialNo"].ToString());
                     if (intSlNo > 0)
                     {
-                        S1 = "checked='checked'";
+                        strChecked = "checked='checked'";
                     }
                     else
                     {
-                        S2 = "disabled='disabled'";
+                        strDisabled = "disabled='disabled'";
                     }
 
                     // The checkbox title carries the EmployeeId and the cell title the serial
                     // number, so the client script can read both when saving.
-                    sb.Append( "<tr align='left'><td title='" + intSlNo + "'>" + "<input type='checkbox' id='chk_" + j + "' title='" + Encode(dr["EmployeeId"].ToString()) + "' " + S1 + " onclick='_onCBClick(" + j + ",this)'/></td>");
+                    sb.Append( "<tr align='left'><td title='" + intSlNo + "'>" + "<input type='checkbox' id='chk_" + j + "' title='" + Encode(dr["EmployeeId"].ToString()) + "' " + strChecked + " onclick='_onCBClick(" + j + ",this)'/></td>");
                     sb.Append("<td>" + Encode(dr["EmployeeCode"].ToString()) + "</td><td>" + Encode(dr["EmployeeName"].ToString()) + "</td>");
                     // An amount of "0" is shown as an empty box rather than a zero.
                     strFee = dr["Amount"].ToString()=="0"? "" : dr["Amount"].ToString();
-                    sb.Append("<td>" + "<input type='text' style='text-align:right;width:100px' id='txtamount_" + j +"' value='"+Encode(strFee)+"' "+ S2 +" title='"+Encode(strFee)+"'/>"+"</td>");
-                    sb.Append("<td>" + "<input type='text' maxlength='100' id='txtremarks_" + j + "' value='"+Encode(dr["Remarks"].ToString()) + "' style='width:98%' "+ S2 +" title='"+Encode(dr["Remarks"].ToString()) + "'/>" + "</td>");
+                    sb.Append("<td>" + "<input type='text' style='text-align:right;width:100px' id='txtamount_" + j +"' value='"+Encode(strFee)+"' "+ strDisabled +" title='"+Encode(strFee)+"'/>"+"</td>");
+                    sb.Append("<td>" + "<input type='text' maxlength='100' id='txtremarks_" + j + "' value='"+Encode(dr["Remarks"].ToString()) + "' style='width:98%' "+ strDisabled +" title='"+Encode(dr["Remarks"].ToString()) + "'/>" + "</td>");
                     sb.Append("<td>");
                     if(intSlNo>0)
                     {
@@ -178,8 +177,7 @@ public partial class invigilationfee : System.Web.UI.Page
     public DataTable getBranches(int CourseId)
     {
         objAdmin = new CAPAdminDAL();
-        dt = objAdmin.GetCourseBranches(CourseId);
-        return dt;
+        return objAdmin.GetCourseBranches(CourseId);
     }
 
     #region "Post Duties"
@@ -290,7 +288,6 @@ public partial class invigilationfee : System.Web.UI.Page
                     sb.Append("<td>" + Encode(dr["DepartmentName"].ToString()) + "</td>");
                     // The writer is created once per row, so the dropdown is rendered alone into
                     // it and then read back as HTML.
-                    html = new HtmlTextWriter(writer);
                     ddl.RenderControl(html);
                     sb.Append("<td align='left'>" + html.InnerWriter.ToString() + "</td>");
                     sb.Append("</td></tr>");
@@ -316,8 +313,7 @@ public partial class invigilationfee : System.Web.UI.Page
     public string PostInvDuties(string edate,int SubjectId, string[] ecode, int[] desig)
     {
         objAdmin = new CAPAdminDAL();
-        string strMessage = objAdmin.postInvDuties(edate, SubjectId, ecode, desig);
-        return strMessage;
+        return objAdmin.postInvDuties(edate, SubjectId, ecode, desig);
     }
 
     #endregion

@@ -41,18 +41,16 @@ public class Examinations_invigilationreport : System.Web.UI.Page
 
         if (ds != null)
         {
-            DataTable dt = new DataTable();
-            dt = ds.Tables[0];
+            DataTable dt = ds.Tables[0];
 
-            DataTable dt1 = new DataTable();
-            dt1 = ds.Tables[1];
+            DataTable dtName = ds.Tables[1];
 
             if (dt.Rows.Count > 0)
             {
                 if (empId == 0)
                 {
                     sb.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
-                    sb.Append(General.ReportHead(@"INVIGILATION DUTIES OF STAFF OF " + dt1.Rows[0][0].ToString() + "  DEPARTMENT DURING THE PERIOD BETWEEN " + fromDate + " AND " + toDate));
+                    sb.Append(General.ReportHead(@"INVIGILATION DUTIES OF STAFF OF " + dtName.Rows[0][0].ToString() + "  DEPARTMENT DURING THE PERIOD BETWEEN " + fromDate + " AND " + toDate));
                     sb.Append("<table cellspacing='0' border='1' width='100%'>");
                     sb.Append("<tr class='reportHeading1'><td align='left'>Exam Date</td><td align='left'>Emp.Code</td>" +
                         "<td align='left'>Employee Name</td><td align='left'>Course</td><td align='left'>Subject</td>" +
@@ -77,7 +75,7 @@ public class Examinations_invigilationreport : System.Web.UI.Page
                 else
                 {
                     sb.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
-                    sb.Append(General.ReportHead(@"INVIGILATION DUTIES OF " + dt1.Rows[0][0].ToString() + "  DURING THE PERIOD BETWEEN " + fromDate + " AND " + toDate));
+                    sb.Append(General.ReportHead(@"INVIGILATION DUTIES OF " + dtName.Rows[0][0].ToString() + "  DURING THE PERIOD BETWEEN " + fromDate + " AND " + toDate));
                     sb.Append("<table cellspacing='0' border='1' width='100%'>");
                     sb.Append("<tr class='reportHeading1'><td align='left'>Exam Date</td><td align='left'>Course</td>" +
                         "<td align='left'>Subject</td><td align='left'>Inv. Designation</td><td align='left'>Remuneration</td>");
@@ -116,8 +114,7 @@ public class Examinations_invigilationreport : System.Web.UI.Page
     public DataTable getEmployees(int DepartmentId)
     {
         objAdmin = new CAPAdminDAL();
-        DataTable dt = new DataTable();
-        dt = objAdmin.getEmployees(DepartmentId);
+        DataTable dt = objAdmin.getEmployees(DepartmentId);
         DataRow dr = dt.NewRow();
         dr["EmployeeID"] = 0;
         dr["EmployeeName"] = "-All-";

@@ -9,7 +9,7 @@ namespace NsCAPDAL
     {
         // Every member of staff of the department, with the remuneration row of that date (yyyy-MM-dd) if any:
         // SerialNo 0 and Amount 0 when there is none.
-        public DataTable GetInviligations(int deptId, string invDate)
+        public DataTable GetInvigilations(int deptId, string invDate)
         {
             return DataAccess.GetTable("SELECT COALESCE(i.SerialNo, 0) AS SerialNo, e.EmployeeId, e.EmployeeCode, e.EmployeeName,"
                 + " COALESCE(i.Amount, 0) AS Amount, COALESCE(i.Remarks, '') AS Remarks FROM tblEmployees e"
