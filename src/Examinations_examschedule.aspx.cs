@@ -92,7 +92,7 @@ public partial class Examinations_examschedule : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
 
         objAdmin = new CAPAdminDAL();
-        DataTable dtSubjects = new DataTable();
+        DataTable dtSubjects;
         // An empty regulation falls back to the overload without a regulation filter.
         if (regulation == "")
         {
@@ -163,26 +163,26 @@ public partial class Examinations_examschedule : System.Web.UI.Page
         dtExamScheduleNew.Columns.Add("SectionId", System.Type.GetType("System.Byte"));
         dtExamScheduleNew.Columns.Add("SubjectId", System.Type.GetType("System.Int16"));
         
-        string[] strsArray = StrSubjectIds.Split(',');
-        string[] strsArray1 = StrSections.Split(',');
+        string[] subjectIds = StrSubjectIds.Split(',');
+        string[] sectionIds = StrSections.Split(',');
         
         // The loop stops one short of the split length because both lists are expected to end with
         // a trailing comma, for example "5,7," gives two rows; without that comma the last subject
         // is dropped.
-        for (int i = 0; i < strsArray.Length - 1; i++)
+        for (int i = 0; i < subjectIds.Length - 1; i++)
         {
             DataRow dr = dtExamScheduleNew.NewRow();
             dr["SerialNo"] = SlNo;
             // A blank section or "0" leaves SectionId as DBNull, meaning the schedule is not
             // limited to one section; StrSections must have at least as many entries as
             // StrSubjectIds.
-            if (strsArray1[i].Trim() != "" && strsArray1[i] != "0")
+            if (sectionIds[i].Trim() != "" && sectionIds[i] != "0")
             {
                 // SectionId is a byte column and SubjectId an Int16 column, so values out of those
                 // ranges throw when the row is filled.
-                dr["SectionId"] = strsArray1[i];
+                dr["SectionId"] = sectionIds[i];
             }
-            dr["SubjectId"] = strsArray[i];
+            dr["SubjectId"] = subjectIds[i];
             dtExamScheduleNew.Rows.Add(dr);
         }
 

@@ -66,7 +66,7 @@ public partial class Examinations_examschedulebyrollno : System.Web.UI.Page
                     strBHtml.Append("</tr>");
                     DataRow[] drSubjects;
                     string strSubjects;
-                    char subjecttype;
+                    char examType;
                     foreach (DataRow dr in dtDateWithSerialNo.Rows)
                     {
                         strBHtml.Append("<tr><td align='left' class='cellBorder'>" + dr["EDate"].ToString()
@@ -74,15 +74,15 @@ public partial class Examinations_examschedulebyrollno : System.Web.UI.Page
                          + "</td>");
                         drSubjects = dtSubjectsWithSerialNo.Select("SerialNo=" + dr["SerialNo"].ToString());
                         strSubjects = string.Empty;
-                        subjecttype = '-';
+                        examType = '-';
                         if (drSubjects.Length > 0)
                         {
                             strSubjects = drSubjects[0]["SubjectName"].ToString();
-                            subjecttype = Convert.ToChar(drSubjects[0]["examtype"]);
+                            examType = Convert.ToChar(drSubjects[0]["examtype"]);
                         }
 
                         strBHtml.Append("<td align='left' class='cellBorder'>" + strSubjects + "</td>");
-                            strBHtml.Append("<td align='left' class='cellBorder'>" + subjecttype.ToString() + "</td>");
+                            strBHtml.Append("<td align='left' class='cellBorder'>" + examType.ToString() + "</td>");
                             strBHtml.Append("</tr>");
                     }
                     strBHtml.Append("</table>");

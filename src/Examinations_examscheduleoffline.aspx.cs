@@ -106,7 +106,7 @@ public class Examinations_examscheduleoffline : System.Web.UI.Page
         if (dtImportResults.Rows.Count > 0)
         {
             objAdmin = new CAPAdminDAL();
-            DataTable dtSubjects = new DataTable();
+            DataTable dtSubjects;
             if (regulation != "")
                 dtSubjects = objAdmin.GetSubjects(courseId, branchId, semesterId, regulation);
             else

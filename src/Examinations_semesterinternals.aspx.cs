@@ -103,15 +103,15 @@ public class Examinations_semesterinternals : System.Web.UI.Page
         if (dtExamNames != null && dtExamNames.Rows.Count > 0)
         {
             DataTable dtInternalTypes = objAdmin.GetInternalTypes();
-            StringBuilder strDLLInternalTypes = new StringBuilder();
-            strDLLInternalTypes.Append("<select>");
-            strDLLInternalTypes.Append("<option value='0'>-No-</option>");
+            StringBuilder strDDLInternalTypes = new StringBuilder();
+            strDDLInternalTypes.Append("<select>");
+            strDDLInternalTypes.Append("<option value='0'>-No-</option>");
             if (dtInternalTypes != null)
             {
                 foreach (DataRow dr in dtInternalTypes.Rows)
-                    strDLLInternalTypes.Append("<option value='" + dr["internalid"].ToString() + "'>" + dr["internaltype"].ToString() + "</option>");
+                    strDDLInternalTypes.Append("<option value='" + dr["internalid"].ToString() + "'>" + dr["internaltype"].ToString() + "</option>");
             }
-            strDLLInternalTypes.Append("</select>");
+            strDDLInternalTypes.Append("</select>");
 
             strB.Append("<table width='100%' class='popupTable' cellspacing='0' id='tblExamNames'>");
             strB.Append("<tr class='gvHeaderStyle' >");
@@ -136,7 +136,7 @@ public class Examinations_semesterinternals : System.Web.UI.Page
                 strB.Append("<td><input type='text' style='width:50px'/></td>");
                 strB.Append("<td><input type='text' style='width:50px'/></td>");
                 strB.Append("<td><input type='text' style='width:50px'/></td>");
-                strB.Append("<td>" + strDLLInternalTypes.ToString() + "</td>");
+                strB.Append("<td>" + strDDLInternalTypes.ToString() + "</td>");
                 strB.Append("</tr>");
             }
             strB.Append("<tr><td colspan='7' style='white-space:nowrap'>");

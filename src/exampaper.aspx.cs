@@ -63,13 +63,13 @@ public partial class Examinations_exampaper : System.Web.UI.Page
     [AjaxMethod]
     public string GetPaper(int subjectId, int examId)
     {
-        string fileName = "";
+        string paperHtml;
 
         string docPath = System.Web.HttpContext.Current.Server.MapPath("..//EP") + @"\P_" + subjectId + "_" + examId;
 
         string downloadFileName = "../EP/P_" + subjectId + "_" + examId;
 
-        bool flag = true;
+        bool fileExists = true;
 
         if (System.IO.File.Exists(docPath + ".doc") == true)
         {
@@ -81,23 +81,23 @@ public partial class Examinations_exampaper : System.Web.UI.Page
         }
         else
         {
-            flag = false;
+            fileExists = false;
         }
 
-        if (flag == true)
+        if (fileExists == true)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<table width='100%' cellspacing='0'>");
             sb.Append("<tr><td style='width:30px'><a href='" + downloadFileName + "'  target='_blank'><img border='0' src='../Images/download.jpg' title='download'/></a></td><td align='left'>Download</td></tr>");
             sb.Append("<tr><td><a href='#'  onclick='_onDeleteClick(" + subjectId.ToString() + "," + examId.ToString() + ")'><img border='0' src='../Images/_close.jpg' title='delete' width='20px' height='20px'/></a></td><td align='left'>Delete</td></tr>");
             sb.Append("</table>");
-            fileName = sb.ToString();
+            paperHtml = sb.ToString();
         }
         else
         {
-            fileName = "<span class='style24'>File has not uploaded...</span>";
+            paperHtml = "<span class='style24'>File has not uploaded...</span>";
         }
-        return fileName;
+        return paperHtml;
     }
 
     [AjaxMethod]

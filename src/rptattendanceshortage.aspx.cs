@@ -42,23 +42,23 @@ public partial class Examinations_rptattendanceshortage : System.Web.UI.Page
 
         dt = objAdmin.getSemesters(CourseId);
 
-        // Half the row count, rounded up, gives the number of table rows: with 7 semesters j2 is
+        // Half the row count, rounded up, gives the number of table rows: with 7 semesters rowCount is
         // 4, so the left column holds rows 0-3 and the right column holds rows 4-6.
-        double j = dt.Rows.Count / 2d;
+        double half = dt.Rows.Count / 2d;
 
-        int j2 = Convert.ToInt16(Math.Ceiling(j));
+        int rowCount = Convert.ToInt16(Math.Ceiling(half));
 
         sb.Append("<table id='tblSemesters' border='1' cellspacing='1' cellpadding='1' style='border-collapse:collapse;border-color:silver;border-style:solid;background-color:white'>");
 
-        for (int i = 0; i < j2; i++)
+        for (int i = 0; i < rowCount; i++)
         {
             sb.Append("<tr><td style='width:5%'><input type='checkbox' style='border:0'  value='" + Encode(dt.Rows[i]["SemesterId"].ToString()) + "'/></td><td style='width:35%'>" + Encode(dt.Rows[i]["SemesterName"].ToString()) + "</td>");
 
             // With an odd semester count the last table row has no partner on the right, so it is
             // padded with empty cells to keep the columns aligned.
-            if(i+j2<dt.Rows.Count)
+            if(i+rowCount<dt.Rows.Count)
             {
-                sb.Append("<td style='width:5%'><input type='checkbox' style='border:0' value='" + Encode(dt.Rows[i + j2]["SemesterId"].ToString()) + "'/></td><td style='width:35%'>" + Encode(dt.Rows[i + j2]["SemesterName"].ToString()) + "</td>");
+                sb.Append("<td style='width:5%'><input type='checkbox' style='border:0' value='" + Encode(dt.Rows[i + rowCount]["SemesterId"].ToString()) + "'/></td><td style='width:35%'>" + Encode(dt.Rows[i + rowCount]["SemesterName"].ToString()) + "</td>");
             }
             else
             {
@@ -117,14 +117,14 @@ public partial class Examinations_rptattendanceshortage : System.Web.UI.Page
                     if (totHeld > 0)
                     {
 
-                        int j = dsStudentsAttendance.Tables[0].Columns.Count;
+                        int columnCount = dsStudentsAttendance.Tables[0].Columns.Count;
 
                         foreach (DataRow drStud in dsStudentsAttendance.Tables[0].Rows)
                         {
                             int attTot = 0;
                             // Columns from index 3 onward are summed as attended counts; the first
                             // three columns are taken to be non-numeric student fields.
-                            for (int k = 3; k < j; k++)
+                            for (int k = 3; k < columnCount; k++)
                             {
                                 attTot += int.Parse(drStud[k].ToString());
                             }

@@ -38,10 +38,10 @@ public partial class Examinations_setbestofinternals : System.Web.UI.Page
 
         if (dt.Rows.Count > 0)
         {
-            string remainingdays = string.Empty;
+            string remainingdays;
             DateTime startdate = Convert.ToDateTime(dt.Rows[0]["startdate"]);
             DateTime enddate = Convert.ToDateTime(dt.Rows[0]["enddate"]);
-            DateTime currentDate = Convert.ToDateTime(System.DateTime.Now);
+            DateTime currentDate = System.DateTime.Now;
 
             if (currentDate == enddate.AddDays(1))
             {
